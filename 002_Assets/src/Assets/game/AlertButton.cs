@@ -1,0 +1,12 @@
+namespace Assets.game
+{
+  /// <summary>
+  /// Which button closed a router alert.
+  /// </summary>
+  enum AlertButton
+  {
+    Cancel,
+    Positive,
+    Negative
+  }
+}

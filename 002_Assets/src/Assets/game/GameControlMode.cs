@@ -1,0 +1,11 @@
+namespace Assets.game
+{
+  /// <summary>
+  /// Player input scheme.
+  /// </summary>
+  public enum GameControlMode
+  {
+    Joystick,
+    Finger
+  }
+}

@@ -1,0 +1,12 @@
+namespace Assets.game
+{
+  public enum GameType
+  {
+    /// <summary>
+    /// Race and DeadRace are online modes; Offline is single-player.
+    /// </summary>
+    Race,
+    DeadRace,
+    Offline
+  }
+}

@@ -1,0 +1,12 @@
+namespace Assets.game.model.item
+{
+	/// <summary>
+	/// Kinds of collectible item.
+	/// </summary>
+	public enum ItemType
+	{
+		Character,
+		Box,
+		Knife
+	}
+}

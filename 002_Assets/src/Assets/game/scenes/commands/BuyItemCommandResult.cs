@@ -1,0 +1,11 @@
+namespace Assets.game.scenes.commands
+{
+	/// <summary>
+	/// Outcome of a buy command: Partial or Full.
+	/// </summary>
+	public enum BuyItemCommandResult
+	{
+		Partial,
+		Full
+	}
+}

@@ -1,0 +1,13 @@
+using DraneTro.Async;
+
+namespace Assets.game.views.alertBox
+{
+	public interface IAlertBoxButtonModel
+	{
+		IAtom<string> text { get; }
+		/// <summary>
+		/// Invoked when this button is pressed.
+		/// </summary>
+		void OnClick();
+	}
+}

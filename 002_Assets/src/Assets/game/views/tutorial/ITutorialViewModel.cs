@@ -1,0 +1,5 @@
+namespace Assets.game.views.tutorial {
+    public interface ITutorialViewModel {
+        void OnNextClick();
+    }
+}
