@@ -24,7 +24,7 @@ public class IL2CPPGenerated
         GetCustomAttributesHack<AttachViewAttribute>.Register(typeof(StoreGodAdsToggleModel), new AttachViewAttribute[] { new AttachViewAttribute("prefabs/store/DEV ActionButton Template") });
         GetCustomAttributesHack<AttachViewAttribute>.Register(typeof(StoreGodStarterpackRenewModel), new AttachViewAttribute[] { new AttachViewAttribute("prefabs/store/DEV ActionButton Template") });
         GetCustomAttributesHack<AttachViewAttribute>.Register(typeof(StoreGodBonusRenewModel), new AttachViewAttribute[] { new AttachViewAttribute("prefabs/store/DEV ActionButton Template") });
-        // The paths must match the AttachView attributes in StoreModel.cs exactly.
+        // The paths must match the AttachView attributes on the store model classes exactly.
         GetCustomAttributesHack<AttachViewAttribute>.Register(typeof(StoreNoAdsModel), new AttachViewAttribute[] { new AttachViewAttribute("prefabs/store/NoAds Template") });
         GetCustomAttributesHack<AttachViewAttribute>.Register(typeof(StoreStarterpackModel), new AttachViewAttribute[] { new AttachViewAttribute("prefabs/store/Starterpack Item Template") });
         GetCustomAttributesHack<AttachViewAttribute>.Register(typeof(StoreBonusModel), new AttachViewAttribute[] { new AttachViewAttribute("prefabs/store/Bonus Item Template") });

@@ -3,6 +3,7 @@ using Assets.game.scenes;
 using DraneTro;
 using DraneTro.DropSystem;
 using UnityEngine;
+using UnityEngine.U2D;
 
 namespace Assets.game
 {

@@ -8,7 +8,7 @@ namespace Assets.utils
         /// Rotates in place by one: [1,2,3] becomes [2,3,1]. An empty array throws
         /// IndexOutOfRangeException.
         /// </summary>
-        public static void ShiftLeft<T>(T[] array)
+        public static void ShiftLeft<T>(this T[] array)
         {
             T first = array[0];
             for (int i = 1; i < array.Length; i++)

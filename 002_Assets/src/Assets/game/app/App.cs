@@ -71,6 +71,7 @@ namespace Assets.game.app
 	using Assets.game.views.preloader;
 	using Assets.game.views.footerPanel;
 	using Assets.game.commands;
+	using OEPFramework;
 	using UnityEngine;
 
 	class App

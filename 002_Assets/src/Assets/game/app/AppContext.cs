@@ -4,7 +4,6 @@ using Assets.game.model.shared.award;
 using Assets.game.scenes.gameQuest;
 using Assets.game.views.currencies;
 using DraneTro.Async;
-using DraneTro.MVS.Commands;
 using DraneTro.Unity;
 using UnityEngine;
 

@@ -30,7 +30,7 @@ namespace Assets.game.logic
             // Later calls with the same key return the same atom instance.
             if (!m_dict.TryGetValue(key, out atom))
                 m_dict.Add(key,
-                    atom = Atom.New(next =>
+                    atom = Atom.New<TValue>(next =>
                     {
                         // A written value is pushed to the backing store and then returned
                         // unchanged as the atom's value.

@@ -45,6 +45,13 @@ namespace Assets.game.logic
             }
         }
 
+        /// <summary>
+        /// Corrupt stored data falls back to the initial value.
+        /// </summary>
+        public AtomProtectedInt(IStorage storage, string name, int initialValue) : this(storage, name, initialValue, initialValue)
+        {
+        }
+
         public AtomProtectedInt(IStorage storage, string name, int initialValue, int restoreValue)
         {
             _name = name;

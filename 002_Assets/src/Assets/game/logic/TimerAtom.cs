@@ -1,5 +1,4 @@
 using DraneTro.Async;
-using DraneTro.Extensions;
 using DraneTro.Security;
 using UnityEngine;
 

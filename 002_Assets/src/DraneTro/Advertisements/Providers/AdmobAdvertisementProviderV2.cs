@@ -72,7 +72,7 @@ namespace DraneTro.Advertisements.Providers
 
 		void InitializeMediators()
 		{
-			_mediators.Add(new DraneTro.Ads.AdMob.Mediators.VungleAdMobMediator());
+			_mediators.Add(new Mediators.VungleAdMobMediator());
 			_mediators.Add(new Advertisements.Providers.Mediators.MoPubAdMobMediator());
 		}
 

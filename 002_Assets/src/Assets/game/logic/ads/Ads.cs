@@ -6,8 +6,6 @@ namespace Assets.game.logic.ads {
 	using DraneTro.Storage;
 	using DraneTro.Unity;
 	using DraneTro.Purchasing;
-	using DraneTro.UI;
-	using DraneTro.Utils;
 	using account;
 	using UnityEngine;
 	using stats;

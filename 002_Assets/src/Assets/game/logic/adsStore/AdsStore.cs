@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.game.model.shared.award;
 using Assets.game.logic.account;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Assets.utils.extensions;
 using DraneTro.Async;
 using DraneTro.Storage;
 using DraneTro.Unity;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DraneTro.Base;
 using DraneTro.DropSystem;
 using Assets.game.model.item;
 using UnityEngine;

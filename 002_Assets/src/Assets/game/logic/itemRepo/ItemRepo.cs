@@ -1,7 +1,6 @@
 using System;
 using Assets.game.model.item;
 using Assets.game.model.shared.award;
-using Assets.utils.extensions;
 
 namespace Assets.game.logic.itemRepo {
 	/// <summary>

@@ -3,7 +3,6 @@ namespace Assets.game.logic.tutorial {
 	using UniRx;
 	using Klak.Wiring;
 	using DraneTro;
-	using DraneTro.UI;
 	using DraneTro.Unity;
 	using DraneTro.Async;
 

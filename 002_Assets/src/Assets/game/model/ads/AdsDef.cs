@@ -1,5 +1,3 @@
-using Assets.scripts.utils;
-using Assets.utils.extensions;
 using OEPFramework;
 
 namespace Assets.game.model.ads

@@ -1,7 +1,6 @@
 using System;
 using Assets.game.model.shared.price;
 using OEPFramework;
-using Assets.game.utils;
 using UnityEngine;
 using UnityEngine.Serialization;
 

@@ -1,5 +1,4 @@
 using DraneTro.Unity;
-using DraneTro.GameView;
 using Assets.game.views.authors;
 using Assets.game.logic.account;
 using Assets.game.model.item;

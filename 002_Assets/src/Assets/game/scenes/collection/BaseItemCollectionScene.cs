@@ -10,7 +10,6 @@ using DraneTro;
 using DraneTro.Async;
 using DraneTro.resources;
 using DraneTro.Unity;
-using DraneTro.GameView;
 using DraneTro.Arch.View;
 
 namespace Assets.game.scenes.collection
@@ -76,7 +75,7 @@ namespace Assets.game.scenes.collection
             return Cached("Item", itemDef, def => new CollectionKnifeViewModel
             (
                 key: def.key,
-                knifeState: Atom.Func(() =>
+                state: Atom.Func(() =>
                 {
                     // The checks run in priority order: equipped, then owned, then buyable (split
                     // into ads or normal price), and otherwise locked behind a requirement.
@@ -93,9 +92,9 @@ namespace Assets.game.scenes.collection
                 }),
                 price: Atom.Func(() => m_priceHelper.GetLocalizedPrice(def.key, def.price)),
                 rarity: Atom.Func(() => ItemUtils.GetRarityKey(def.rarity)),
-                icon: Atom.Func(() => m_resources.LoadSprite(def.icon)),
-                requirements: Atom.Func(() => m_priceHelper.GetLocalizedRequirement(itemAward)),
-                onClick: () =>
+                sprite: Atom.Func(() => m_resources.LoadSprite(def.icon)),
+                requirement: Atom.Func(() => m_priceHelper.GetLocalizedRequirement(itemAward)),
+                onTap: () =>
                 {
                     // Owned items are equipped on tap. Unowned items are only bought when CanBuy
                     // allows it. Otherwise the tap does nothing.

@@ -34,9 +34,9 @@ namespace Assets.game.scenes.dailyBonus
         private IWeekBonusViewModel CreateWeekBonusViewModel()
         {
             return new WeekBonusViewModel(
-                itemsVMs: Atom.Func(CreateItemViewModels),
-                hasBonus: Atom.Func(() => m_weekBonus.canGetNextBonus.value),
-                timeToBonus: Atom.Func(() =>
+                items: Atom.Func(CreateItemViewModels),
+                canGrab: Atom.Func(() => m_weekBonus.canGetNextBonus.value),
+                timeLeft: Atom.Func(() =>
                 {
                     var timeToNextBonus = m_weekBonus.timeToNextBonus.value;
                     // With no next bonus time known, the countdown shows nothing.
@@ -54,7 +54,7 @@ namespace Assets.game.scenes.dailyBonus
                           "TIME_S";
                     return Localization.Localize(key, "hour", hours, "min", minutes, "sec", seconds);
                 }),
-                onBonusGrab: () =>
+                onGrab: () =>
                 {
                     
                     // Guards against a tap after the bonus was already taken or before it is

@@ -201,9 +201,9 @@ namespace Assets.game.scenes.game
                         type = Atom.Value(award.type == AwardType.Gold ? "gold" : "ticket"),
                     };
                 }
-                case AwardType.InventoryKnife:
-                case AwardType.InventoryCharacter:
-                case AwardType.InventoryBox:
+                case AwardType.Knife:
+                case AwardType.Character:
+                case AwardType.Box:
                 {
                     var def = m_itemRepo.GetItem(award);
                     // Icon, knife state and ability text are fixed placeholders; only key, rarity

@@ -111,7 +111,7 @@ namespace Assets.game.scenes.game
 
                     // The loop blocks until the alert is dismissed, then cancels the token, so the
                     // outer while exits.
-                    router.Alert(title, message, false, ok, null, mode:AlertMode.Default)
+                    router.Alert(title, message, false, ok, null, alertMode:AlertMode.Default)
                         .Then(() =>
                         {
                             token.SetCancelled();

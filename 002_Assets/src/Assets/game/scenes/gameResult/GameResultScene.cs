@@ -223,11 +223,11 @@ namespace Assets.game.scenes.gameResult  {
 		/// </summary>
 		bool _isMissingCurrentStarterpackAwards() {
 			bool hasCharacter(string key) {
-				return m_account.HasCharacterAvailable(key);
+				return m_account.HasCharacter(key);
 			}
 			
 			bool hasKnife(string key) {
-				return m_account.HasKnifeAvailable(key);
+				return m_account.HasKnife(key);
 			}
 
 			bool hasAll(AwardType awardType, Func<string, bool> hasItem) {

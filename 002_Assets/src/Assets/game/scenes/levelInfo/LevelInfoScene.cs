@@ -4,7 +4,6 @@ using Assets.game.logic.account;
 using Assets.game.views.levelInfo;
 using DraneTro;
 using DraneTro.Async;
-using DraneTro.GameView;
 using DraneTro.Localization;
 using DraneTro.Unity;
 using System.Linq;
@@ -38,8 +37,8 @@ namespace Assets.game.scenes.levelInfo
         {
         	return new LevelInfoStar
         	(
-        		num: Atom.Func(() => num),
-        		isActive : Atom.Func(() => data != null && data.stars >=num),
+        		star: Atom.Func(() => num),
+        		unlocked : Atom.Func(() => data != null && data.stars >=num),
         		reward :Atom.Func(() => Localization.Localize("GAMERESULT_REWARD_RIGHT", "gold", m_bundle.levelDef.GetAwardForStars(num)))
         	);
         }

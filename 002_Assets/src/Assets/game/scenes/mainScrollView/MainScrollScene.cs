@@ -10,7 +10,6 @@ using Assets.game.views.MainScrollView;
 using DraneTro.Async;
 using DraneTro.Localization;
 using DraneTro.Unity;
-using DraneTro.Unity.View;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI.Extensions;

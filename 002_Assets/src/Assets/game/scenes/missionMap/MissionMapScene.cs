@@ -166,11 +166,11 @@ namespace Assets.game.scenes.missionMap
             return new LMRevealedChapter(
                 key: (Key)(chapterDef.key + " revealed"),
                 header: CreateChapterHeader(num, chapterDef),
-                items: new CollectionViewModel(
+                levels: new CollectionViewModel(
                     () => chapterDef.levels.Select(
                         (levelDef, index) => CreateLevel(levelsStartIndex + index + 1, levelDef)).ToArray(),
                     LM_LevelResolver.Instance),
-                completed: m_account.HasChapter(chapterDef.key)
+                unlocked: m_account.HasChapter(chapterDef.key)
             );
         }
 
@@ -186,7 +186,7 @@ namespace Assets.game.scenes.missionMap
 
             return new LMLevel(
                 key: (Key)levelDef.key,
-                text: Atom.Func(() => num.ToString()),
+                num: Atom.Func(() => num.ToString()),
                 time: Atom.Func(() => unlocked.value && data.value != null
                     ? StringifySeconds(data.value.seconds)
                     : string.Empty),
@@ -255,8 +255,8 @@ namespace Assets.game.scenes.missionMap
                 collectStars: new LMChapterLock(isStarsCollected, Atom.Func(() =>
                     Localization.Localize("LEVELSMAP_CHAPTER_LOCK_STARS", "current", starsCollected.value,
                         "total", prevChapter.starsToNext))),
-                unlock: Atom.Func(() => canUnlock.value || chapterDef.price.type != AccountCurrency.None),
-                onClick: () =>
+                canUnlock: Atom.Func(() => canUnlock.value || chapterDef.price.type != AccountCurrency.None),
+                onUnlockClick: () =>
                 {
                     m_analytics.FirstInteraction("roulette_unlock");
                     if (canUnlock.value)

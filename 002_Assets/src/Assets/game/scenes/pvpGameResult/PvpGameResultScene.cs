@@ -99,8 +99,8 @@ namespace Assets.game.scenes.pvpGameResult
                     }
                     return title;
                 }),
-                star: rating,
-                reward: Atom.Func (() => LocalizeReward (GetTotalReward ())),
+                rating: rating,
+                doubleText: Atom.Func (() => LocalizeReward (GetTotalReward ())),
                 backpack: CreateBackpack (),
                 onQuit: () => {
                     m_analytics.FirstInteraction ("pvpresult_quit");
@@ -194,11 +194,11 @@ namespace Assets.game.scenes.pvpGameResult
                 return new CollectionKnifeViewModel (
                     key: def.key,
                     state: Atom.Func (() => KnifeState.None),
-                    count: Atom.Func (() => string.Empty),
-                    rarityNameKey: Atom.Func (() => ItemUtils.GetRarityKey (def.rarity)),
-                    eIcon: Atom.Func (() => m_resources.LoadSprite (def.icon)),
-                    name: Atom.Func (() => string.Empty),
-                    onViewTap: () => {
+                    price: Atom.Func (() => string.Empty),
+                    rarity: Atom.Func (() => ItemUtils.GetRarityKey (def.rarity)),
+                    sprite: Atom.Func (() => m_resources.LoadSprite (def.icon)),
+                    requirement: Atom.Func (() => string.Empty),
+                    onTap: () => {
 
                     }
                 );

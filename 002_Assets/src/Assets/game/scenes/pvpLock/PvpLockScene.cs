@@ -20,10 +20,10 @@ namespace Assets.game.scenes.pvpLock
             m_analytics.OpenPvp();
 
             CreateView(Defines.UI.PvpLock, new PvpLock(
-                states: Atom.Func(() => Localization.Localize("PVP_LOCK_REQUIREMENT",
+                requirement: Atom.Func(() => Localization.Localize("PVP_LOCK_REQUIREMENT",
                     "current", m_account.grabbedSets.value.Length,
                     "total", itemSetsRepo.setsCount)),
-                onClick: () => router.RouteBack(this)));
+                onClose: () => router.RouteBack(this)));
         }
     }
 }

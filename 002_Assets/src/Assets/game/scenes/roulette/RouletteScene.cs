@@ -13,7 +13,6 @@ using Assets.game.views.roulette;
 using DraneTro.Async;
 using DraneTro.Arch.View;
 using DraneTro.Audio;
-using DraneTro.Debugging;
 using DraneTro.Localization;
 using DraneTro.Storage;
 using DraneTro.Unity;

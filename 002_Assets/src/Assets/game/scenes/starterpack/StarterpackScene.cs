@@ -6,7 +6,6 @@ using Assets.game.model.shared.price;
 using DraneTro.Unity;
 using DraneTro.Arch.View;
 using DraneTro.Async;
-using DraneTro.GameView;
 using DraneTro.Purchasing;
 
 namespace Assets.game.scenes.starterpack
@@ -32,7 +31,7 @@ namespace Assets.game.scenes.starterpack
             return new StarterpackViewModel
             (
                 Atom.Func (() => m_priceHelper.GetLocalizedPrice (m_starterpack.currentItem.key, PriceDef.NewReal())),
-                onClick:() => 
+                onBuy:() => 
                 {
                     Buy();
                 }

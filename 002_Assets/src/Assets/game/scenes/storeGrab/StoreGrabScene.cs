@@ -1,6 +1,7 @@
 using System;
 using Assets.game.logic.account;
 using Assets.game.logic.itemRepo;
+using Assets.game.model.item;
 using Assets.game.model.shared.award;
 using Assets.game.views.currencies;
 using Assets.game.views.storeGrab;

@@ -1,5 +1,4 @@
 using Assets.game.controllers;
-using DraneTro.Arch.Controller;
 using DraneTro.Arch.View;
 using UnityEngine.UI.Extensions;
 using UnityEngine;

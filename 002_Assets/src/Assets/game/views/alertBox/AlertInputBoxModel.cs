@@ -1,5 +1,4 @@
 using DraneTro;
-using DraneTro.Arch.Controller;
 using DraneTro.Async;
 using TMPro;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System;
 using Assets.game.views.alertBox;
 using DraneTro;
-using DraneTro.Arch.Controller;
 using DraneTro.Arch.View;
 using DraneTro.Async;
 using TMPro;

@@ -1,5 +1,4 @@
 using DraneTro.Async;
-using DraneTro.Arch.Controller;
 using System;
 using DraneTro.Arch.View;
 

@@ -8,7 +8,6 @@ using DraneTro.Async;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using ColorExtension = DraneTro.ColorExtension;
 
 namespace Assets.game.views.footerPanel
 {

@@ -4,6 +4,7 @@ using Assets.game.views.currencies;
 using Assets.game.views.settings;
 using Assets.game.views.store.items;
 using Assets.game.views.upgrades;
+using DraneTro;
 using DraneTro.Arch.View;
 using TMPro;
 using UnityEngine;

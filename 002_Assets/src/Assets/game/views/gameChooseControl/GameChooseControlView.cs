@@ -1,6 +1,5 @@
 using Assets.game.views.gameChooseControl;
 using DraneTro;
-using DraneTro.Arch.Controller;
 using DraneTro.Arch.View;
 using DraneTro.Async;
 using TMPro;

@@ -1,6 +1,5 @@
 using System;
 using DraneTro;
-using DraneTro.Arch.Controller;
 using DraneTro.Arch.View;
 using DraneTro.Async;
 

@@ -1,7 +1,6 @@
 using System;
 using Assets.game.views.collection;
 using DraneTro;
-using DraneTro.Arch.Controller;
 using DraneTro.Arch.View;
 using TMPro;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Assets.game.views.collection;
 using DraneTro;
-using DraneTro.Arch.Controller;
 using DraneTro.Arch.View;
 using UnityEngine;
 

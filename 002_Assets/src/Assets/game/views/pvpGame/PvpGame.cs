@@ -1,6 +1,5 @@
 using Assets.game.views.game;
 using DraneTro;
-using DraneTro.Arch.Controller;
 using DraneTro.Async;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using DraneTro;
-using DraneTro.Arch.Controller;
+using DraneTro.Arch.View;
 using DraneTro.Async;
 using System;
 

@@ -1,3 +1,4 @@
+using DraneTro;
 using DraneTro.Arch.View;
 using DraneTro.Async;
 using TMPro;

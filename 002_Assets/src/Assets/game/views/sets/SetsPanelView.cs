@@ -1,7 +1,5 @@
 using Assets.game.views.collection;
 using DraneTro.Arch.View;
-using DraneTro.Arch.View.Panel;
-using DraneTro.Arch.View.Toggle;
 using DraneTro.Async;
 using TMPro;
 using UnityEngine;

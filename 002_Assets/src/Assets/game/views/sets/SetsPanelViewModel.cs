@@ -1,5 +1,4 @@
 using DraneTro.Arch.View;
-using DraneTro.Arch.View.Panel;
 using DraneTro.Async;
 using UnityEngine;
 

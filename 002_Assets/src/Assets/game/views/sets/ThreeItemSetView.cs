@@ -1,7 +1,5 @@
-using DraneTro.Arch.Controller;
 using DraneTro.Arch.View;
 using DraneTro.Arch.View.Mappers;
-using DraneTro.Arch.View.Panel;
 using DraneTro.Async;
 using System;
 using TMPro;

@@ -1,4 +1,5 @@
 using System;
+using DraneTro;
 using DraneTro.Arch.View;
 using DraneTro.Async;
 using TMPro;

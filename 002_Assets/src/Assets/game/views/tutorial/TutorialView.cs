@@ -1,6 +1,5 @@
 using Assets.game.views.tutorial;
 using DraneTro;
-using DraneTro.Arch.Controller;
 using DraneTro.Arch.View;
 using UnityEngine.UI;
 using UnityEngine;

@@ -211,7 +211,7 @@ namespace Assets.game.logic.account.local
             canSpinCount = Atom.Func(() => (ObscuredInt) (calcSpinCount(gold, m_settings.m_rouletteGoldFee, m_spinGoldFeeIndexClamped.value) +
                                                           calcSpinCount(tickets, m_settings.m_rouletteTicketFee, m_spinTicketsFeeIndexClamped.value)));
 
-            m_levelDatas = new AtomCollection<string, LevelData>(LoadDataForLevel, SaveDataForLevel);
+            m_levelDatas = new AtomCollection<string, LevelData>(LoadDataForLevel, StoreDataForLevel);
         }
 
         public void AddRating(int rating)

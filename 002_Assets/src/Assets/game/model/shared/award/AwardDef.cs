@@ -1,4 +1,5 @@
 using System;
+using Assets.game.model.item;
 using CodeStage.AntiCheat.ObscuredTypes;
 using OEPFramework;
 

@@ -7,7 +7,7 @@ namespace Assets.game.model.shared.award
         /// <summary>
         /// Inverse of GetAwardType. The two switches must list the same lowercase keys.
         /// </summary>
-        public static string GetAwardTypeKey(AwardType type)
+        public static string GetAwardTypeKey(this AwardType type)
         {
             switch (type)
             {

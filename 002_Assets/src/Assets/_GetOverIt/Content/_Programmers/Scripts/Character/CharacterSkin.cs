@@ -184,12 +184,4 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
                 return true;
         }
     }
-
-    public enum SkinType
-    {
-        None,
-        Box,
-        Weapon,
-        Body
-    }
 }

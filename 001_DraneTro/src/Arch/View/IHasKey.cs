@@ -1,0 +1,7 @@
+namespace DraneTro.Arch.View
+{
+    public interface IHasKey
+    {
+        Key key { get; }
+    }
+}

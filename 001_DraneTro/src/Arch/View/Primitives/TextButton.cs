@@ -1,0 +1,18 @@
+using System;
+using DraneTro.Async;
+
+namespace DraneTro.Arch.View.Primitives
+{
+    public class TextButton : ITextButton
+    {
+        public TextButton(IAtom<string> text, Action onClick)
+        {
+            this.text = text;
+            this.onClick = onClick;
+        }
+
+        public IAtom<string> text { get; private set; }
+
+        public Action onClick { get; private set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace AssetBundles
+{
+    public enum AssetBundleLoadState
+    {
+        Loading,
+        Completed,
+        Failed
+    }
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+namespace DraneTro.Config.Resources
+{
+	/// <summary>
+	/// Configs shipped inside the app: Get("items.json") is the text of the Resources text asset
+	/// "config/items" (the key without its extension).
+	/// </summary>
+	public class ResourcesConfig : IConfig
+	{
+		private const string FOLDER = "config/";
+
+		/// <summary>
+		/// Configs built into the app have no version of their own.
+		/// </summary>
+		public string version
+		{
+			get { return "0"; }
+		}
+
+		/// <summary>
+		/// The app build the configs ship in.
+		/// </summary>
+		public string build
+		{
+			get { return Application.version; }
+		}
+
+		/// <summary>
+		/// Throws KeyNotFoundException when there is no such text asset.
+		/// </summary>
+		public string Get(string key)
+		{
+			var path = FOLDER + Path.ChangeExtension(key, null);
+			var asset = UnityEngine.Resources.Load<TextAsset>(path);
+			if (asset == null)
+				throw new KeyNotFoundException("Config '" + key + "' not found at Resources/" + path);
+			return asset.text;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace DraneTro.DropSystem
+{
+    /// <summary>
+    /// The named drop has nothing to give (or does not exist).
+    /// </summary>
+    public class NoDropException : Exception
+    {
+        public string dropName { get; private set; }
+
+        public NoDropException(string dropName)
+            : base("No drop: " + dropName)
+        {
+            this.dropName = dropName;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace DraneTro.Tweens
+{
+    public enum EasingType
+    {
+        Linear,
+        QuadEaseIn,
+        QuadEaseOut,
+        QuadEaseInOut,
+        BackEaseIn,
+        BackEaseOut
+    }
+}

@@ -1,0 +1,15 @@
+namespace DraneTro.Unity {
+    /// <summary>
+    /// Where a scene is in its life; scenes report the states their own machine uses.
+    /// </summary>
+    public enum SceneState {
+        Unknown,
+        Alive,
+        Active,
+        Focus,
+        Focused,
+        Unfocus,
+        Pause,
+        Destroy
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.game
+{
+	/// <summary>
+	/// Marks a command whose handler returns a TResult.
+	/// </summary>
+	public interface ICommand<TResult>
+	{
+	}
+}

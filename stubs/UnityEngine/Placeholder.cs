@@ -1,2 +1,0 @@
-// Stand-in for the Unity engine: placeholder until the stand-in is written.
-namespace UnityEngine { }

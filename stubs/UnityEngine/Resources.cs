@@ -1,0 +1,250 @@
+// Stand-in for Unity's UnityEngine.Resources: reads the Resources folder (texts, .asset ScriptableObjects as JSON, .prefab JSON hierarchies); art gets blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace UnityEngine
+{
+    public partial class ResourceRequest : AsyncOperation
+    {
+        internal Object m_asset;
+        public Object asset { get { return m_asset; } }
+    }
+
+    public partial class Resources
+    {
+        private static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
+        private static readonly string[] TextExtensions = { ".json", ".txt", ".bytes", ".xml", ".csv" };
+
+        /// <summary>UNITY_RESOURCES_PATH, else the Resources folder beside the running program.</summary>
+        internal static string Root
+        {
+            get
+            {
+                var env = Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH");
+                return string.IsNullOrEmpty(env) ? Path.Combine(AppContext.BaseDirectory, "Resources") : env;
+            }
+        }
+
+        internal static void ResetCache() { s_cache.Clear(); }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            var type = systemTypeInstance ?? typeof(Object);
+            path = (path ?? "").Replace('\\', '/').Trim('/');
+            var any = type == typeof(Object);
+            var wantsObject = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            if (any || wantsObject)
+            {
+                var go = LoadPrefab(path);
+                if (go != null) return any || type == typeof(GameObject) ? (Object)go : go.GetComponent(type);
+                if (wantsObject) return null;
+            }
+            var isScriptable = typeof(ScriptableObject).IsAssignableFrom(type);
+            if (any || isScriptable)
+            {
+                var so = LoadAsset(path, type);
+                if (so != null) return so;
+            }
+            if (any || type == typeof(TextAsset))
+            {
+                var text = LoadText(path);
+                if (text != null || type == typeof(TextAsset)) return text;
+            }
+            if (any || type.IsAbstract || (isScriptable && type.Assembly != SerializedFields.StubsAssembly)) return null;
+            return Placeholder(path, type);
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+
+        /// <summary>Every asset in the folder and its subfolders that loads as the type.</summary>
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            path = (path ?? "").Replace('\\', '/').Trim('/');
+            var dir = Path.Combine(Root, path);
+            if (!Directory.Exists(dir)) return new Object[0];
+            return Directory.GetFiles(dir, "*", SearchOption.AllDirectories)
+                .Where(f => !f.EndsWith(".meta"))
+                .Select(f => Path.ChangeExtension(Path.GetRelativePath(Root, f), null).Replace('\\', '/'))
+                .Distinct().OrderBy(p => p, StringComparer.Ordinal)
+                .Select(p => Load(p, systemTypeInstance)).Where(o => o != null).ToArray();
+        }
+
+        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
+
+        /// <summary>Loads on the next frame.</summary>
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            var request = new ResourceRequest();
+            AsyncOperation.Track(request, () =>
+            {
+                request.m_asset = Load(path, type);
+                return true;
+            });
+            return request;
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var op = new AsyncOperation();
+            op.Complete();
+            return op;
+        }
+
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        private static string FileName(string path)
+        {
+            var i = path.LastIndexOf('/');
+            return i < 0 ? path : path.Substring(i + 1);
+        }
+
+        private static Object Cached(string key, Func<Object> create)
+        {
+            Object o;
+            if (s_cache.TryGetValue(key, out o) && Object.IsAlive(o)) return o;
+            return create();
+        }
+
+        // ---- prefabs ----
+
+        /// <summary>The prefab template (not in a scene, never awake); the same one for every load.</summary>
+        private static GameObject LoadPrefab(string path)
+        {
+            var file = Path.Combine(Root, path + ".prefab");
+            if (!File.Exists(file)) return null;
+            return (GameObject)Cached(file, () =>
+            {
+                var json = JObject.Parse(File.ReadAllText(file));
+                var root = new GameObject(FileName(path), true);
+                s_cache[file] = root;
+                FillGameObject(root, json);
+                return root;
+            });
+        }
+
+        /// <summary>A new object (child of parent, or a template root) built from {"name", "components", "children"}.</summary>
+        internal static GameObject BuildGameObject(JObject json, GameObject parent, string defaultName)
+        {
+            var go = new GameObject(defaultName, true);
+            if (parent != null)
+            {
+                go.transform.m_parent = parent.transform;
+                parent.transform.ChildList.Add(go.transform);
+                go.m_isAsset = false;
+            }
+            FillGameObject(go, json);
+            return go;
+        }
+
+        private static void FillGameObject(GameObject go, JObject json)
+        {
+            if (json["name"] != null) go.name = (string)json["name"];
+            if (json["active"] != null) go.SetActiveRaw((bool)json["active"]);
+            if (json["tag"] != null) go.tag = (string)json["tag"];
+            if (json["layer"] != null) go.layer = (int)json["layer"];
+            var components = json["components"] as JObject;
+            if (components != null)
+            {
+                var listed = new HashSet<Component>();
+                foreach (var p in components.Properties())
+                {
+                    var type = TypeIndex.Find(p.Name);
+                    if (type == null || !typeof(Component).IsAssignableFrom(type))
+                    {
+                        Debug.LogWarning("Prefab " + go.name + ": unknown component type " + p.Name);
+                        continue;
+                    }
+                    Component c;
+                    if (typeof(Transform).IsAssignableFrom(type))
+                    {
+                        if (type == typeof(RectTransform) && !(go.transform is RectTransform)) RectTransform.Upgrade(go.transform);
+                        c = go.transform;
+                    }
+                    else
+                    {
+                        c = go.ComponentList.FirstOrDefault(x => x.GetType() == type && !listed.Contains(x)) ?? go.AddComponent(type);
+                    }
+                    listed.Add(c);
+                    var fields = p.Value as JObject ?? new JObject();
+                    if (fields["enabled"] != null && c is Behaviour) ((Behaviour)c).m_enabled = (bool)fields["enabled"];
+                    var ctx = new SerialJson.Context { owner = go, prefab = true };
+                    ctx.chain.Add(type);
+                    SerialJson.Populate(c, fields, ctx);
+                }
+            }
+            var children = json["children"] as JArray;
+            if (children != null)
+                foreach (var child in children.OfType<JObject>()) BuildGameObject(child, go, "GameObject");
+        }
+
+        // ---- ScriptableObjects ----
+
+        /// <summary>A ScriptableObject from JSON; "$type" names its concrete type, else the requested one.</summary>
+        private static Object LoadAsset(string path, Type requested)
+        {
+            var file = Path.Combine(Root, path + ".asset");
+            if (!File.Exists(file)) return null;
+            var result = Cached(file, () =>
+            {
+                var json = JObject.Parse(File.ReadAllText(file));
+                var type = json["$type"] != null ? TypeIndex.Find((string)json["$type"]) : requested;
+                if (type == null || type.IsAbstract || !typeof(ScriptableObject).IsAssignableFrom(type))
+                {
+                    Debug.LogError("Resources: cannot tell the ScriptableObject type of " + path + ".asset");
+                    return null;
+                }
+                var so = ScriptableObject.CreateBare(type);
+                so.name = FileName(path);
+                s_cache[file] = so;
+                SerialJson.Populate(so, json, new SerialJson.Context());
+                so.Enable();
+                return so;
+            });
+            return requested.IsInstanceOfType(result) ? result : null;
+        }
+
+        // ---- texts and art ----
+
+        private static TextAsset LoadText(string path)
+        {
+            foreach (var ext in TextExtensions)
+            {
+                var file = Path.Combine(Root, path + ext);
+                if (!File.Exists(file)) continue;
+                return (TextAsset)Cached(file, () =>
+                {
+                    var asset = new TextAsset(File.ReadAllBytes(file)) { name = FileName(path) };
+                    s_cache[file] = asset;
+                    return asset;
+                });
+            }
+            return null;
+        }
+
+        /// <summary>Art has no files: a blank object of the type named after the path.</summary>
+        private static Object Placeholder(string path, Type type)
+        {
+            var key = "placeholder:" + type.FullName + ":" + path;
+            return Cached(key, () =>
+            {
+                Object o;
+                if (typeof(ScriptableObject).IsAssignableFrom(type)) o = ScriptableObject.CreateInstance(type);
+                else o = (Object)Activator.CreateInstance(type, true);
+                o.name = FileName(path);
+                s_cache[key] = o;
+                return o;
+            });
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for Unity's UnityEngine.TextAsset: the text and bytes of a Resources text file.
+using System.Text;
+
+namespace UnityEngine
+{
+    public partial class TextAsset : Object
+    {
+        private readonly byte[] m_bytes;
+
+        public TextAsset() : this("") { }
+
+        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+
+        internal TextAsset(byte[] bytes) { m_bytes = bytes; }
+
+        public string text
+        {
+            get
+            {
+                var skip = m_bytes.Length >= 3 && m_bytes[0] == 0xEF && m_bytes[1] == 0xBB && m_bytes[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
+            }
+        }
+
+        public byte[] bytes { get { return (byte[])m_bytes.Clone(); } }
+
+        public override string ToString() { return text; }
+    }
+}

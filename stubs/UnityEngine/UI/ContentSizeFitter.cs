@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.UI.ContentSizeFitter: fit settings only; no layout is computed.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public partial class ContentSizeFitter : UIBehaviour
+    {
+        public enum FitMode { Unconstrained = 0, MinSize = 1, PreferredSize = 2 }
+
+        [SerializeField] protected FitMode m_HorizontalFit = FitMode.Unconstrained;
+        [SerializeField] protected FitMode m_VerticalFit = FitMode.Unconstrained;
+
+        public FitMode horizontalFit { get { return m_HorizontalFit; } set { m_HorizontalFit = value; } }
+        public FitMode verticalFit { get { return m_VerticalFit; } set { m_VerticalFit = value; } }
+    }
+}

@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using DraneTro.Async;
+using UnityEngine;
+using Xunit;
+
+// DraneTro.Async: futures, timers on the frame clock, and atoms with dependency tracking.
+[Collection("Unity")]
+public class AsyncTests
+{
+    public AsyncTests()
+    {
+        Host.Reset();
+    }
+
+    // --- Future chains
+
+    [Fact]
+    public void ChainRunsInOrderInTheCall()
+    {
+        var log = new List<string>();
+        Future.Value()
+            .Then(() => log.Add("a"))
+            .Then(() => Future.Value(2))
+            .Then(x => log.Add("b" + x))
+            .WhenComplete(() => log.Add("c"));
+        log.Add("after");
+
+        Assert.Equal(new[] { "a", "b2", "c", "after" }, log);
+    }
+
+    [Fact]
+    public void ErrorSkipsThenReachesCatchAndIsSwallowed()
+    {
+        var log = new List<string>();
+        var result = Future.Run(() => { throw new InvalidOperationException("boom"); })
+            .Then(() => log.Add("skipped"))
+            .Catch(ex => log.Add("caught " + ex.Message))
+            .Then(() => log.Add("after catch"));
+
+        Assert.Equal(new[] { "caught boom", "after catch" }, log);
+        Assert.True(result.isDone && !result.isFailed);
+    }
+
+    [Fact]
+    public void TypedCatchLetsOtherErrorsThrough()
+    {
+        Exception reached = null;
+        var typedCalled = false;
+        Future.Error(new InvalidOperationException())
+            .Catch<OperationCanceledException>(ex => typedCalled = true)
+            .Catch(ex => reached = ex);
+
+        Assert.False(typedCalled);
+        Assert.IsType<InvalidOperationException>(reached);
+
+        var recovered = Future.Error<int>(new OperationCanceledException()).Catch<OperationCanceledException>(ex => 5);
+        Assert.Equal(5, recovered.value);
+    }
+
+    [Fact]
+    public void WhenCompleteRunsOnBothPathsAndKeepsTheOutcome()
+    {
+        var runs = 0;
+        var ok = Future.Value(3).WhenComplete(() => runs++);
+        var failed = Future.Error(new TimeoutException()).WhenComplete(() => runs++);
+        failed.Catch(ex => { });
+
+        Assert.Equal(2, runs);
+        Assert.Equal(3, ok.value);
+        Assert.IsType<TimeoutException>(failed.error);
+
+        var navigation = new Completer();
+        var waiting = Future.Value(4).WhenComplete(() => navigation.future);
+        Assert.False(waiting.isDone);
+        navigation.Complete();
+        Assert.Equal(4, waiting.value);
+    }
+
+    [Fact]
+    public void RunFlattensAPendingFutureAndCompleterCompletesOnce()
+    {
+        var completer = new Completer<string>();
+        var result = Future.Run(() => completer.future).Then(s => s + "!");
+        Assert.False(result.isDone);
+
+        completer.Complete("done");
+        Assert.Equal("done!", result.value);
+        Assert.Throws<InvalidOperationException>(() => completer.Complete("again"));
+    }
+
+    // --- Frame clock
+
+    [Fact]
+    public void DelayedCompletesAfterItsFrames()
+    {
+        var delayed = Future.Delayed(0.5f);
+        Host.Run(0.4f);
+        Assert.False(delayed.isDone);
+
+        Host.Run(0.2f);
+        Assert.True(delayed.isDone);
+    }
+
+    [Fact]
+    public void TimeoutTakesTheFallbackOnlyWhenTheSourceIsLate()
+    {
+        var late = new Completer<int>().future.Timeout(1, () => Future.Value(-1));
+        var source = new Completer<int>();
+        var onTime = source.future.Timeout(1, () => Future.Value(-1));
+
+        Host.Run(0.5f);
+        source.Complete(7);
+        Host.Run(0.7f);
+
+        Assert.Equal(-1, late.value);
+        Assert.Equal(7, onTime.value);
+    }
+
+    [Fact]
+    public void UnobservedErrorReportsOnlyUnhandledFailures()
+    {
+        var reported = new List<Exception>();
+        Action<Exception> handler = reported.Add;
+        Future.UnobservedError += handler;
+        try
+        {
+            var unhandled = new ArgumentException("nobody");
+            var handled = new ArgumentException("caught");
+            Future.Value().Then(() => { throw unhandled; });
+            Future.Run(() => { throw handled; }).Catch(ex => { });
+            Host.Frame();
+            Host.Frame();
+
+            Assert.Single(reported.FindAll(e => e == unhandled));
+            Assert.DoesNotContain(handled, reported);
+        }
+        finally
+        {
+            Future.UnobservedError -= handler;
+        }
+    }
+
+    [Fact]
+    public void DisposedTimerDoesNotRunAndPeriodicRepeats()
+    {
+        var fired = 0;
+        var ticks = 0;
+        Timer.Delayed(0.1f, () => fired++).Dispose();
+        var periodic = Timer.RunPeriodic(0.25f, () => ticks++);
+
+        Host.Run(1.1f);
+        periodic.Dispose();
+        Host.Run(1f);
+
+        Assert.Equal(0, fired);
+        Assert.Equal(4, ticks);
+    }
+
+    // --- Atoms
+
+    [Fact]
+    public void FuncAtomRecomputesOnlyAfterAnAtomItReadChanges()
+    {
+        var source = Atom.Value(2);
+        var computes = 0;
+        var doubled = Atom.Func(() => { computes++; return source.value * 2; });
+
+        Assert.Equal(4, doubled.value);
+        Assert.Equal(4, doubled.value);
+        Assert.Equal(1, computes);
+
+        source.value = 5;
+        Assert.Equal(1, computes);
+        Assert.Equal(10, doubled.value);
+        Assert.Equal(2, computes);
+    }
+
+    [Fact]
+    public void ReactionReRunsOnChangeUntilDisposed()
+    {
+        var source = Atom.Value("a");
+        var doubled = Atom.Func(() => source.value + source.value);
+        var seen = new List<string>();
+        var reaction = Atom.RunReaction(() => seen.Add(doubled.Get()));
+
+        source.Set("b");
+        reaction.Dispose();
+        source.Set("c");
+
+        Assert.Equal(new[] { "aa", "bb" }, seen);
+    }
+
+    [Fact]
+    public void PropAtomIsActiveWhileSomethingDependsOnIt()
+    {
+        var prop = new CountingProp();
+        var viaFunc = Atom.Func(() => prop.value + 1);
+        Assert.Equal(0, prop.activations);
+
+        var reaction = Atom.RunReaction(() => viaFunc.Get());
+        Assert.Equal(1, prop.activations);
+        prop.value = 3;
+        Assert.Equal(1, prop.activations);
+
+        Assert.Equal(0, prop.deactivations);
+        reaction.Dispose();
+        Assert.Equal(1, prop.deactivations);
+    }
+
+    [Fact]
+    public void ForceUpdateRecomputesAMemoOverPlainState()
+    {
+        var muted = false;
+        IAtom<bool> mem = null;
+        Func<bool> isMuted = () => Atom.Of(ref mem, () => muted);
+        var shown = new List<bool>();
+        var reaction = Atom.RunReaction(() => shown.Add(isMuted()));
+
+        muted = true;
+        Assert.False(isMuted());
+        Atom.ForceUpdate(isMuted);
+        reaction.Dispose();
+
+        Assert.Equal(new[] { false, true }, shown);
+    }
+
+    [Fact]
+    public void PullAtomPassesWritesAndTheCacheToItsSource()
+    {
+        var stored = 1;
+        var requests = new List<string>();
+        var atom = Atom.New<int>(next =>
+        {
+            requests.Add(next.hasValue + "/" + (next.hasCache ? next.cache.ToString() : "-"));
+            if (next.hasValue) stored = next.value;
+            return stored;
+        });
+        var seen = new List<int>();
+        var reaction = Atom.RunReaction(() => seen.Add(atom.value));
+
+        atom.value = 9;
+        reaction.Dispose();
+
+        Assert.Equal(9, stored);
+        Assert.Equal(new[] { 1, 9 }, seen);
+        Assert.Equal(new[] { "False/-", "True/1", "False/9" }, requests);
+        Assert.Equal(7, Atom.New(new AtomPullWithRequest<int>(next => next.GetValueOrDefault(7))).value);
+    }
+
+    private class CountingProp : PropAtom<int>
+    {
+        private class Box
+        {
+            public int value;
+        }
+
+        public int activations;
+        public int deactivations;
+
+        public CountingProp() : this(new Box())
+        {
+        }
+
+        private CountingProp(Box box) : base(() => box.value, v => box.value = v)
+        {
+        }
+
+        protected override void OnActive()
+        {
+            activations++;
+        }
+
+        protected override void OnInactive()
+        {
+            deactivations++;
+        }
+    }
+}

@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using D001Tests;
+using DraneTro.Advertisements;
+using DraneTro.Async;
+using DraneTro.DropSystem;
+using DraneTro.Quests;
+using DraneTro.Security;
+using DraneTro.Security.Crypt;
+using DraneTro.Serialization.Json;
+using DraneTro.Server;
+using DraneTro.Storage;
+using UnityEngine;
+using Xunit;
+
+namespace ServicesTests
+{
+    [Collection("Unity")]
+    public class ServicesTests
+    {
+        [Fact]
+        public void ProtectedIntDetectsTamperedSource()
+        {
+            int value, checksum, constant;
+            new ProtectedInt("gold", 100).GetSource(out value, out checksum, out constant);
+
+            var restored = new ProtectedInt("gold", 0);
+            restored.SetSource(value, checksum, constant);
+            Assert.True(restored.IsValid);
+            Assert.Equal(100, restored.Value);
+
+            restored.SetSource(value + 1, checksum, constant);
+            Assert.False(restored.IsValid);
+
+            var other = new ProtectedInt("tickets", 0);
+            other.SetSource(value, checksum, constant);
+            Assert.False(other.IsValid);
+        }
+
+        [Fact]
+        public void QuestSystemCountsRevealedQuestsAndUnlocksOnApply()
+        {
+            using (new UnityScope())
+            {
+                var settings = ScriptableObject.CreateInstance<QuestSystemSettings>();
+                UnityScope.SetField(settings, "m_quests", new[] { Quest("gold_10", "gold", 10, null), Quest("better", "score", 0, "betterscore") });
+                IStorage storage = new PlayerPrefsStorage();
+
+                var system = new QuestSystem(settings, storage);
+                system.RegisterDynamicVariable("betterscore", () => 5);
+                system.questChanged += q => q.Apply();
+                var gold = system.GetQuest("gold_10");
+
+                system.IncrementProperty("gold", 6);
+                Assert.Equal(0, gold.value);
+
+                gold.Reveal();
+                system.IncrementProperty("gold", 6);
+                system.IncrementProperty("score", 9);
+                Assert.Equal(6, gold.value);
+                Assert.False(gold.unlocked);
+                Assert.Equal(0, system.GetQuest("better").value);
+                Assert.Equal(5, system.GetQuest("better").total);
+
+                system.IncrementProperty("gold", 6);
+                Assert.True(gold.unlocked);
+
+                var reloaded = new QuestSystem(settings, storage).GetQuest("gold_10");
+                Assert.Equal(12, reloaded.value);
+                Assert.True(reloaded.unlocked);
+            }
+        }
+
+        [Fact]
+        public void DropSystemGivesTheNamedBuilder()
+        {
+            var drops = ScriptableObject.CreateInstance<DropSystem>();
+            UnityScope.SetField(drops, "m_builders", new DropBuilder[] { Drop("Roulette", 1), Drop("WoodenChest", 2) });
+
+            Assert.Equal(2, drops.GetDrop("WoodenChest").Build(null));
+            Assert.Equal("GoldenChest", Assert.Throws<NoDropException>(() => drops.GetDrop("GoldenChest")).dropName);
+        }
+
+        [Fact]
+        public void ServerConnectionSignsInAndMapsServerErrors()
+        {
+            using (new UnityScope())
+            {
+                var crypt = new XorCrypt("server-key");
+                var port = FreePort();
+                var listener = new HttpListener();
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/api/");
+                listener.Start();
+                var requests = new List<string>();
+                Task.Run(() =>
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        var context = listener.GetContext();
+                        var request = crypt.Decrypt(Convert.FromBase64String(context.Request.QueryString["request"]));
+                        requests.Add(context.Request.Url.AbsolutePath + " " + request);
+                        var answer = i == 0 ? "{\"session\":\"s1\",\"userId\":7,\"hash\":\"h1\"}" : "{\"error\":\"not_authenticated\"}";
+                        var body = Encoding.ASCII.GetBytes(Convert.ToBase64String(crypt.Encrypt(answer)));
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                });
+
+                try
+                {
+                    var connection = new ServerConnection("http://127.0.0.1:" + port + "/api/", "server-key");
+                    var auth = JSONObject.CreateObject();
+                    auth.AddField("token", "t");
+                    var signIn = connection.Send("authGooglePlay", auth);
+                    UnityScope.Await(signIn);
+                    Assert.Equal("h1", (string)signIn.value["hash"]);
+                    Assert.True(connection.isAuthenticated);
+                    Assert.Equal(7, connection.userId);
+
+                    Exception error = null;
+                    var download = connection.Send("getUserData", null).Catch(ex => { error = ex; });
+                    UnityScope.Await(download);
+                    Assert.Equal(ServerConnectionError.NotAuthenticated, Assert.IsType<ServerConnectionException>(error).error);
+                    Assert.False(connection.isAuthenticated);
+
+                    Assert.Equal(new[] { "/api/authGooglePlay {\"token\":\"t\"}", "/api/getUserData {\"session\":\"s1\"}" }, requests);
+                }
+                finally
+                {
+                    listener.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void AdvertisementFallsBackToTheNextProviderAndEndsNoFillAsCancel()
+        {
+            var calls = new List<string>();
+            var stats = new List<AdRequestStats>();
+            Action<AdRequestStats> onStats = stats.Add;
+            var empty = new FakeProvider("first", () => Future.Error(new AdNotAvailableException("Rewarded", "chest", AdNotAvailableReason.NoFills)));
+            var served = new FakeProvider("second", () => Future.Value());
+            Advertisement.Initialize(new IAdvertisementProvider[] { empty, served });
+            Advertisement.SetPreRewardedHook(() => { calls.Add("pre"); return Future.Value(); });
+            Advertisement.SetPostRewardedHook(() => { calls.Add("post"); return Future.Value(); });
+            Advertisement.SetNoFillRewardedHook(() => { calls.Add("nofill"); return Future.Value(); });
+            Advertisement.AdRequestProcessed += onStats;
+            try
+            {
+                Assert.False(Advertisement.ShowRewarded("chest").isFailed);
+                Assert.Equal(new[] { AdNotAvailableReason.NoFills, AdNotAvailableReason.None }, stats[0].Requests.Select(r => r.Result));
+                Assert.Same(served, stats[0].Requests[1].Provider);
+
+                Advertisement.Initialize(new IAdvertisementProvider[] { empty });
+                Exception error = null;
+                Advertisement.ShowRewarded("chest").Catch(ex => { error = ex; });
+                Assert.IsType<AdCanceledException>(error);
+                Assert.Equal(new[] { "pre", "post", "pre", "post", "nofill" }, calls);
+            }
+            finally
+            {
+                Advertisement.AdRequestProcessed -= onStats;
+                Advertisement.SetPreRewardedHook(null);
+                Advertisement.SetPostRewardedHook(null);
+                Advertisement.SetNoFillRewardedHook(null);
+                Advertisement.Initialize(new IAdvertisementProvider[0]);
+            }
+        }
+
+        private static QuestSettings Quest(string id, string property, int total, string dynamicName)
+        {
+            var variable = new QuestVariableSettings();
+            UnityScope.SetField(variable, "m_type", dynamicName == null ? QuestVariableType.ConstValue : QuestVariableType.DynamicValue);
+            UnityScope.SetField(variable, "m_constValue", total);
+            UnityScope.SetField(variable, "m_dynamicName", dynamicName ?? "");
+            var quest = ScriptableObject.CreateInstance<QuestSettings>();
+            UnityScope.SetField(quest, "m_id", id);
+            UnityScope.SetField(quest, "m_property", property);
+            UnityScope.SetField(quest, "m_total", variable);
+            return quest;
+        }
+
+        private static DropBuilder Drop(string name, object drop)
+        {
+            var builder = ScriptableObject.CreateInstance<FixedDrop>();
+            builder.name = name;
+            builder.drop = drop;
+            return builder;
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public class FixedDrop : DropBuilder
+        {
+            public object drop;
+
+            public override bool HasDrop(IDropBuilderContext context) { return true; }
+
+            public override object Build(IDropBuilderContext context) { return drop; }
+        }
+
+        private class FakeProvider : IAdvertisementProvider
+        {
+            private readonly Func<Future> m_show;
+
+            public FakeProvider(string name, Func<Future> show) { Name = name; m_show = show; }
+
+            public string Name { get; private set; }
+            public Future Initialize() { return Future.Value(); }
+            public Future ShowBanner(string placement) { return m_show(); }
+            public Future HideBanner(BannerHideOptions options) { return Future.Value(); }
+            public Future ShowRewarded(string placement) { return m_show(); }
+            public Future ShowInterstitial(string placement) { return m_show(); }
+        }
+    }
+}

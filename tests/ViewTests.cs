@@ -1,0 +1,120 @@
+using DraneTro.Arch.View;
+using DraneTro.Arch.View.Mappers;
+using DraneTro.Async;
+using DraneTro.Pools;
+using DraneTro.Tweens;
+using UnityEngine;
+using Xunit;
+
+[Collection("Unity")]
+public class ViewTests
+{
+    public class CounterView : UIView<IAtom<int>>
+    {
+        public int renders;
+        public int shown;
+
+        protected override void Render()
+        {
+            renders++;
+            shown = model.value;
+        }
+    }
+
+    public class Item : ViewModel
+    {
+        public Item(string key) : base(key) { }
+    }
+
+    public class ItemView : KeyedUIView<Item> { }
+
+    [Fact]
+    public void RenderRunsAgainOnlyWhenAnAtomItReadChanges()
+    {
+        Host.Reset();
+        var read = Atom.Value(1);
+        var other = Atom.Value(1);
+        var view = new GameObject("view").AddComponent<CounterView>();
+
+        view.model = read;
+        other.value = 2;
+        Assert.Equal(1, view.renders);
+
+        read.value = 7;
+        Assert.Equal(2, view.renders);
+        Assert.Equal(7, view.shown);
+
+        // A reset view no longer follows the atom.
+        view.ResetModel();
+        read.value = 8;
+        Assert.Equal(2, view.renders);
+    }
+
+    [Fact]
+    public void PoolHandsBackARecycledInstanceOfTheSamePrefab()
+    {
+        Host.Reset();
+        var prefab = new GameObject("prefab");
+        var first = GameObjectPool.Instantiate(prefab, null, false);
+        GameObjectPool.Recycle(first, false);
+        Assert.False(first.activeSelf);
+
+        var second = GameObjectPool.Instantiate(prefab, null, false);
+        Assert.Same(first, second);
+        Assert.True(second.activeSelf);
+    }
+
+    [Fact]
+    public void TweensReachTheirEndOnTheFrameClockOrAtOnceOnComplete()
+    {
+        Host.Reset();
+        var go = new GameObject("tweened");
+        float a = 0, b = 0;
+        var completed = 0;
+
+        var running = Tween.fromTo(0, 10, 0.5f, Easings.QuadEaseOut, v => a = v);
+        var done = go.StartTweenAsFuture(running);
+        Host.Frame();
+        Assert.InRange(a, 0.01f, 9.99f);
+        Assert.False(done.isDone);
+        Host.Run(0.5f);
+        Assert.Equal(10, a);
+        Assert.True(done.isDone);
+
+        var jumped = Tween.sequence(Tween.fromTo(0, 3, 5, null, v => b = v), Tween.fromTo(3, 4, 5, null, v => b = v));
+        jumped.externComplete = () => completed++;
+        go.StartTween(jumped);
+        Host.Frame();
+        jumped.Complete();
+        Assert.Equal(4, b);
+        Assert.Equal(1, completed);
+    }
+
+    [Fact]
+    public void MapperKeepsTheViewOfAKeyAndPoolsTheViewsOfDroppedKeys()
+    {
+        Host.Reset();
+        var prefab = new GameObject("item prefab").AddComponent<ItemView>();
+        var parent = new GameObject("parent").transform;
+        var mapper = new PooledKeyedViewMapper(m => prefab, parent, false);
+
+        IView<IHasKey> a = null, b = null;
+        mapper.Render(new IHasKey[] { new Item("a"), new Item("b") }, (view, m) =>
+        {
+            if (m.key == "a") a = view; else b = view;
+        });
+
+        var b2 = new Item("b");
+        IView<IHasKey> bAgain = null, c = null;
+        mapper.Render(new IHasKey[] { b2, new Item("c") }, (view, m) =>
+        {
+            if (m.key == "b") bAgain = view; else c = view;
+        });
+
+        Assert.Same(b, bAgain);
+        Assert.Same(b2, bAgain.model);
+        // The view of the dropped key "a" went back to the pool and came out again for "c".
+        Assert.Same(a, c);
+        Assert.Equal(2, parent.childCount);
+    }
+}
