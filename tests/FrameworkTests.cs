@@ -391,3 +391,88 @@ namespace D001Tests
         }
     }
 }
+
+namespace D001Tests
+{
+    [Collection("Unity")]
+    public class PlumbingTests
+    {
+        private class Config : DraneTro.Config.IConfig
+        {
+            public string version { get { return "7"; } }
+            public string build { get { return "45"; } }
+            public string Get(string key) { return key == "energy" ? "{\"max_energy\":20,\"steps\":{\"auto\":{\"sec\":5}}}" : "{\"m_value\":3}"; }
+        }
+
+        private class Scene : DroppableBase
+        {
+            public readonly List<string> log = new List<string>();
+            protected override void OnDrop() { log.Add("OnDrop"); Drop(); }
+        }
+
+        private class Log : DraneTro.Logging.ILogFactory, DraneTro.Logging.ILog
+        {
+            public DraneTro.Logging.ILog GetLogger(string name) { return this; }
+            public bool isDebugEnabled { get { return true; } }
+            public bool isWarnEnabled { get { return true; } }
+            public bool isErrorEnabled { get { return true; } }
+            public void Debug(object obj) { }
+            public void DebugFormat(string format, params object[] args) { }
+            public void Warn(object obj) { }
+            public void WarnFormat(string format, params object[] args) { }
+            public void Error(object obj) { }
+            public void ErrorFormat(string format, params object[] args) { }
+        }
+
+        [Fact]
+        public void ConfigTextsBecomeNodesAndFreshAssets()
+        {
+            using (new UnityScope())
+            {
+                var config = new Config();
+                var node = DraneTro.Config.ConfigExtensions.GetRawNode(config, "energy");
+                Assert.Equal(20, node.GetInt("max_energy"));
+                Assert.Equal(5, node.GetNode("steps/auto", '/').GetInt("sec"));
+
+                var first = DraneTro.Config.ConfigExtensions.GetScriptableObject<IntReference>(config, "stars");
+                var second = DraneTro.Config.ConfigExtensions.GetScriptableObject<IntReference>(config, "stars");
+                Assert.Equal(3, first.value);
+                Assert.NotSame(first, second);
+            }
+        }
+
+        [Fact]
+        public void DropRunsOnceThenClearsItsHandlers()
+        {
+            var scene = new Scene();
+            scene.dropping += () => scene.log.Add("dropping");
+
+            scene.Drop();
+            scene.Drop();
+
+            Assert.True(scene.dropped);
+            Assert.Equal(new[] { "OnDrop", "dropping" }, scene.log);
+        }
+
+        [Fact]
+        public void LoggersAreSilentUntilAFactoryIsSet()
+        {
+            var silent = DraneTro.Logging.LogManager.GetLogger<PlumbingTests>();
+            Assert.False(silent.isErrorEnabled);
+            silent.ErrorFormat("{0}", 1);
+
+            var factory = new Log();
+            DraneTro.Logging.LogManager.factory = factory;
+            try
+            {
+                Assert.Same(factory, DraneTro.Logging.LogManager.GetLogger("x"));
+            }
+            finally
+            {
+                DraneTro.Logging.LogManager.factory = null;
+            }
+
+            Assert.Same(silent, DraneTro.Logging.LogManager.GetLogger("y"));
+        }
+    }
+}

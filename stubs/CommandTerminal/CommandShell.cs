@@ -3,6 +3,7 @@
 // A line it cannot run sets IssuedErrorMessage and logs it as a terminal error.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 
@@ -19,7 +20,8 @@ namespace CommandTerminal
         public void RegisterCommands()
         {
             const BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            var attributeAssembly = typeof(RegisterCommandAttribute).Assembly;
+            foreach (var assembly in CommandAssemblies(attributeAssembly))
             {
                 Type[] types;
                 try
@@ -52,6 +54,36 @@ namespace CommandTerminal
                     }
                 }
             }
+        }
+
+        // The assemblies that can mark a command: this one and those referencing it, including
+        // ones that a loaded assembly references but that are not loaded yet.
+        static List<Assembly> CommandAssemblies(Assembly attributeAssembly)
+        {
+            var name = attributeAssembly.GetName().Name;
+            var result = new List<Assembly>();
+            var pending = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            var seen = new HashSet<string>();
+            while (pending.Count > 0)
+            {
+                var assembly = pending.Dequeue();
+                if (assembly.IsDynamic || !seen.Add(assembly.FullName)) continue;
+                var references = assembly.GetReferencedAssemblies();
+                if (assembly != attributeAssembly && !references.Any(a => a.Name == name)) continue;
+                result.Add(assembly);
+                foreach (var reference in references)
+                {
+                    if (seen.Contains(reference.FullName)) continue;
+                    try
+                    {
+                        pending.Enqueue(Assembly.Load(reference));
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+            return result;
         }
 
         public void RunCommand(string line)

@@ -14,7 +14,7 @@ namespace OEPFramework
     {
         private readonly JToken m_token;
 
-        public RawNode(JToken token)
+        internal RawNode(JToken token)
         {
             m_token = token;
         }

@@ -38,6 +38,15 @@ namespace DraneTro.Advertisements
 			get { return m_requests.ToArray(); }
 		}
 
+		/// <summary>
+		/// The request's outcome: the last provider's answer (None when it served the ad), or
+		/// Initialization when no provider was asked.
+		/// </summary>
+		public AdNotAvailableReason Result
+		{
+			get { return m_requests.Count == 0 ? AdNotAvailableReason.Initialization : m_requests[m_requests.Count - 1].Result; }
+		}
+
 		public AdRequestStats(string adType, string placement)
 		{
 			AdType = adType;

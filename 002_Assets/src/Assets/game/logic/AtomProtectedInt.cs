@@ -107,9 +107,6 @@ namespace Assets.game.logic
 
         public void AddAmount(int amount)
         {
-            // A negative amount is flipped, so this only increases the value. AddAmount(-5) adds
-            // 5.
-            if (amount < 0) amount = -amount;
             SetAmount(_real.Value + amount);
         }
 

@@ -3,7 +3,6 @@ using Assets.game.views.collection;
 using Assets.game.views.currencies;
 using Assets.game.views.settings;
 using Assets.game.views.store.items;
-using Assets.game.views.upgrades;
 using DraneTro;
 using DraneTro.Arch.View;
 using TMPro;

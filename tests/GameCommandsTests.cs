@@ -1,0 +1,277 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Assets.game;
+using Assets.game.logic.account;
+using Assets.game.logic.adsTimeBonus;
+using Assets.game.logic.energy;
+using Assets.game.logic.quests;
+using Assets.game.logic.server;
+using Assets.game.logic.starterpack;
+using Assets.game.logic.weekBonus;
+using Assets.game.model.shared.award;
+using Assets.game.model.shared.price;
+using Assets.game.scenes.commands;
+using Assets.utils;
+using CommandTerminal;
+using DraneTro.Async;
+using DraneTro.Security.Crypt;
+using DraneTro.Serialization.Json;
+using UnityEngine;
+using Xunit;
+
+[Collection("Unity")]
+public class GameCommandsTests
+{
+    static Future<BuyItemCommandResult> Buy(string key, PriceDef price, params AwardDef[] awards)
+    {
+        return new BuyItemCommandHandler().Execute(new BuyItemCommand(key, price, awards));
+    }
+
+    [Fact]
+    public void Buying_for_gold_or_tickets_checks_the_balance_then_asks_then_takes_the_price()
+    {
+        using (var w = new GameWorld())
+        {
+            var knife = AwardDef.NewKnifeAward("knife_gold");
+            Assert.Throws<NoEnoughtGoldException>(() => GameWorld.Done(Buy("knife_gold", PriceDef.NewGold(300), knife)));
+            Assert.Throws<NoEnoughtTicketException>(() => GameWorld.Done(Buy("knife_ticket", PriceDef.NewTicket(30), knife)));
+            Assert.Empty(w.router.log);
+
+            w.account.AddAward(AwardDef.NewGoldAward(300));
+            w.router.answer = AlertButton.Negative;
+            Assert.Throws<OperationCanceledException>(() => GameWorld.Done(Buy("knife_gold", PriceDef.NewGold(300), knife)));
+            Assert.Equal(400, w.account.gold);
+
+            w.router.answer = AlertButton.Positive;
+            Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(Buy("knife_gold", PriceDef.NewGold(300), knife)));
+            Assert.Equal(100, w.account.gold);
+            Assert.True(w.account.HasKnife("knife_gold"));
+            Assert.Equal("alert Confirm: Buy for 300 gold?", w.router.log[1]);
+            Assert.Equal("grab Great purchase! " + knife, w.router.log.Last());
+        }
+    }
+
+    [Fact]
+    public void Buying_for_ads_counts_each_ad_and_real_money_needs_a_paid_purchase()
+    {
+        using (var w = new GameWorld())
+        {
+            var box = AwardDef.NewBoxAward("box_ads");
+            Assert.Equal(BuyItemCommandResult.Partial, GameWorld.Done(Buy("box_ads", new PriceDef { type = PriceType.Ads, amount = 2 }, box)));
+            Assert.False(w.account.HasBox("box_ads"));
+            Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(Buy("box_ads", new PriceDef { type = PriceType.Ads, amount = 2 }, box)));
+            Assert.True(w.account.HasBox("box_ads"));
+            Assert.Equal(2, w.ads.shown.Count(s => s == "rewarded " + Defines.AdPlacement.Collection));
+
+            var pack = w.Get<Starterpack>().currentItem;
+            Assert.Throws<OperationCanceledException>(() => GameWorld.Done(Buy(pack.key, PriceDef.NewReal(), pack.awards)));
+            Assert.False(w.account.HasCharacter("character_pirate"));
+            w.store.pay = true;
+            Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(Buy(pack.key, PriceDef.NewReal(), pack.awards)));
+            Assert.True(w.account.HasCharacter("character_pirate") && w.account.HasKnife("knife_pirate") && w.account.HasBox("box_pirate"));
+            Assert.True((bool)w.account.adsDisabled.value);
+
+            Assert.Throws<OperationCanceledException>(() => GameWorld.Done(Buy("knife_facebook", new PriceDef { type = PriceType.FacebookConnect }, AwardDef.NewKnifeAward("knife_facebook"))));
+            Assert.Contains("facebookPromo", w.router.log);
+            Assert.False(w.account.HasKnife("knife_facebook"));
+        }
+    }
+
+    [Fact]
+    public void Command_handlers_are_found_by_their_attribute_and_run_through_their_wrapper()
+    {
+        var handlers = CommandHandlerUtility.ResolveCommandHandlers().OrderBy(t => t.Name).ToArray();
+        Assert.Equal(new[] { typeof(BuyItemCommandHandler), typeof(GrabWeekBonusCommandHandler) }, handlers);
+        Assert.Equal(typeof(BuyItemCommand), GetCustomAttributesHack<CommandHandlerAttribute>.GetCustomAttributes(handlers[0])[0].commandType);
+
+        using (var w = new GameWorld())
+        {
+            var wrapper = (IHandlerWrapper<BuyItemCommandResult>)new BuyItemCommandHandler().CreateWrapper();
+            w.account.AddAward(AwardDef.NewGoldAward(200));
+            Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(wrapper.Handle(new BuyItemCommand("box_gold", PriceDef.NewGold(200), AwardDef.NewBoxAward("box_gold")))));
+            Assert.Equal(100, w.account.gold);
+        }
+    }
+
+    [Fact]
+    public void Week_bonus_grab_grants_the_day_award_and_sets_the_next_day()
+    {
+        var past = DateTimeUtils.Stringify(DateTime.Now.AddMinutes(-1));
+        using (var w = new GameWorld(world => { world.local.SetInt("dailyBonusCurrentDay", 1); world.local.SetString("dailyBonusNextBonusTime", past); }))
+        {
+            var bonus = w.Get<WeekBonus>();
+            Assert.True(bonus.canGetNextBonus.value);
+            GameWorld.Done(new GrabWeekBonusCommandHandler().Execute(new GrabWeekBonusCommand()));
+            Assert.Equal(150, w.account.gold);
+            Assert.Equal(2, (int)bonus.currentDay.value);
+            Assert.InRange(bonus.timeToNextBonus.value.Value.TotalHours, 23.9, 24);
+            Assert.Equal("grab Daily bonus " + AwardDef.NewGoldAward(50), w.router.log.Single());
+
+            Assert.Throws<InvalidOperationException>(() => GameWorld.Done(new GrabWeekBonusCommandHandler().Execute(new GrabWeekBonusCommand())));
+            Assert.Equal(150, w.account.gold);
+        }
+    }
+
+    [Fact]
+    public void Ads_time_bonus_needs_an_ad_until_ready_and_restarts_its_timer_when_taken()
+    {
+        using (var w = new GameWorld())
+        {
+            var bonus = w.Get<AdsTimeBonus>();
+            Assert.False(bonus.hasBonus.value);
+            GameWorld.Done(new GrabAdsTimeBonusAwardCommand().Execute());
+            Assert.Contains("rewarded " + Defines.AdPlacement.DailyBonus, w.ads.shown);
+            // max(50, fee 100 * 50 %) gold, and the first ad of the day adds a ticket.
+            Assert.Equal(150, w.account.gold);
+            Assert.Equal(11, w.account.tickets);
+
+            bonus.GrantFirst();
+            Assert.True(bonus.hasBonus.value);
+            GameWorld.Done(new GrabAdsTimeBonusAwardCommand().Execute());
+            Assert.Single(w.ads.shown, s => s.StartsWith("rewarded"));
+            Assert.Equal(200, w.account.gold);
+            Assert.False(bonus.hasBonus.value);
+            Assert.InRange(bonus.timeLeft.value.TotalMinutes, 239.9, 240);
+        }
+    }
+
+    [Fact]
+    public void Skipping_a_quest_for_gold_needs_the_gold_and_raises_the_skip_price()
+    {
+        using (var w = new GameWorld())
+        {
+            var quests = w.Get<Quests>();
+            GameWorld.Done(new CompleteQuestCommand(w.router).SetTryBuyCompletion(true).Execute());
+            Assert.Equal("gold_200", quests.currentQuest.settings.ID);
+            Assert.Equal(100, w.account.gold);
+
+            w.account.AddAward(AwardDef.NewGoldAward(100));
+            GameWorld.Done(new CompleteQuestCommand(w.router).SetTryBuyCompletion(true).Execute());
+            Assert.Equal("gold_1000", quests.currentQuest.settings.ID);
+            Assert.Equal(0, w.account.gold);
+            Assert.Equal(250, quests.skipQuestGold);
+            Assert.Equal("questNext", w.router.log.Last());
+        }
+    }
+
+    [Fact]
+    public void Terminal_commands_change_gold_items_and_energy()
+    {
+        using (var w = new GameWorld())
+        {
+            Terminal.Shell.RunCommand("profile.gold 250");
+            Terminal.Shell.RunCommand("profile.gold -5");
+            Assert.Equal(350, w.account.gold);
+
+            Terminal.Shell.RunCommand("profile.items all");
+            var items = w.Get<Assets.game.logic.itemRepo.ItemRepo>();
+            Assert.All(items.GetKnives(), k => Assert.True(w.account.HasKnife(k)));
+            Assert.All(items.GetBoxes(), b => Assert.True(w.account.HasBox(b)));
+
+            var energy = w.Get<EnergyLogic>();
+            Terminal.Shell.RunCommand("profile.energy zero");
+            Assert.Equal(0, energy.energy);
+            Terminal.Shell.RunCommand("profile.energy 5");
+            Terminal.Shell.RunCommand("profile.energy -2");
+            Terminal.Shell.RunCommand("profile.energy -9");
+            Assert.Equal(3, energy.energy);
+            Terminal.Shell.RunCommand("profile.energy max");
+            Assert.Equal(100, energy.energy);
+
+            Terminal.Shell.RunCommand("profile.gold");
+            Assert.NotNull(Terminal.Shell.IssuedErrorMessage);
+        }
+    }
+
+    [Fact]
+    public void Offline_server_signs_in_uploads_changed_progress_and_downloads_it_back()
+    {
+        var listener = new HttpListener();
+        var port = FreePort();
+        listener.Prefixes.Add("http://127.0.0.1:" + port + "/api/");
+        listener.Start();
+        var crypt = new XorCrypt("server-test-key");
+        var requests = new List<KeyValuePair<string, JSONObject>>();
+        var serverThread = new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    var context = listener.GetContext();
+                    var method = context.Request.Url.AbsolutePath.Substring("/api/".Length);
+                    var request = JSONObject.Parse(crypt.Decrypt(Convert.FromBase64String(context.Request.QueryString["request"])));
+                    lock (requests) requests.Add(new KeyValuePair<string, JSONObject>(method, request));
+                    var response = JSONObject.CreateObject();
+                    if (method == "authGooglePlay") { response.AddField("session", "s1"); response.AddField("userId", 7); response.AddField("hash", "h0"); }
+                    if (method == "setUserData") response.AddField("hash", "h1");
+                    if (method == "getUserData")
+                    {
+                        response.AddField("hash", "h0");
+                        response.AddField("data", "{\"uname\":\"Server\"}");
+                        response.AddField("best", 5);
+                        response.AddField("gold", 1);
+                        response.AddField("tickets", 2);
+                    }
+                    var body = Encoding.UTF8.GetBytes(Convert.ToBase64String(crypt.Encrypt(response.Stringify())));
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }
+            catch (HttpListenerException) { }
+            catch (ObjectDisposedException) { }
+        });
+        serverThread.IsBackground = true;
+        serverThread.Start();
+        try
+        {
+            using (var w = new GameWorld())
+            {
+                var server = new OfflineServer("http://127.0.0.1:" + port + "/api/", "server-test-key", 5);
+                Assert.Throws<ServerException>(() => GameWorld.Done(server.DownloadUserData()));
+
+                GameWorld.Done(server.AuthGooglePlay("google-token"));
+                Assert.True(server.isAuthenticated);
+                Assert.Equal(7, server.userId);
+                Assert.True(server.isUserDataChangedOnServer);
+
+                GameWorld.Done(server.DownloadUserData());
+                Assert.Equal("Server", w.storage.GetString("uname"));
+                Assert.Equal(2, w.storage.GetInt("tickets"));
+                Assert.False(server.isUserDataChangedOnServer);
+
+                w.storage.SetString("uname", "Local");
+                GameWorld.Done(server.UploadUserData());
+                KeyValuePair<string, JSONObject> upload;
+                lock (requests) upload = requests.Single(r => r.Key == "setUserData");
+                Assert.Equal("s1", (string)upload.Value["session"]);
+                Assert.Equal(1, (int)upload.Value["gold"]);
+                var data = JSONObject.Parse(upload.Value["data"]);
+                Assert.Equal("Local", (string)data["uname"]);
+                Assert.False(data.HasField("gold"));
+                Assert.Equal("h1", PlayerPrefs.GetString("Server.userDataHash7", null));
+
+                Assert.Throws<ServerException>(() => GameWorld.Done(server.AuthGameCenter("gc-token")));
+            }
+        }
+        finally
+        {
+            listener.Stop();
+            listener.Close();
+        }
+    }
+
+    static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+}
