@@ -255,6 +255,7 @@ public class GameCommandsTests
                 Assert.Equal("Local", (string)data["uname"]);
                 Assert.False(data.HasField("gold"));
                 Assert.Equal("h1", PlayerPrefs.GetString("Server.userDataHash7", null));
+                Assert.False(server.isUserDataChangedOnServer);
 
                 Assert.Throws<ServerException>(() => GameWorld.Done(server.AuthGameCenter("gc-token")));
             }

@@ -20,8 +20,9 @@ namespace DraneTro.Arch.View
             if (path == null)
                 return null;
 
+            // A cached prefab unloaded since (it compares equal to null) is loaded again.
             IView<IHasKey> view;
-            if (!s_prefabs.TryGetValue(path, out view))
+            if (!s_prefabs.TryGetValue(path, out view) || (view as UnityEngine.Object) == null)
             {
                 var prefab = Resources.Load<GameObject>(path);
                 if (prefab == null)
@@ -31,7 +32,7 @@ namespace DraneTro.Arch.View
                 if (view == null)
                     throw new Exception("no keyed view attached to " + path);
 
-                s_prefabs.Add(path, view);
+                s_prefabs[path] = view;
             }
             return view;
         }

@@ -243,9 +243,10 @@ namespace Assets.game.logic.server
 
 						m_log.DebugFormat("UploadUserData success: hash={0}", newHash);
 
-						// The hash from the server, not the one computed here, becomes the local
-						// reference for the next comparison.
+						// The hash from the server, not the one computed here, becomes the reference
+						// on both sides for the next comparison.
 						this.localDataHash = newHash;
+						this.serverDataHash = newHash;
 					}))
 					.Timeout(m_timeout, () =>
 					{
