@@ -1,3 +1,4 @@
+using DraneTro.Security.Crypt;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,7 +20,7 @@ namespace D001Tests
 
         public AchievementTests()
         {
-            m_storage = new JsonFileStorage(Path.Combine(m_scope.dir, "ach.dat"), new TestXorCrypt());
+            m_storage = new JsonFileStorage(Path.Combine(m_scope.dir, "ach.dat"), new XorCrypt("test-key"));
 
             var bronze = Achievement("bronze", 3, false, "game");
             var silver = Achievement("silver", 5, true, "game");

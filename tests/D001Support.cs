@@ -73,30 +73,4 @@ namespace D001Tests
             return type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
         }
     }
-
-    /// <summary>
-    /// Test-local ICrypt: UTF-8 bytes XOR-ed with a key.
-    /// </summary>
-    public sealed class TestXorCrypt : ICrypt
-    {
-        private readonly byte[] m_key = Encoding.UTF8.GetBytes("test-key");
-
-        public byte[] Encrypt(string text)
-        {
-            return Xor(Encoding.UTF8.GetBytes(text));
-        }
-
-        public string Decrypt(byte[] data)
-        {
-            return Encoding.UTF8.GetString(Xor(data));
-        }
-
-        private byte[] Xor(byte[] data)
-        {
-            var result = new byte[data.Length];
-            for (int i = 0; i < data.Length; i++)
-                result[i] = (byte)(data[i] ^ m_key[i % m_key.Length]);
-            return result;
-        }
-    }
 }

@@ -1,3 +1,4 @@
+using DraneTro.Security.Crypt;
 using System;
 using System.IO;
 using System.Security.Cryptography;
@@ -84,7 +85,7 @@ namespace D001Tests
             using (var scope = new UnityScope())
             {
                 var path = Path.Combine(scope.dir, "progress.dat");
-                var storage = new JsonFileStorage(path, new TestXorCrypt());
+                var storage = new JsonFileStorage(path, new XorCrypt("test-key"));
                 var saved = 0;
                 storage.dataSaved += () => saved++;
                 storage.SetInt("gold", 10);
@@ -95,7 +96,7 @@ namespace D001Tests
                 Assert.Equal(1, saved);
                 Assert.DoesNotContain("Player", Encoding.UTF8.GetString(File.ReadAllBytes(path)));
 
-                var loaded = new JsonFileStorage(path, new TestXorCrypt());
+                var loaded = new JsonFileStorage(path, new XorCrypt("test-key"));
                 Assert.Equal(10, loaded.GetInt("gold"));
                 Assert.Equal(1.5f, loaded.GetFloat("time"));
                 Assert.Equal("Player", loaded.GetString("name"));
@@ -109,7 +110,7 @@ namespace D001Tests
             using (var scope = new UnityScope())
             {
                 var path = Path.Combine(scope.dir, "progress.dat");
-                var storage = new JsonFileStorage(path, new TestXorCrypt());
+                var storage = new JsonFileStorage(path, new XorCrypt("test-key"));
 
                 // The first Save always writes, even with nothing set.
                 Assert.True(storage.Save());
@@ -119,11 +120,11 @@ namespace D001Tests
                 Assert.Equal(5, storage.GetInt("lives", 5));
                 Assert.True(storage.HasKey("lives"));
                 Assert.True(storage.Save());
-                Assert.Equal(5, new JsonFileStorage(path, new TestXorCrypt()).GetInt("lives"));
+                Assert.Equal(5, new JsonFileStorage(path, new XorCrypt("test-key")).GetInt("lives"));
 
                 storage.DeleteKey("lives");
                 Assert.True(storage.Save());
-                Assert.False(new JsonFileStorage(path, new TestXorCrypt()).HasKey("lives"));
+                Assert.False(new JsonFileStorage(path, new XorCrypt("test-key")).HasKey("lives"));
             }
         }
 
@@ -133,9 +134,9 @@ namespace D001Tests
             using (var scope = new UnityScope())
             {
                 var path = Path.Combine(scope.dir, "progress.dat");
-                File.WriteAllBytes(path, new TestXorCrypt().Encrypt("[1,2,3]"));
+                File.WriteAllBytes(path, new XorCrypt("test-key").Encrypt("[1,2,3]"));
 
-                var storage = new JsonFileStorage(path, new TestXorCrypt());
+                var storage = new JsonFileStorage(path, new XorCrypt("test-key"));
 
                 Assert.Equal(JSONObject.Type.OBJECT, storage.GetData().type);
                 Assert.False(storage.HasKey("0"));

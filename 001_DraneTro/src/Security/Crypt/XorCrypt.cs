@@ -1,4 +1,3 @@
-using System;
 using System.Text;
 
 namespace DraneTro.Security.Crypt
@@ -13,8 +12,6 @@ namespace DraneTro.Security.Crypt
         public XorCrypt(string key)
         {
             m_key = Encoding.UTF8.GetBytes(key);
-            if (m_key.Length == 0)
-                throw new ArgumentException("key is empty", "key");
         }
 
         public byte[] Encrypt(string text)
