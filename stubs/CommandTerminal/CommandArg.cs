@@ -26,10 +26,5 @@ namespace CommandTerminal
                 return 0;
             }
         }
-
-        public override string ToString()
-        {
-            return String;
-        }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for CommandTerminal's Terminal: the shell that runs typed command lines, and Log,
-// which writes terminal lines to the Unity log. The shell registers the commands on first use.
+// Stand-in for CommandTerminal's Terminal: the shell that runs typed command lines (created, with
+// its commands, on first use), and Log, which writes terminal lines to the Unity log.
 using UnityEngine;
 
 namespace CommandTerminal
@@ -12,11 +12,7 @@ namespace CommandTerminal
         {
             get
             {
-                if (s_shell == null)
-                {
-                    s_shell = new CommandShell();
-                    s_shell.RegisterCommands();
-                }
+                if (s_shell == null) s_shell = new CommandShell();
                 return s_shell;
             }
         }
@@ -28,19 +24,10 @@ namespace CommandTerminal
 
         public static void Log(TerminalLogType type, string format, params object[] args)
         {
-            var text = args == null || args.Length == 0 ? format : string.Format(format, args);
-            switch (type)
-            {
-                case TerminalLogType.Warning:
-                    Debug.LogWarning(text);
-                    break;
-                case TerminalLogType.Error:
-                    Debug.LogError(text);
-                    break;
-                default:
-                    Debug.Log(text);
-                    break;
-            }
+            var text = args.Length == 0 ? format : string.Format(format, args);
+            if (type == TerminalLogType.Error) Debug.LogError(text);
+            else if (type == TerminalLogType.Warning) Debug.LogWarning(text);
+            else Debug.Log(text);
         }
     }
 }

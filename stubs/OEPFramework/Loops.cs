@@ -3,20 +3,16 @@ namespace OEPFramework
 {
     public static class Loops
     {
-        public static int UPDATE = -1;
-        public static int FIXED_UPDATE = -1;
-        public static int LATE_UPDATE = -1;
-        public static int LEGACY_GUI = -1;
+        public const int UPDATE = 0;
+        public const int FIXED_UPDATE = 1;
+        public const int LATE_UPDATE = 2;
+        public const int LEGACY_GUI = 3;
 
         /// <summary>
-        /// Gives each loop its id; call before anything registers work on a loop.
+        /// The ids are fixed here, so there is nothing to set up.
         /// </summary>
         public static void Setup()
         {
-            UPDATE = 0;
-            FIXED_UPDATE = 1;
-            LATE_UPDATE = 2;
-            LEGACY_GUI = 3;
         }
     }
 }

@@ -20,8 +20,7 @@ namespace OEPFramework
         }
 
         /// <summary>
-        /// The fields of an object node as plain values (nested objects are dictionaries, arrays
-        /// are lists); empty for other nodes.
+        /// The fields of an object node, each as a RawNode; empty for other nodes.
         /// </summary>
         public Dictionary<string, object> dictionary
         {
@@ -31,13 +30,13 @@ namespace OEPFramework
                 var obj = m_token as JObject;
                 if (obj != null)
                     foreach (var property in obj)
-                        result.Add(property.Key, ToPlain(property.Value));
+                        result.Add(property.Key, new RawNode(property.Value));
                 return result;
             }
         }
 
         /// <summary>
-        /// The elements of an array node as plain values; empty for other nodes.
+        /// The elements of an array node, each as a RawNode; empty for other nodes.
         /// </summary>
         public List<object> array
         {
@@ -47,15 +46,14 @@ namespace OEPFramework
                 var arr = m_token as JArray;
                 if (arr != null)
                     foreach (var item in arr)
-                        result.Add(ToPlain(item));
+                        result.Add(new RawNode(item));
                 return result;
             }
         }
 
         public bool CheckKey(string key)
         {
-            var obj = m_token as JObject;
-            return obj != null && obj[key] != null;
+            return Get(key) != null;
         }
 
         public RawNode GetNode(string key)
@@ -68,13 +66,10 @@ namespace OEPFramework
         /// </summary>
         public RawNode GetNode(string path, char separator)
         {
-            JToken token = m_token;
+            var node = this;
             foreach (var key in path.Split(separator))
-            {
-                var obj = token as JObject;
-                token = obj == null ? null : obj[key];
-            }
-            return new RawNode(token);
+                node = node.GetNode(key);
+            return node;
         }
 
         public RawNode GetNode(int index)
@@ -142,10 +137,8 @@ namespace OEPFramework
         public Dictionary<string, T> GetDictionary<T>(string key, Func<string, RawNode, T> create)
         {
             var result = new Dictionary<string, T>();
-            var obj = Get(key) as JObject;
-            if (obj != null)
-                foreach (var property in obj)
-                    result.Add(property.Key, create(property.Key, new RawNode(property.Value)));
+            foreach (var field in GetNode(key).dictionary)
+                result.Add(field.Key, create(field.Key, (RawNode)field.Value));
             return result;
         }
 
@@ -158,29 +151,6 @@ namespace OEPFramework
         private static bool IsNull(JToken token)
         {
             return token == null || token.Type == JTokenType.Null;
-        }
-
-        private static object ToPlain(JToken token)
-        {
-            var obj = token as JObject;
-            if (obj != null)
-            {
-                var dict = new Dictionary<string, object>();
-                foreach (var property in obj)
-                    dict.Add(property.Key, ToPlain(property.Value));
-                return dict;
-            }
-
-            var arr = token as JArray;
-            if (arr != null)
-            {
-                var list = new List<object>();
-                foreach (var item in arr)
-                    list.Add(ToPlain(item));
-                return list;
-            }
-
-            return ((JValue)token).Value;
         }
     }
 }

@@ -1,11 +1,11 @@
-// Stand-in for Soomla's UnityKeyValuePair: a key and a value that subclasses may store their own
-// way (Key and Value are virtual, and the constructor sets them through the overrides).
+// Stand-in for Soomla's UnityKeyValuePair: a key and a value; the game's UnityNameValuePair keeps
+// the key its own way, so Key is virtual and the constructor sets it through the override.
 namespace UnityEngine.Soomla.Traceback
 {
     public class UnityKeyValuePair<K, V>
     {
         public virtual K Key { get; set; }
-        public virtual V Value { get; set; }
+        public V Value { get; set; }
 
         public UnityKeyValuePair()
         {

@@ -1,14 +1,13 @@
-// Stand-in for UniRx's AddTo: ties a disposable to a container, or to a GameObject so that it is
-// disposed when the object is destroyed.
+// Stand-in for UniRx's AddTo: ties a disposable to a CompositeDisposable, or to a GameObject so
+// that it is disposed when the object is destroyed.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace UniRx
 {
     public static class DisposableExtensions
     {
-        public static T AddTo<T>(this T disposable, ICollection<IDisposable> container) where T : IDisposable
+        public static T AddTo<T>(this T disposable, CompositeDisposable container) where T : IDisposable
         {
             container.Add(disposable);
             return disposable;
@@ -16,11 +15,6 @@ namespace UniRx
 
         public static T AddTo<T>(this T disposable, GameObject gameObject) where T : IDisposable
         {
-            if (gameObject == null)
-            {
-                disposable.Dispose();
-                return disposable;
-            }
             var trigger = gameObject.GetComponent<DisposeOnDestroy>();
             if (trigger == null) trigger = gameObject.AddComponent<DisposeOnDestroy>();
             trigger.Add(disposable);

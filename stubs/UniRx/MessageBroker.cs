@@ -1,5 +1,5 @@
 // Stand-in for UniRx's MessageBroker: in-process publish/subscribe by message type. Publish<T>
-// reaches the subscribers of Receive<T>() that exist when it is called.
+// calls the handlers subscribed through Receive<T>() at that moment.
 using System;
 using System.Collections.Generic;
 
@@ -9,26 +9,30 @@ namespace UniRx
     {
         public static readonly MessageBroker Default = new MessageBroker();
 
-        readonly Dictionary<Type, object> m_streams = new Dictionary<Type, object>();
+        readonly Dictionary<Type, object> m_handlers = new Dictionary<Type, object>();
 
         public void Publish<T>(T message)
         {
-            object stream;
-            if (m_streams.TryGetValue(typeof(T), out stream))
+            foreach (var handler in Handlers<T>().ToArray())
             {
-                ((MessageStream<T>)stream).Publish(message);
+                handler(message);
             }
         }
 
-        public IObservable<T> Receive<T>()
+        public MessageStream<T> Receive<T>()
         {
-            object stream;
-            if (!m_streams.TryGetValue(typeof(T), out stream))
+            return new MessageStream<T>(Handlers<T>());
+        }
+
+        List<Action<T>> Handlers<T>()
+        {
+            object handlers;
+            if (!m_handlers.TryGetValue(typeof(T), out handlers))
             {
-                stream = new MessageStream<T>();
-                m_streams.Add(typeof(T), stream);
+                handlers = new List<Action<T>>();
+                m_handlers.Add(typeof(T), handlers);
             }
-            return (MessageStream<T>)stream;
+            return (List<Action<T>>)handlers;
         }
     }
 }

@@ -1,26 +1,23 @@
-// Stand-in part of UniRx's MessageBroker: the observers of one message type; disposing a
-// subscription removes its observer.
+// Stand-in part of UniRx's MessageBroker: what Receive<T>() gives. Subscribe adds a handler of
+// the message type until the returned disposable is disposed.
 using System;
 using System.Collections.Generic;
 
 namespace UniRx
 {
-    class MessageStream<T> : IObservable<T>
+    public class MessageStream<T>
     {
-        readonly List<IObserver<T>> m_observers = new List<IObserver<T>>();
+        readonly List<Action<T>> m_handlers;
 
-        public IDisposable Subscribe(IObserver<T> observer)
+        internal MessageStream(List<Action<T>> handlers)
         {
-            m_observers.Add(observer);
-            return new ActionDisposable(() => m_observers.Remove(observer));
+            m_handlers = handlers;
         }
 
-        public void Publish(T message)
+        public IDisposable Subscribe(Action<T> onNext)
         {
-            foreach (var observer in m_observers.ToArray())
-            {
-                observer.OnNext(message);
-            }
+            m_handlers.Add(onNext);
+            return new ActionDisposable(() => m_handlers.Remove(onNext));
         }
     }
 }

@@ -13,18 +13,12 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        private sealed class RefComparer : IEqualityComparer<Object>
-        {
-            public bool Equals(Object a, Object b) { return ReferenceEquals(a, b); }
-            public int GetHashCode(Object o) { return RuntimeHelpers.GetHashCode(o); }
-        }
-
         private static readonly object Skip = new object();
         private static readonly Dictionary<Type, FieldInfo[]> s_copyFields = new Dictionary<Type, FieldInfo[]>();
 
         internal static Object Instantiate(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
         {
-            if (!Object.IsAlive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (!Object.IsAlive(original)) throw new ArgumentException("Instantiate: the original is null or destroyed.");
             var srcGo = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
             if (srcGo == null)
             {
@@ -33,7 +27,7 @@ namespace UnityEngine
                 return copy;
             }
 
-            var map = new Dictionary<Object, Object>(new RefComparer());
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var root = CloneTree(srcGo, null, map);
             foreach (var pair in map.ToArray())
             {
@@ -80,7 +74,6 @@ namespace UnityEngine
             var go = new GameObject(src.name, true);
             go.SetActiveRaw(src.activeSelf);
             go.tag = src.tag;
-            go.layer = src.layer;
             map[src] = go;
 
             var st = src.transform;

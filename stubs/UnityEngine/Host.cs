@@ -10,13 +10,13 @@ namespace UnityEngine
     {
         private static bool s_booted;
 
-        /// <summary>Seconds each Frame() advances the clock (before Time.timeScale).</summary>
-        public static float frameDeltaTime = 1f / 60f;
+        /// <summary>Seconds each Frame() advances the clock.</summary>
+        private const float FrameDeltaTime = 1f / 60f;
 
         /// <summary>Set once Application.Quit() was called.</summary>
         public static bool quitRequested { get; internal set; }
 
-        /// <summary>Runs the [RuntimeInitializeOnLoadMethod] methods of the loaded assemblies, once per process.</summary>
+        /// <summary>Runs the [RuntimeInitializeOnLoadMethod] methods of the loaded assemblies (BeforeSceneLoad ones first), once per process.</summary>
         public static void Boot()
         {
             if (s_booted) return;
@@ -36,7 +36,7 @@ namespace UnityEngine
                     {
                         var attr = m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
                         if (attr != null && m.GetParameters().Length == 0 && !m.ContainsGenericParameters)
-                            found.Add(new KeyValuePair<int, MethodInfo>(LoadOrder(attr.loadType), m));
+                            found.Add(new KeyValuePair<int, MethodInfo>(attr.loadType == RuntimeInitializeLoadType.BeforeSceneLoad ? 0 : 1, m));
                     }
                 }
             }
@@ -47,40 +47,26 @@ namespace UnityEngine
             }
         }
 
-        private static int LoadOrder(RuntimeInitializeLoadType t)
-        {
-            switch (t)
-            {
-                case RuntimeInitializeLoadType.SubsystemRegistration: return 0;
-                case RuntimeInitializeLoadType.AfterAssembliesLoaded: return 1;
-                case RuntimeInitializeLoadType.BeforeSplashScreen: return 2;
-                case RuntimeInitializeLoadType.BeforeSceneLoad: return 3;
-                default: return 4;
-            }
-        }
-
         /// <summary>One frame: starts, fixed steps, updates, coroutines, late updates, end of frame, destroys.</summary>
         public static void Frame()
         {
             Boot();
-            var dt = frameDeltaTime;
             Time.frameCount++;
-            Time.s_unscaledDeltaTime = dt;
-            Time.unscaledTime += dt;
-            Time.s_deltaTime = dt * Time.timeScale;
+            Time.s_unscaledDeltaTime = FrameDeltaTime;
+            Time.unscaledTime += FrameDeltaTime;
+            Time.s_deltaTime = FrameDeltaTime;
             Time.s_time += Time.s_deltaTime;
 
             Lifecycle.RunPendingStarts();
 
-            Time.fixedUnscaledTime = Time.unscaledTime;
-            while (Time.fixedTime + Time.fixedDeltaTime <= Time.s_time + 1e-5f)
+            while (Time.s_fixedTime + Time.fixedDeltaTime <= Time.s_time + 1e-5f)
             {
-                Time.fixedTime += Time.fixedDeltaTime;
+                Time.s_fixedTime += Time.fixedDeltaTime;
                 Time.s_inFixedUpdate = true;
                 try
                 {
                     Lifecycle.CallStarted("FixedUpdate");
-                    Coroutines.Resume(Coroutines.FixedUpdate);
+                    Coroutines.Resume(Coroutines.Phase.FixedUpdate);
                 }
                 finally
                 {
@@ -90,11 +76,11 @@ namespace UnityEngine
 
             Lifecycle.CallStarted("Update");
             AsyncOperation.TickAll();
-            Coroutines.Resume(Coroutines.NextFrame);
+            Coroutines.Resume(Coroutines.Phase.AfterUpdate);
             ParticleSystem.SimulateAll();
             Lifecycle.CallStarted("LateUpdate");
             Lifecycle.CallStarted("OnGUI");
-            Coroutines.Resume(Coroutines.EndOfFrame);
+            Coroutines.Resume(Coroutines.Phase.EndOfFrame);
             Lifecycle.ProcessDestroys();
             Input.EndFrame();
         }
@@ -102,7 +88,7 @@ namespace UnityEngine
         /// <summary>Runs frames until at least the given seconds of unscaled time have passed.</summary>
         public static void Run(float seconds)
         {
-            var frames = (int)Math.Ceiling(seconds / frameDeltaTime - 1e-3);
+            var frames = (int)Math.Ceiling(seconds / FrameDeltaTime - 1e-3);
             for (var i = 0; i < frames; i++) Frame();
         }
 
@@ -114,8 +100,6 @@ namespace UnityEngine
         }
 
         public static void Pause(bool paused) { Lifecycle.CallActive("OnApplicationPause", paused); }
-
-        public static void Focus(bool focused) { Lifecycle.CallActive("OnApplicationFocus", focused); }
 
         /// <summary>For tests: drops every object without callbacks and clears time, coroutines, PlayerPrefs in memory, scenes, input and loaded assets.</summary>
         public static void Reset()
@@ -131,7 +115,6 @@ namespace UnityEngine
             ParticleSystem.Reset();
             Application.ResetPaths();
             quitRequested = false;
-            frameDeltaTime = 1f / 60f;
         }
     }
 }

@@ -3,20 +3,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-
-    public enum TouchType { Direct = 0, Indirect = 1, Stylus = 2 }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public partial struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
-        public TouchType type { get; set; }
     }
 
     public partial class Input
@@ -24,33 +17,18 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode>();
-        private static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
         private static Touch[] s_touches = new Touch[0];
 
         public static Vector3 mousePosition { get; set; }
-        public static bool multiTouchEnabled { get; set; }
-        public static bool touchSupported { get { return true; } }
-        public static bool anyKey { get { return s_held.Count > 0; } }
-        public static bool anyKeyDown { get { return s_down.Count > 0; } }
 
         public static bool GetKey(KeyCode key) { return s_held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
 
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
-        public static float GetAxis(string axisName)
-        {
-            float v;
-            return s_axes.TryGetValue(axisName, out v) ? v : 0f;
-        }
-
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-
         public static int touchCount { get { return s_touches.Length; } }
-        public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
         public static Touch GetTouch(int index) { return s_touches[index]; }
 
         // ---- set by the host and tests ----
@@ -61,10 +39,6 @@ namespace UnityEngine
             if (pressed && s_held.Add(key)) s_down.Add(key);
             else if (!pressed && s_held.Remove(key)) s_up.Add(key);
         }
-
-        public static void SetMouseButton(int button, bool pressed) { SetKey(KeyCode.Mouse0 + button, pressed); }
-
-        public static void SetAxis(string axisName, float value) { s_axes[axisName] = value; }
 
         public static void SetTouches(params Touch[] touches) { s_touches = touches ?? new Touch[0]; }
 
@@ -78,7 +52,6 @@ namespace UnityEngine
         {
             s_held.Clear();
             EndFrame();
-            s_axes.Clear();
             s_touches = new Touch[0];
             mousePosition = Vector3.zero;
         }

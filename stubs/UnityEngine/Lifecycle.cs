@@ -13,9 +13,6 @@ namespace UnityEngine
         private static readonly List<KeyValuePair<Object, float>> s_destroyQueue = new List<KeyValuePair<Object, float>>();
         private static readonly List<Object> s_loose = new List<Object>();
 
-        /// <summary>Live ScriptableObjects (created or loaded), for FindObjectsOfType.</summary>
-        internal static IEnumerable<Object> LooseObjects() { return s_loose.Where(Object.IsAlive).ToArray(); }
-
         internal static void AddLoose(Object o) { s_loose.Add(o); }
 
         private static void Register(MonoBehaviour mb)
@@ -116,7 +113,7 @@ namespace UnityEngine
                     if (mb.m_started || mb.m_destroyed || !mb.m_onEnableCalled) continue;
                     mb.m_started = true;
                     var result = Messages.Call(mb, "Start") as System.Collections.IEnumerator;
-                    if (result != null && !mb.m_destroyed) Coroutines.Start(mb, result, "Start");
+                    if (result != null && !mb.m_destroyed) Coroutines.Start(mb, result);
                 }
             }
         }
@@ -165,7 +162,7 @@ namespace UnityEngine
             }
             if (o is Transform)
             {
-                Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+                Debug.LogError("A Transform cannot be destroyed on its own; destroy its GameObject.");
                 return;
             }
             var c = o as Component;

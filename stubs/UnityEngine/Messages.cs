@@ -50,19 +50,17 @@ namespace UnityEngine
             else Call(target, name);
         }
 
-        /// <summary>SendMessage: true when a method of that name was found and called.</summary>
-        internal static bool Send(object target, string name, object arg)
+        /// <summary>SendMessage: the one-argument method when the value fits it, else the parameterless one, if the object has either.</summary>
+        internal static void Send(object target, string name, object arg)
         {
             var m = Find(target.GetType(), name, 1);
             if (m != null && (arg == null || m.GetParameters()[0].ParameterType.IsInstanceOfType(arg)))
             {
                 Invoke(m, target, new[] { arg });
-                return true;
+                return;
             }
             m = Find(target.GetType(), name, 0);
-            if (m == null) return false;
-            Invoke(m, target, new object[0]);
-            return true;
+            if (m != null) Invoke(m, target, new object[0]);
         }
 
         private static object Invoke(MethodInfo m, object target, object[] args)

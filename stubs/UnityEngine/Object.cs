@@ -1,20 +1,13 @@
-// Stand-in for Unity's UnityEngine.Object: names, instance ids, destroyed-equals-null, Destroy/Instantiate/Find.
+// Stand-in for Unity's UnityEngine.Object: names, destroyed-equals-null, Destroy/Instantiate/Find.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags
-    {
-        None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
-        DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
-    }
+    public enum HideFlags { None, HideAndDontSave }
 
     public partial class Object
     {
-        private static int s_nextId;
-        private int m_instanceId = ++s_nextId;
         private string m_name;
         internal bool m_destroyed;
 
@@ -26,31 +19,27 @@ namespace UnityEngine
 
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return m_instanceId; }
-
-        public override int GetHashCode() { return m_instanceId; }
+        public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
         public override bool Equals(object other)
         {
             if (!ReferenceEquals(other, null) && !(other is Object)) return false;
-            return CompareObjects(this, (Object)other);
+            return Same(this, (Object)other);
         }
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         internal static bool IsAlive(Object o) { return !ReferenceEquals(o, null) && !o.m_destroyed; }
 
-        private static bool CompareObjects(Object a, Object b)
+        /// <summary>Destroyed objects count as null: two of them, or one and null, are equal.</summary>
+        private static bool Same(Object a, Object b)
         {
-            var aAlive = IsAlive(a);
-            var bAlive = IsAlive(b);
-            if (!aAlive && !bAlive) return true;
-            if (!aAlive || !bAlive) return false;
+            if (!IsAlive(a) || !IsAlive(b)) return IsAlive(a) == IsAlive(b);
             return ReferenceEquals(a, b);
         }
 
-        public static bool operator ==(Object x, Object y) { return CompareObjects(x, y); }
-        public static bool operator !=(Object x, Object y) { return !CompareObjects(x, y); }
+        public static bool operator ==(Object x, Object y) { return Same(x, y); }
+        public static bool operator !=(Object x, Object y) { return !Same(x, y); }
         public static implicit operator bool(Object exists) { return IsAlive(exists); }
 
         // ---- destroy ----
@@ -63,9 +52,7 @@ namespace UnityEngine
             Lifecycle.ScheduleDestroy(obj, Time.time + Math.Max(0f, t));
         }
 
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        public static void DestroyImmediate(Object obj)
         {
             if (!IsAlive(obj)) return;
             Lifecycle.DestroyNow(obj);
@@ -101,35 +88,18 @@ namespace UnityEngine
         internal virtual Object CloneObject()
         {
             var copy = (Object)MemberwiseClone();
-            copy.m_instanceId = ++s_nextId;
             copy.m_destroyed = false;
             return copy;
         }
 
         // ---- find ----
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-
-        public static Object[] FindObjectsOfType(Type type)
+        /// <summary>The components of that type on the active objects of the loaded scenes.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
         {
-            var result = new List<Object>();
-            foreach (var go in GameObject.AllSceneObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) result.Add(go);
-                foreach (var c in go.ComponentList)
-                    if (type.IsInstanceOfType(c)) result.Add(c);
-            }
-            if (!typeof(Component).IsAssignableFrom(type) && !typeof(GameObject).IsAssignableFrom(type))
-            {
-                foreach (var o in Lifecycle.LooseObjects())
-                    if (type.IsInstanceOfType(o)) result.Add(o);
-            }
-            return result.ToArray();
+            return GameObject.AllSceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.ComponentList).OfType<T>().ToArray();
         }
     }
 }

@@ -5,9 +5,6 @@ namespace UnityEngine
 {
     public partial class RectTransform : Transform
     {
-        public enum Axis { Horizontal = 0, Vertical = 1 }
-        public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
-
         private Vector2 m_anchorMin = new Vector2(0.5f, 0.5f);
         private Vector2 m_anchorMax = new Vector2(0.5f, 0.5f);
         private Vector2 m_anchoredPosition = Vector2.zero;
@@ -108,12 +105,6 @@ namespace UnityEngine
             set { m_anchoredPosition = value; MarkChanged(); }
         }
 
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(m_anchoredPosition.x, m_anchoredPosition.y, m_z); }
-            set { m_anchoredPosition = new Vector2(value.x, value.y); m_z = value.z; MarkChanged(); }
-        }
-
         public Vector2 sizeDelta
         {
             get { return IsScreenCanvas ? ScreenCanvasSize : m_sizeDelta; }
@@ -151,62 +142,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 offsetMin
-        {
-            get { return m_anchoredPosition - Vector2.Scale(m_sizeDelta, m_pivot); }
-            set
-            {
-                var delta = value - offsetMin;
-                m_sizeDelta -= delta;
-                m_anchoredPosition += Vector2.Scale(delta, Vector2.one - m_pivot);
-                MarkChanged();
-            }
-        }
-
-        public Vector2 offsetMax
-        {
-            get { return m_anchoredPosition + Vector2.Scale(m_sizeDelta, Vector2.one - m_pivot); }
-            set
-            {
-                var delta = value - offsetMax;
-                m_sizeDelta += delta;
-                m_anchoredPosition += Vector2.Scale(delta, m_pivot);
-                MarkChanged();
-            }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            var ps = ParentSize;
-            var s = m_sizeDelta;
-            if (axis == Axis.Horizontal) s.x = size - ps.x * (m_anchorMax.x - m_anchorMin.x);
-            else s.y = size - ps.y * (m_anchorMax.y - m_anchorMin.y);
-            sizeDelta = s;
-        }
-
-        public void GetLocalCorners(Vector3[] fourCornersArray)
-        {
-            var r = rect;
-            fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0f);
-            fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
-            fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
-            fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
-        }
-
-        public void GetWorldCorners(Vector3[] fourCornersArray)
-        {
-            GetLocalCorners(fourCornersArray);
-            for (var i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
-        }
-
-        public void ForceUpdateRectTransforms() { }
-    }
-}
-
-namespace UnityEngine
-{
-    public partial class RectTransform
-    {
         internal void CopyRectFrom(RectTransform o)
         {
             m_anchorMin = o.m_anchorMin;

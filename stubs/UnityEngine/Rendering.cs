@@ -5,49 +5,37 @@ namespace UnityEngine
 {
     public partial class Renderer : Component
     {
-        private bool m_enabled = true;
-        private Material[] m_sharedMaterials = new Material[0];
-        private bool m_instanced;
+        private Material[] m_materials = new Material[0];
+        private bool m_ownCopies;
 
-        public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
+        public Renderer() { enabled = true; }
 
-        public bool isVisible { get { return m_enabled && gameObject != null && gameObject.activeInHierarchy; } }
-
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; }
-        public int sortingLayerID { get; set; }
+        public bool enabled { get; set; }
 
         public Material sharedMaterial
         {
-            get { return m_sharedMaterials.Length > 0 ? m_sharedMaterials[0] : null; }
-            set { m_sharedMaterials = new[] { value }; m_instanced = false; }
+            get { return m_materials.Length > 0 ? m_materials[0] : null; }
+            set { sharedMaterials = new[] { value }; }
         }
 
         public Material[] sharedMaterials
         {
-            get { return (Material[])m_sharedMaterials.Clone(); }
-            set { m_sharedMaterials = value == null ? new Material[0] : (Material[])value.Clone(); m_instanced = false; }
+            get { return (Material[])m_materials.Clone(); }
+            set { m_materials = value == null ? new Material[0] : (Material[])value.Clone(); m_ownCopies = false; }
         }
 
-        /// <summary>Like Unity: the first access copies the shared materials into this renderer's own instances.</summary>
+        /// <summary>The first read gives this renderer its own copies of the shared materials.</summary>
         public Material[] materials
         {
             get
             {
-                if (!m_instanced)
+                if (!m_ownCopies)
                 {
-                    m_sharedMaterials = m_sharedMaterials.Select(m => m == null ? null : new Material(m) { name = m.name + " (Instance)" }).ToArray();
-                    m_instanced = true;
+                    m_materials = m_materials.Select(m => m == null ? null : new Material(m)).ToArray();
+                    m_ownCopies = true;
                 }
-                return (Material[])m_sharedMaterials.Clone();
+                return (Material[])m_materials.Clone();
             }
-            set { m_sharedMaterials = value == null ? new Material[0] : (Material[])value.Clone(); m_instanced = true; }
-        }
-
-        public Material material
-        {
-            get { var m = materials; return m.Length > 0 ? m[0] : null; }
-            set { materials = new[] { value }; }
         }
     }
 
@@ -55,39 +43,15 @@ namespace UnityEngine
 
     public partial class SkinnedMeshRenderer : Renderer
     {
-        public Transform[] bones { get; set; }
-        public Transform rootBone { get; set; }
-        public Mesh sharedMesh { get; set; }
-
         public SkinnedMeshRenderer() { bones = new Transform[0]; }
+        public Transform[] bones { get; set; }
+        public Mesh sharedMesh { get; set; }
     }
 
-    public partial class SpriteRenderer : Renderer
-    {
-        public SpriteRenderer() { color = Color.white; }
-        public Sprite sprite { get; set; }
-        public Color color { get; set; }
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
-    }
-
-    public partial class MeshFilter : Component
-    {
-        public Mesh mesh { get; set; }
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
-    }
+    public partial class SpriteRenderer : Renderer { }
 
     public partial class TextMesh : Component
     {
-        public TextMesh() { color = Color.white; fontSize = 0; characterSize = 1f; }
         public string text { get; set; }
-        public Color color { get; set; }
-        public int fontSize { get; set; }
-        public float characterSize { get; set; }
-        public Font font { get; set; }
-        public TextAnchor anchor { get; set; }
-        public TextAlignment alignment { get; set; }
     }
-
-    public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
 }

@@ -7,16 +7,10 @@ using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
-    public partial class ResourceRequest : AsyncOperation
-    {
-        internal Object m_asset;
-        public Object asset { get { return m_asset; } }
-    }
-
     public partial class Resources
     {
         private static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
-        private static readonly string[] TextExtensions = { ".json", ".txt", ".bytes", ".xml", ".csv" };
+        private static readonly string[] TextExtensions = { ".json", ".txt", ".bytes" };
 
         /// <summary>UNITY_RESOURCES_PATH, else the Resources folder beside the running program.</summary>
         internal static string Root
@@ -60,48 +54,6 @@ namespace UnityEngine
             if (any || type.IsAbstract || (isScriptable && type.Assembly != SerializedFields.StubsAssembly)) return null;
             return Placeholder(path, type);
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-
-        /// <summary>Every asset in the folder and its subfolders that loads as the type.</summary>
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            path = (path ?? "").Replace('\\', '/').Trim('/');
-            var dir = Path.Combine(Root, path);
-            if (!Directory.Exists(dir)) return new Object[0];
-            return Directory.GetFiles(dir, "*", SearchOption.AllDirectories)
-                .Where(f => !f.EndsWith(".meta"))
-                .Select(f => Path.ChangeExtension(Path.GetRelativePath(Root, f), null).Replace('\\', '/'))
-                .Distinct().OrderBy(p => p, StringComparer.Ordinal)
-                .Select(p => Load(p, systemTypeInstance)).Where(o => o != null).ToArray();
-        }
-
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-
-        /// <summary>Loads on the next frame.</summary>
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var request = new ResourceRequest();
-            AsyncOperation.Track(request, () =>
-            {
-                request.m_asset = Load(path, type);
-                return true;
-            });
-            return request;
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Complete();
-            return op;
-        }
-
-        public static void UnloadAsset(Object assetToUnload) { }
 
         private static string FileName(string path)
         {
@@ -152,7 +104,6 @@ namespace UnityEngine
             if (json["name"] != null) go.name = (string)json["name"];
             if (json["active"] != null) go.SetActiveRaw((bool)json["active"]);
             if (json["tag"] != null) go.tag = (string)json["tag"];
-            if (json["layer"] != null) go.layer = (int)json["layer"];
             var components = json["components"] as JObject;
             if (components != null)
             {

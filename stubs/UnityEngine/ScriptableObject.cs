@@ -14,12 +14,6 @@ namespace UnityEngine
             return so;
         }
 
-        public static ScriptableObject CreateInstance(string className)
-        {
-            var type = TypeIndex.Find(className);
-            return type == null ? null : CreateInstance(type);
-        }
-
         /// <summary>An instance with no messages sent yet (the asset loader fills it first).</summary>
         internal static ScriptableObject CreateBare(Type type)
         {
@@ -43,7 +37,5 @@ namespace UnityEngine
             copy.Enable();
             return copy;
         }
-
-        public void SetDirty() { }
     }
 }

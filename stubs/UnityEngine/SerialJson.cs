@@ -1,4 +1,4 @@
-// Stand-in for Unity's serialized-data reader/writer (JsonUtility and Resources assets) on Newtonsoft's JSON tokens.
+// Stand-in for Unity's serialized-data reader (JsonUtility and Resources assets) on Newtonsoft's JSON tokens.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -147,35 +147,6 @@ namespace UnityEngine
             parent.transform.ChildList.Add(go.transform);
             go.m_isAsset = false;
             return go;
-        }
-
-        // ---- write ----
-
-        internal static JObject Write(object obj, int depth)
-        {
-            var json = new JObject();
-            foreach (var f in SerializedFields.Get(obj.GetType()))
-                json[f.Name] = WriteValue(f.GetValue(obj), f.FieldType, depth + 1);
-            return json;
-        }
-
-        private static JToken WriteValue(object value, Type type, int depth)
-        {
-            if (typeof(Object).IsAssignableFrom(type))
-                return new JObject { { "instanceID", Object.IsAlive((Object)value) ? ((Object)value).GetInstanceID() : 0 } };
-            if (type == typeof(string)) return new JValue((string)value ?? "");
-            if (type.IsEnum) return new JValue(Convert.ToInt64(value, CultureInfo.InvariantCulture));
-            if (type.IsPrimitive) return new JValue(value);
-            if (type.IsArray || SerializedFields.IsListType(type))
-            {
-                var elem = SerializedFields.ElementType(type);
-                var array = new JArray();
-                if (value != null)
-                    foreach (var item in (IEnumerable)value) array.Add(WriteValue(item, elem, depth + 1));
-                return array;
-            }
-            if (depth > 10) return new JObject();
-            return Write(value ?? Cloner.New(type), depth);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.TextAsset: the text and bytes of a Resources text file.
+// Stand-in for Unity's UnityEngine.TextAsset: the text of a Resources text file.
 using System.Text;
 
 namespace UnityEngine
@@ -7,12 +7,9 @@ namespace UnityEngine
     {
         private readonly byte[] m_bytes;
 
-        public TextAsset() : this("") { }
-
-        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
-
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 
+        /// <summary>The file as UTF-8, without a byte order mark.</summary>
         public string text
         {
             get
@@ -21,9 +18,5 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
             }
         }
-
-        public byte[] bytes { get { return (byte[])m_bytes.Clone(); } }
-
-        public override string ToString() { return text; }
     }
 }

@@ -43,7 +43,7 @@ namespace UnityEngine
             {
                 if (t == this)
                 {
-                    Debug.LogError("Cannot make a transform the child of itself or of its children.");
+                    Debug.LogError("SetParent: " + name + " cannot go under itself or its own child.");
                     return;
                 }
             }
@@ -105,59 +105,20 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return ChildList.ToArray().GetEnumerator(); }
 
-        public bool IsChildOf(Transform parent)
+        /// <summary>Moves this transform to the end of its parent's children (or of its scene's roots).</summary>
+        public void SetAsLastSibling()
         {
-            for (var t = this; t != null; t = t.m_parent)
-                if (t == parent) return true;
-            return false;
-        }
-
-        /// <summary>A child by name, or a descendant by a path of names separated by '/'.</summary>
-        public Transform Find(string n)
-        {
-            var t = this;
-            foreach (var part in n.Split('/'))
+            if (m_parent != null)
             {
-                if (part.Length == 0) continue;
-                Transform next = null;
-                foreach (var c in t.ChildList)
-                {
-                    if (c.name == part)
-                    {
-                        next = c;
-                        break;
-                    }
-                }
-                if (next == null) return null;
-                t = next;
+                m_parent.ChildList.Remove(this);
+                m_parent.ChildList.Add(this);
             }
-            return t;
+            else if (gameObject.m_scene != null)
+            {
+                gameObject.m_scene.roots.Remove(gameObject);
+                gameObject.m_scene.roots.Add(gameObject);
+            }
         }
-
-        public void DetachChildren()
-        {
-            foreach (var c in ChildList.ToArray()) c.SetParent(null, true);
-        }
-
-        private IList<Transform> Siblings
-        {
-            get { return m_parent != null ? (IList<Transform>)m_parent.ChildList : SceneManager.RootTransforms(gameObject); }
-        }
-
-        public int GetSiblingIndex() { return Siblings.IndexOf(this); }
-
-        public void SetSiblingIndex(int index)
-        {
-            var list = Siblings;
-            if (!list.Remove(this)) return;
-            index = Math.Max(0, Math.Min(index, list.Count));
-            list.Insert(index, this);
-            SceneManager.StoreRootTransforms(gameObject, list);
-        }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         // ---- pose ----
 
@@ -222,7 +183,6 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -230,57 +190,17 @@ namespace UnityEngine
             return m_parent == null ? local : m_parent.TransformPoint(local);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
-
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var q = m_parent == null ? p : m_parent.InverseTransformPoint(p);
             return DivScale(Quaternion.Inverse(m_localRotation) * (q - LocalPos), m_localScale);
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-        public Vector3 TransformVector(Vector3 v)
-        {
-            var local = m_localRotation * Vector3.Scale(m_localScale, v);
-            return m_parent == null ? local : m_parent.TransformVector(local);
-        }
+        public void Rotate(Vector3 eulers) { localRotation = m_localRotation * Quaternion.Euler(eulers); }
 
-        public Vector3 InverseTransformVector(Vector3 v)
-        {
-            var q = m_parent == null ? v : m_parent.InverseTransformVector(v);
-            return DivScale(Quaternion.Inverse(m_localRotation) * q, m_localScale);
-        }
-
-        public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-        {
-            this.position = position;
-            this.rotation = rotation;
-        }
-
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            var q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = m_localRotation * q;
-            else rotation = q * rotation;
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-
-        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) localRotation = m_localRotation * q;
-            else rotation = q * rotation;
-        }
+        public void Rotate(Vector3 axis, float angle) { localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis); }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
@@ -289,32 +209,9 @@ namespace UnityEngine
             position = relativeTo == Space.World ? position + translation : position + TransformDirection(translation);
         }
 
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-        public void Translate(Vector3 translation, Transform relativeTo)
-        {
-            position = relativeTo != null ? position + relativeTo.TransformDirection(translation) : position + translation;
-        }
-
         private static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
         private static Vector3 DivScale(Vector3 v, Vector3 s) { return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z)); }
     }
 }
 
-namespace UnityEngine
-{
-    public partial class Transform
-    {
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-        public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            var dir = worldPosition - position;
-            if (dir.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(dir, worldUp);
-        }
-    }
-}

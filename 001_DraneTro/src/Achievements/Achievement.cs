@@ -23,9 +23,6 @@ namespace DraneTro.Achievements
         #region Constructors
         public Achievement(AchievementSettings settings, IStorage storage)
         {
-            if (settings == null) throw new ArgumentNullException("settings");
-            if (storage == null) throw new ArgumentNullException("storage");
-
             m_settings = settings;
             m_storage = storage;
 
@@ -34,9 +31,9 @@ namespace DraneTro.Achievements
             m_stepsKey = prefix + "s";
             m_revealedKey = prefix + "r";
 
-            m_value = storage.HasKey(m_valueKey) ? storage.GetInt(m_valueKey) : 0;
-            m_currentSteps = storage.HasKey(m_stepsKey) ? storage.GetInt(m_stepsKey) : 0;
-            m_revealed = storage.HasKey(m_revealedKey) && storage.GetInt(m_revealedKey) != 0;
+            m_value = storage.GetInt(m_valueKey);
+            m_currentSteps = storage.GetInt(m_stepsKey);
+            m_revealed = storage.GetInt(m_revealedKey) != 0;
         }
         #endregion
 
@@ -86,7 +83,7 @@ namespace DraneTro.Achievements
 
         private int Clamp(int value)
         {
-            return Math.Max(0, Math.Min(value, m_settings.steps));
+            return Math.Min(value, m_settings.steps);
         }
 
         private void SetValue(int value)

@@ -14,9 +14,9 @@ namespace DraneTro.Achievements
         public string id { get { return m_id; } }
         public string property { get { return m_property; } }
         /// <summary>
-        /// Steps needed to unlock; at least one.
+        /// Steps needed to unlock.
         /// </summary>
-        public int steps { get { return Mathf.Max(1, m_steps); } }
+        public int steps { get { return m_steps; } }
         public string[] tags { get { return m_tags; } }
         /// <summary>
         /// Hidden achievements are revealed only by an unlocked achievement that lists them.

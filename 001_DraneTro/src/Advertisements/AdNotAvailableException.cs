@@ -8,8 +8,6 @@ namespace DraneTro.Advertisements
 	/// </summary>
 	public class AdNotAvailableException : InvalidOperationException
 	{
-		public string AdType { get; private set; }
-		public string Placement { get; private set; }
 		public AdNotAvailableReason Reason { get; private set; }
 		/// <summary>
 		/// The network's last error text, or null.
@@ -19,8 +17,6 @@ namespace DraneTro.Advertisements
 		public AdNotAvailableException(string adType, string placement, AdNotAvailableReason reason, string lastError = null)
 			: base(string.Format("{0} ad not available for placement '{1}': {2}{3}", adType, placement, reason, lastError == null ? "" : " (" + lastError + ")"))
 		{
-			AdType = adType;
-			Placement = placement;
 			Reason = reason;
 			LastError = lastError;
 		}

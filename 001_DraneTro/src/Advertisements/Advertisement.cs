@@ -37,7 +37,7 @@ namespace DraneTro.Advertisements
 		/// </summary>
 		public static Future Initialize(IAdvertisementProvider[] providers)
 		{
-			m_providers = providers.ToArray();
+			m_providers = providers;
 			return Future.All(m_providers
 				.Select(p => p.Initialize().Catch(ex => m_log.WarnFormat("{0}: initialization failed: {1}", p.Name, ex.Message)))
 				.ToArray());

@@ -3,7 +3,6 @@ namespace AssetBundles
     public enum AssetBundleLoadState
     {
         Loading,
-        Completed,
-        Failed
+        Completed
     }
 }

@@ -26,10 +26,6 @@ namespace DraneTro.Async {
         }
 
         public static IMutableAtom<T> New<T>(AtomPullWithRequest<T> source) {
-            if(source == null) {
-                throw new ArgumentNullException(nameof(source));
-            }
-
             return new PullAtom<T>(source);
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
 
 namespace DraneTro.Async {
     /// <summary>
@@ -46,7 +47,7 @@ namespace DraneTro.Async {
             }
 
             if(error != null) {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+                ExceptionDispatchInfo.Capture(error).Throw();
             }
         }
 
@@ -93,14 +94,8 @@ namespace DraneTro.Async {
             // same drain; a throw is rethrown after the queue is empty.
             s_flushing = true;
             Exception first = null;
-            var runs = 0;
             try {
                 while(s_due.Count > 0) {
-                    if(++runs > MAX_RUNS) {
-                        s_due.Clear();
-                        throw new InvalidOperationException("Reactions keep changing the atoms they read");
-                    }
-
                     try {
                         s_due.Dequeue().RunDue();
                     } catch(Exception e) {
@@ -114,15 +109,13 @@ namespace DraneTro.Async {
             }
 
             if(first != null) {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(first).Throw();
+                ExceptionDispatchInfo.Capture(first).Throw();
             }
         }
 
         public static void Schedule(Reaction reaction) {
             s_due.Enqueue(reaction);
         }
-
-        private const int MAX_RUNS = 10000;
 
         private List<AtomSignal> m_sources = new List<AtomSignal>();
         private List<AtomSignal> m_reading;

@@ -9,10 +9,6 @@ namespace DraneTro.Async {
     public class AtomPull<T> : IAtom<T> {
 
         public AtomPull(Func<T> pull) {
-            if(pull == null) {
-                throw new ArgumentNullException(nameof(pull));
-            }
-
             m_pull = pull;
         }
 

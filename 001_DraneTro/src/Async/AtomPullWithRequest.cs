@@ -8,10 +8,6 @@ namespace DraneTro.Async {
     public class AtomPullWithRequest<T> {
 
         public AtomPullWithRequest(Func<AtomRequest<T>, T> pull) {
-            if(pull == null) {
-                throw new ArgumentNullException(nameof(pull));
-            }
-
             m_pull = pull;
         }
 

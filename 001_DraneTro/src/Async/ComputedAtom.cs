@@ -10,10 +10,6 @@ namespace DraneTro.Async {
     internal sealed class ComputedAtom<T> : AtomObserver, IAtom<T> {
 
         public ComputedAtom(Func<T> func) {
-            if(func == null) {
-                throw new ArgumentNullException(nameof(func));
-            }
-
             m_func = func;
             m_signal = new AtomSignal(null, OnInactive, Force);
         }

@@ -76,7 +76,7 @@ namespace DraneTro.Async {
         /// </summary>
         public static Future Run(Func<Future> body) {
             try {
-                return NotNull(body());
+                return body();
             } catch(Exception e) {
                 return Error(e);
             }
@@ -84,7 +84,7 @@ namespace DraneTro.Async {
 
         public static Future<T> Run<T>(Func<Future<T>> body) {
             try {
-                return NotNull(body());
+                return body();
             } catch(Exception e) {
                 return Error<T>(e);
             }
@@ -155,25 +155,17 @@ namespace DraneTro.Async {
         /// </summary>
         public static Future ForEach<T>(IEnumerable<T> items, Func<T, Future> body) {
             var result = new Future();
-            IEnumerator<T> enumerator;
-            try {
-                enumerator = items.GetEnumerator();
-            } catch(Exception e) {
-                result.TryFail(e);
-                return result;
-            }
-
+            var enumerator = items.GetEnumerator();
             Action next = null;
             next = () => {
                 Future step;
                 try {
                     if(!enumerator.MoveNext()) {
-                        enumerator.Dispose();
                         result.TrySucceed();
                         return;
                     }
 
-                    step = NotNull(body(enumerator.Current));
+                    step = body(enumerator.Current);
                 } catch(Exception e) {
                     result.TryFail(e);
                     return;
@@ -300,7 +292,7 @@ namespace DraneTro.Async {
         /// returns; the result keeps this future's outcome unless that future fails.
         /// </summary>
         public Future WhenComplete(Func<Future> action) {
-            return Continue(new Future(), () => NotNull(action()).Then(() => this));
+            return Continue(new Future(), () => action().Then(() => this));
         }
 
         /// <summary>
@@ -311,7 +303,7 @@ namespace DraneTro.Async {
             Subscribe(() => {
                 Future next;
                 try {
-                    next = NotNull(step());
+                    next = step();
                 } catch(Exception e) {
                     result.TryFail(e);
                     return;
@@ -352,7 +344,7 @@ namespace DraneTro.Async {
         }
 
         internal bool TryFail(Exception error) {
-            return Finish(State.Failed, error ?? new ArgumentNullException(nameof(error)));
+            return Finish(State.Failed, error);
         }
 
         private bool Finish(State state, Exception error) {
@@ -375,14 +367,6 @@ namespace DraneTro.Async {
             }
 
             return true;
-        }
-
-        internal static TFuture NotNull<TFuture>(TFuture future) where TFuture : Future {
-            if(future == null) {
-                throw new InvalidOperationException("A step returned a null future");
-            }
-
-            return future;
         }
 
         private static void WatchUnobserved(Future future) {

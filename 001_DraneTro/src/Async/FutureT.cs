@@ -4,8 +4,8 @@ namespace DraneTro.Async {
     /// <summary>
     /// A future with a value. Steps taking no value (Then(Action), Then(Action&lt;T&gt;),
     /// WhenComplete) pass the value through; steps returning a value or a future replace it.
-    /// Every Then form of Future is declared here again, because a lambda that fits a form
-    /// declared here would otherwise hide the base forms from overload resolution.
+    /// Then(Func&lt;Future&gt;) is declared here again, because a lambda that fits a form declared
+    /// here would otherwise hide the base form from overload resolution.
     /// </summary>
     public class Future<T> : Future {
 
@@ -30,10 +30,6 @@ namespace DraneTro.Async {
         }
 
         public new Future Then(Func<Future> next) {
-            return base.Then(next);
-        }
-
-        public new Future<TR> Then<TR>(Func<Future<TR>> next) {
             return base.Then(next);
         }
 
@@ -82,7 +78,7 @@ namespace DraneTro.Async {
         }
 
         public new Future<T> WhenComplete(Func<Future> action) {
-            return Continue(new Future<T>(), () => NotNull(action()).Then(() => this));
+            return Continue(new Future<T>(), () => action().Then(() => this));
         }
 
         /// <summary>

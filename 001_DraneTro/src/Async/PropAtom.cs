@@ -10,14 +10,6 @@ namespace DraneTro.Async {
     public abstract class PropAtom<T> : IMutableAtom<T> {
 
         protected PropAtom(Func<T> getter, Action<T> setter) {
-            if(getter == null) {
-                throw new ArgumentNullException(nameof(getter));
-            }
-
-            if(setter == null) {
-                throw new ArgumentNullException(nameof(setter));
-            }
-
             m_getter = getter;
             m_setter = setter;
             m_signal = new AtomSignal(() => OnActive(), () => OnInactive());

@@ -9,10 +9,6 @@ namespace DraneTro.Async {
     internal sealed class Reaction : AtomObserver, IDisposable {
 
         public Reaction(Action body) {
-            if(body == null) {
-                throw new ArgumentNullException(nameof(body));
-            }
-
             m_body = body;
         }
 

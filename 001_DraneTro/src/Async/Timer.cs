@@ -33,10 +33,6 @@ namespace DraneTro.Async {
         }
 
         private Timer(float delay, float period, bool repeat, Action action) {
-            if(action == null) {
-                throw new ArgumentNullException(nameof(action));
-            }
-
             m_action = action;
             m_period = period;
             m_repeat = repeat;

@@ -13,12 +13,6 @@ namespace DraneTro.Audio {
 			m_event = audioEvent;
 		}
 
-		public AudioEvent audioEvent {
-			get {
-				return m_event;
-			}
-		}
-
 		/// <summary>
 		/// A looping event restarts; any other is played over what is already playing.
 		/// </summary>

@@ -17,7 +17,7 @@ namespace DraneTro.DropSystem
         {
             foreach (var builder in m_builders)
             {
-                if (builder != null && builder.name == name)
+                if (builder.name == name)
                     return builder;
             }
 

@@ -27,8 +27,6 @@ namespace DraneTro.Localization {
 		/// have it, else the default one.
 		/// </summary>
 		public static void Initialize(LocalizationSettings settings) {
-			if(settings == null) throw new ArgumentNullException("settings");
-
 			m_tables.Clear();
 			var locales = settings.locales;
 			for(int i = 0; i < locales.Length; i++) {
@@ -67,7 +65,7 @@ namespace DraneTro.Localization {
 		/// </summary>
 		public static string Localize(string key, params object[] args) {
 			var line = Find(m_locale.value, key) ?? Find(m_defaultLocale, key) ?? key;
-			return StringUtils.Replace(line, args ?? new object[0]);
+			return StringUtils.Replace(line, args);
 		}
 
 		private static string Find(string locale, string key) {

@@ -1,13 +1,8 @@
 namespace DraneTro.Logging {
     /// <summary>
-    /// Logger handed out by LogManager; the enabled flags let callers skip building messages that
-    /// would be discarded.
+    /// Logger handed out by LogManager; isErrorEnabled tells whether errors go anywhere.
     /// </summary>
     public interface ILog {
-        bool isDebugEnabled { get; }
-
-        bool isWarnEnabled { get; }
-
         bool isErrorEnabled { get; }
 
         void Debug(object obj);

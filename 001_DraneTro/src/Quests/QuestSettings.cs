@@ -2,8 +2,8 @@ using UnityEngine;
 
 namespace DraneTro.Quests {
     /// <summary>
-    /// One quest: the property it counts, the total to reach, and the tags and filters that decide
-    /// which increments count and when progress is reset.
+    /// One quest: the property it counts, the total to reach, and the filters that decide which
+    /// increments count.
     /// </summary>
     [CreateAssetMenu(fileName = "Quest", menuName = "DraneTro/Quests/Quest")]
     public class QuestSettings : ScriptableObject
@@ -39,15 +39,6 @@ namespace DraneTro.Quests {
         }
 
         /// <summary>
-        /// Tags (QuestDefines.Tags) on which progress not yet completed is reset.
-        /// </summary>
-        public string[] tags {
-            get {
-                return m_tags;
-            }
-        }
-
-        /// <summary>
         /// Filters (QuestDefines.Filters) an increment must carry to count; empty counts all.
         /// </summary>
         public string[] filters {
@@ -60,7 +51,6 @@ namespace DraneTro.Quests {
         [SerializeField] private string m_localization = string.Empty;
         [SerializeField] private string m_property = string.Empty;
         [SerializeField] private QuestVariableSettings m_total = new QuestVariableSettings();
-        [SerializeField] private string[] m_tags = new string[0];
         [SerializeField] private string[] m_filters = new string[0];
     }
 }

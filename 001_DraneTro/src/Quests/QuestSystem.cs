@@ -80,17 +80,15 @@ namespace DraneTro.Quests {
         }
 
         /// <summary>
-        /// The constant, or the registered variable's current value; an unregistered name throws.
+        /// The constant, or the registered variable's current value; an unregistered name throws
+        /// KeyNotFoundException.
         /// </summary>
         internal int GetVariable(QuestVariableSettings variable)
         {
             if (variable.type == QuestVariableType.ConstValue)
                 return variable.constValue;
 
-            Func<int> getter;
-            if (!m_variables.TryGetValue(variable.dynamicName, out getter))
-                throw new KeyNotFoundException("Quest variable '" + variable.dynamicName + "' is not registered");
-            return getter();
+            return m_variables[variable.dynamicName]();
         }
 
         internal void OnQuestChanged(Quest quest)

@@ -30,10 +30,6 @@ namespace DraneTro.Signals {
         }
 
         private void Add(Action<object[]> handler, int priority, bool once) {
-            if(handler == null) {
-                throw new ArgumentNullException(nameof(handler));
-            }
-
             var index = m_handlers.FindIndex(o => o.priority > priority);
             var entry = new Entry { handler = handler, priority = priority, once = once };
             if(index < 0) {

@@ -1,15 +1,10 @@
 namespace DraneTro.Social
 {
     /// <summary>
-    /// Failure kinds of the social platform calls, carried by SocialException.
+    /// Failure kinds of the social platform calls, carried by SocialException; no call site names
+    /// one yet.
     /// </summary>
     public enum SocialErrorCode
     {
-        Unknown,
-        NotSupported,
-        NotAuthenticated,
-        AuthenticationFailed,
-        Canceled,
-        NetworkError
     }
 }

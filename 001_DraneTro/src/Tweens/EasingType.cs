@@ -3,10 +3,7 @@ namespace DraneTro.Tweens
     public enum EasingType
     {
         Linear,
-        QuadEaseIn,
         QuadEaseOut,
-        QuadEaseInOut,
-        BackEaseIn,
         BackEaseOut
     }
 }

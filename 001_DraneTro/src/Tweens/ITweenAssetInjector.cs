@@ -1,10 +1,9 @@
 namespace DraneTro.Tweens
 {
+    /// <summary>
+    /// Supplies the scene objects a TweenAsset animates.
+    /// </summary>
     public interface ITweenAssetInjector
     {
-        /// <summary>
-        /// The object registered under the name for type T.
-        /// </summary>
-        UnityEngine.Object GetInjection<T>(string injectionName) where T : UnityEngine.Object;
     }
 }

@@ -12,7 +12,6 @@ namespace DraneTro.Tweens
 
         public TweenEase(Func<float, float> func)
         {
-            if (func == null) throw new ArgumentNullException("func");
             m_func = func;
         }
 
@@ -23,7 +22,7 @@ namespace DraneTro.Tweens
 
         public static implicit operator TweenEase(Func<float, float> func)
         {
-            return func == null ? null : new TweenEase(func);
+            return new TweenEase(func);
         }
     }
 }

@@ -18,7 +18,6 @@ namespace DraneTro.Tweens
         /// <param name="ease">Null means linear.</param>
         public TweenEasing(float from, float to, float duration, TweenEase ease, Action<float> set)
         {
-            if (set == null) throw new ArgumentNullException("set");
             m_from = from;
             m_to = to;
             m_duration = duration;

@@ -1,5 +1,5 @@
 // Stand-in for AppMetrica's AppMetrica object. In the game an AppMetrica object in the first scene
-// activated the SDK; here Instance is created on first use and activated at once, with no API key.
+// activated the SDK; here Instance is a logging reporter, created and activated on first use.
 // Compiled into Game because its reporter names the first-commit AppMetrica copies' types.
 public static class AppMetrica
 {
@@ -12,7 +12,7 @@ public static class AppMetrica
             if (s_instance == null)
             {
                 s_instance = new YandexAppMetricaLog();
-                s_instance.ActivateWithConfiguration(new YandexAppMetricaConfig(string.Empty));
+                s_instance.ActivateWithConfiguration(new YandexAppMetricaConfig());
             }
             return s_instance;
         }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Events.UnityEventBase: keeps the listeners added from code.
-// There are no inspector-wired (persistent) listeners here, so GetPersistentEventCount is 0.
+// Nothing is wired in an inspector here, so there are no persistent listeners.
 using System;
 using System.Collections.Generic;
 
@@ -8,50 +8,34 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract partial class UnityEventBase
     {
+        // Not serialized: a copied event starts with no listeners.
         [NonSerialized] private List<Delegate> m_listeners;
-
-        private List<Delegate> Listeners
-        {
-            get
-            {
-                if (m_listeners == null)
-                    m_listeners = new List<Delegate>();
-                return m_listeners;
-            }
-        }
 
         public int GetPersistentEventCount()
         {
             return 0;
         }
 
-        public void RemoveAllListeners()
-        {
-            Listeners.Clear();
-        }
-
         protected void AddDelegate(Delegate listener)
         {
+            if (m_listeners == null)
+                m_listeners = new List<Delegate>();
             if (listener != null)
-                Listeners.Add(listener);
+                m_listeners.Add(listener);
         }
 
+        // Removes every registration of that delegate.
         protected void RemoveDelegate(Delegate listener)
         {
-            // Removes every registration of that delegate, like Unity.
-            Listeners.RemoveAll(l => l.Equals(listener));
+            if (m_listeners != null)
+                m_listeners.RemoveAll(l => l.Equals(listener));
         }
 
-        // Listeners as they were when Invoke began: adding or removing during a call
-        // takes effect from the next Invoke.
+        // The listeners as they are when Invoke begins: one added or removed during a call counts
+        // from the next Invoke.
         protected Delegate[] Snapshot()
         {
-            return Listeners.ToArray();
-        }
-
-        public override string ToString()
-        {
-            return base.ToString() + " " + GetType().FullName;
+            return m_listeners == null ? new Delegate[0] : m_listeners.ToArray();
         }
     }
 }

@@ -1,12 +1,10 @@
 // Stand-in for Unity's UnityEngine.Ray: an origin and a normalized direction.
-using System;
-
 namespace UnityEngine
 {
     public partial struct Ray
     {
-        private Vector3 m_Origin;
-        private Vector3 m_Direction;
+        private readonly Vector3 m_Origin;
+        private readonly Vector3 m_Direction;
 
         public Ray(Vector3 origin, Vector3 direction)
         {
@@ -14,17 +12,12 @@ namespace UnityEngine
             m_Direction = direction.normalized;
         }
 
-        public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-        public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
+        public Vector3 origin { get { return m_Origin; } }
+        public Vector3 direction { get { return m_Direction; } }
 
         public Vector3 GetPoint(float distance)
         {
             return m_Origin + m_Direction * distance;
-        }
-
-        public override string ToString()
-        {
-            return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction);
         }
     }
 }

@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public partial struct RaycastHit
     {
-        public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
-        public float distance { get; set; }
     }
 }

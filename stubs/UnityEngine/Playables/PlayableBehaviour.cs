@@ -1,36 +1,12 @@
-// Stand-in for Unity's UnityEngine.Playables.IPlayableBehaviour and PlayableBehaviour: the callbacks
-// a playable's behaviour receives; all no-ops by default.
+// Stand-in for Unity's UnityEngine.Playables.PlayableBehaviour: the per-frame callback a playable's
+// behaviour overrides; a no-op by default.
 using System;
 
 namespace UnityEngine.Playables
 {
-    public interface IPlayableBehaviour
-    {
-        void OnGraphStart(Playable playable);
-        void OnGraphStop(Playable playable);
-        void OnPlayableCreate(Playable playable);
-        void OnPlayableDestroy(Playable playable);
-        void OnBehaviourPlay(Playable playable, FrameData info);
-        void OnBehaviourPause(Playable playable, FrameData info);
-        void PrepareFrame(Playable playable, FrameData info);
-        void ProcessFrame(Playable playable, FrameData info, object playerData);
-    }
-
     [Serializable]
-    public abstract partial class PlayableBehaviour : IPlayableBehaviour, ICloneable
+    public abstract partial class PlayableBehaviour
     {
-        public virtual void OnGraphStart(Playable playable) { }
-        public virtual void OnGraphStop(Playable playable) { }
-        public virtual void OnPlayableCreate(Playable playable) { }
-        public virtual void OnPlayableDestroy(Playable playable) { }
-        public virtual void OnBehaviourPlay(Playable playable, FrameData info) { }
-        public virtual void OnBehaviourPause(Playable playable, FrameData info) { }
-        public virtual void PrepareFrame(Playable playable, FrameData info) { }
         public virtual void ProcessFrame(Playable playable, FrameData info, object playerData) { }
-
-        public virtual object Clone()
-        {
-            return MemberwiseClone();
-        }
     }
 }

@@ -1,49 +1,34 @@
-// Stand-in for Unity's UnityEngine.Playables.ScriptPlayable<T>: creates its behaviour T (a copy of
-// the template's serialized fields when one is given) and hands it back through GetBehaviour.
+// Stand-in for Unity's UnityEngine.Playables.ScriptPlayable<T>: a playable whose behaviour is a new T
+// holding a copy of the template's serialized fields; GetBehaviour hands it back.
 namespace UnityEngine.Playables
 {
-    public partial struct ScriptPlayable<T> where T : class, IPlayableBehaviour, new()
+    public partial struct ScriptPlayable<T> where T : PlayableBehaviour, new()
     {
-        private readonly Playable m_Playable;
         private readonly T m_Behaviour;
 
-        private ScriptPlayable(Playable playable, T behaviour)
+        private ScriptPlayable(T behaviour)
         {
-            m_Playable = playable;
             m_Behaviour = behaviour;
         }
 
-        public static ScriptPlayable<T> Null { get { return new ScriptPlayable<T>(); } }
-
-        public static ScriptPlayable<T> Create(PlayableGraph graph, int inputCount = 0)
-        {
-            return Create(graph, null, inputCount);
-        }
-
-        public static ScriptPlayable<T> Create(PlayableGraph graph, T template, int inputCount = 0)
+        public static ScriptPlayable<T> Create(PlayableGraph graph, T template)
         {
             var behaviour = new T();
             if (template != null)
                 Cloner.CopySerializedFields(template, behaviour, null);
-            var playable = new ScriptPlayable<T>(new Playable(graph, behaviour), behaviour);
-            behaviour.OnPlayableCreate(playable);
-            return playable;
+            return new ScriptPlayable<T>(behaviour);
         }
 
         public T GetBehaviour() { return m_Behaviour; }
 
-        public bool IsNull() { return m_Playable.IsNull(); }
-        public bool IsValid() { return m_Playable.IsValid(); }
-        public PlayableGraph GetGraph() { return m_Playable.GetGraph(); }
-
         public static implicit operator Playable(ScriptPlayable<T> playable)
         {
-            return playable.m_Playable;
+            return new Playable(playable.m_Behaviour);
         }
 
         public static explicit operator ScriptPlayable<T>(Playable playable)
         {
-            return new ScriptPlayable<T>(playable, playable.behaviour as T);
+            return new ScriptPlayable<T>(playable.behaviour as T);
         }
     }
 }

@@ -1,7 +1,5 @@
-// Stand-in for Unity IAP's UnityEngine.Purchasing interfaces: store listener, controller,
-// extension provider, purchasing module and the store extensions.
-using System;
-
+// Stand-in for Unity IAP's UnityEngine.Purchasing interfaces: store listener, controller, extension
+// provider and purchasing module.
 namespace UnityEngine.Purchasing
 {
     public interface IStoreListener
@@ -16,26 +14,13 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
-        void ConfirmPendingPurchase(Product product);
     }
-
-    public interface IStoreExtension { }
 
     public interface IExtensionProvider
     {
-        T GetExtension<T>() where T : IStoreExtension;
     }
 
-    public interface IPurchasingModule { }
-
-    public interface IAppleExtensions : IStoreExtension
+    public interface IPurchasingModule
     {
-        void RestoreTransactions(Action<bool> callback);
-    }
-
-    public interface IGooglePlayStoreExtensions : IStoreExtension
-    {
-        void RestoreTransactions(Action<bool> callback);
     }
 }

@@ -8,18 +8,15 @@ namespace UnityEngine.Purchasing
         {
             this.definition = definition;
             this.metadata = metadata;
-            availableToPurchase = true;
         }
 
         public ProductDefinition definition { get; private set; }
-        public ProductMetadata metadata { get; internal set; }
-        public bool availableToPurchase { get; internal set; }
-        public string transactionID { get; internal set; }
+        public ProductMetadata metadata { get; private set; }
         public string receipt { get; internal set; }
 
-        public bool hasReceipt
-        {
-            get { return !string.IsNullOrEmpty(receipt); }
-        }
+        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
+
+        // Every product the stand-in store was initialized with may be bought (and then not paid).
+        public bool availableToPurchase { get { return true; } }
     }
 }

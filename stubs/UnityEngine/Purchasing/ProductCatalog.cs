@@ -1,6 +1,6 @@
 // Stand-in for Unity IAP's UnityEngine.Purchasing.ProductCatalog: the product list read from the
-// Resources text asset "IAPProductCatalog" (JSON: {"products":[{"id":"..","type":"NonConsumable",
-// "storeIDs":[{"store":"GooglePlay","id":".."}]}]}); empty when there is no such asset.
+// Resources text asset "IAPProductCatalog" (JSON: {"products":[{"id":"..","type":"NonConsumable"}]});
+// empty when there is no such asset.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -8,28 +8,16 @@ using Newtonsoft.Json;
 namespace UnityEngine.Purchasing
 {
     [Serializable]
-    public partial class StoreID
-    {
-        public string store;
-        public string id;
-    }
-
-    [Serializable]
     public partial class ProductCatalogItem
     {
         public string id;
         public ProductType type;
-        public List<StoreID> storeIDs = new List<StoreID>();
-
-        public ICollection<StoreID> allStoreIDs { get { return storeIDs; } }
     }
 
     [Serializable]
     public partial class ProductCatalog
     {
         public List<ProductCatalogItem> products = new List<ProductCatalogItem>();
-
-        public ICollection<ProductCatalogItem> allProducts { get { return products; } }
 
         public static ProductCatalog LoadDefaultCatalog()
         {

@@ -1,26 +1,17 @@
-// Stand-in for Unity IAP's UnityEngine.Purchasing.ProductMetadata: the store's price and texts for a product.
+// Stand-in for Unity IAP's UnityEngine.Purchasing.ProductMetadata: the store's price for a product.
 namespace UnityEngine.Purchasing
 {
     public partial class ProductMetadata
     {
-        public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
+        internal ProductMetadata(string priceString, decimal price, string currencyCode)
         {
             localizedPriceString = priceString;
-            localizedTitle = title;
-            localizedDescription = description;
+            localizedPrice = price;
             isoCurrencyCode = currencyCode;
-            this.localizedPrice = localizedPrice;
         }
 
-        public ProductMetadata()
-            : this(string.Empty, string.Empty, string.Empty, string.Empty, 0m)
-        {
-        }
-
-        public string localizedPriceString { get; internal set; }
-        public string localizedTitle { get; internal set; }
-        public string localizedDescription { get; internal set; }
-        public string isoCurrencyCode { get; internal set; }
-        public decimal localizedPrice { get; internal set; }
+        public string localizedPriceString { get; private set; }
+        public decimal localizedPrice { get; private set; }
+        public string isoCurrencyCode { get; private set; }
     }
 }

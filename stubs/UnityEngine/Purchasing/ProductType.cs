@@ -3,33 +3,24 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
-        Consumable = 0,
-        NonConsumable = 1,
-        Subscription = 2
+        Consumable,
+        NonConsumable
     }
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable = 0,
-        NoProductsAvailable = 1,
-        AppNotKnown = 2
+        PurchasingUnavailable,
+        NoProductsAvailable
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable = 0,
-        ExistingPurchasePending = 1,
-        ProductUnavailable = 2,
-        SignatureInvalid = 3,
-        UserCancelled = 4,
-        PaymentDeclined = 5,
-        DuplicateTransaction = 6,
-        Unknown = 7
+        UserCancelled,
+        PaymentDeclined
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete = 0,
-        Pending = 1
+        Complete
     }
 }

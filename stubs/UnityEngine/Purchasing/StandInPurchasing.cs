@@ -1,12 +1,11 @@
 // Stand-in store behind Unity IAP (not a Unity type). Nothing is ever paid here:
-// - Initialization succeeds on the next frame with the products asked for (NoProductsAvailable when
-//   none were asked for). Their metadata is empty (no price, price 0) unless a test calls
-//   SetMetadataForTest.
+// - Initialization answers on the next frame: OnInitialized with the products asked for, or
+//   OnInitializeFailed(NoProductsAvailable) when none were. Prices are empty (price 0) unless a test
+//   calls SetMetadataForTest.
 // - EVERY purchase fails on the next frame with PurchaseFailureReason.PaymentDeclined.
-// - ONLY a test's own call StandInPurchasing.SucceedNextPurchaseForTest(productId) makes the next
-//   purchase of that product succeed: the product gets a receipt issued by this stand-in and
-//   ProcessPurchase is called. CrossPlatformValidator accepts only receipts issued that way.
-// - Restoring transactions gives nothing back (callback(true), no products).
+// - ONLY a test's own call SucceedNextPurchaseForTest(productId) makes the next purchase of that
+//   product succeed: the product gets a receipt issued here and ProcessPurchase is called.
+//   CrossPlatformValidator accepts only receipts issued that way.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,50 +14,34 @@ namespace UnityEngine.Purchasing
 {
     public static class StandInPurchasing
     {
-        private static readonly object s_lock = new object();
         private static readonly HashSet<string> s_approved = new HashSet<string>();
-        private static readonly HashSet<string> s_issuedReceipts = new HashSet<string>();
         private static readonly Dictionary<string, ProductMetadata> s_metadata = new Dictionary<string, ProductMetadata>();
+        private static readonly Dictionary<string, string> s_receiptProducts = new Dictionary<string, string>();
 
         /// <summary>Test hook: the next purchase of this product succeeds (once).</summary>
         public static void SucceedNextPurchaseForTest(string productId)
         {
-            lock (s_lock)
-                s_approved.Add(productId);
+            s_approved.Add(productId);
         }
 
-        /// <summary>Test hook: the store metadata the product gets at its next initialization.</summary>
+        /// <summary>Test hook: the price the product gets at its next initialization.</summary>
         public static void SetMetadataForTest(string productId, string localizedPriceString, decimal localizedPrice, string isoCurrencyCode)
         {
-            lock (s_lock)
-                s_metadata[productId] = new ProductMetadata(localizedPriceString, productId, string.Empty, isoCurrencyCode, localizedPrice);
+            s_metadata[productId] = new ProductMetadata(localizedPriceString, localizedPrice, isoCurrencyCode);
         }
 
-        /// <summary>Test hook: forgets approvals, metadata, issued receipts and queued callbacks.</summary>
+        /// <summary>Test hook: forgets approvals, prices, issued receipts and queued callbacks.</summary>
         public static void ResetForTest()
         {
-            lock (s_lock)
-            {
-                s_approved.Clear();
-                s_issuedReceipts.Clear();
-                s_metadata.Clear();
-            }
+            s_approved.Clear();
+            s_metadata.Clear();
+            s_receiptProducts.Clear();
             StandInPurchasingDispatcher.Clear();
         }
 
-        internal static void Initialize(IStoreListener listener, ProductDefinition[] definitions)
+        internal static void Initialize(IStoreListener listener, List<ProductDefinition> definitions)
         {
-            Product[] products;
-            lock (s_lock)
-            {
-                products = definitions.Select(d =>
-                {
-                    ProductMetadata m;
-                    if (!s_metadata.TryGetValue(d.id, out m))
-                        m = new ProductMetadata();
-                    return new Product(d, new ProductMetadata(m.localizedPriceString, m.localizedTitle, m.localizedDescription, m.isoCurrencyCode, m.localizedPrice));
-                }).ToArray();
-            }
+            var products = definitions.Select(d => new Product(d, MetadataOf(d.id))).ToArray();
             var controller = new Controller(listener, new ProductCollection(products));
             if (products.Length == 0)
                 StandInPurchasingDispatcher.Post(() => listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable));
@@ -66,114 +49,46 @@ namespace UnityEngine.Purchasing
                 StandInPurchasingDispatcher.Post(() => listener.OnInitialized(controller, controller));
         }
 
-        private static bool TakeApproval(string productId)
+        private static ProductMetadata MetadataOf(string productId)
         {
-            lock (s_lock)
-                return s_approved.Remove(productId);
+            ProductMetadata metadata;
+            return s_metadata.TryGetValue(productId, out metadata) ? metadata : new ProductMetadata(string.Empty, 0m, string.Empty);
         }
 
-        internal static bool IsIssuedReceipt(string receipt)
+        // The product id a receipt was issued for; null for a receipt this store never issued.
+        internal static string ProductOfReceipt(string receipt)
         {
-            lock (s_lock)
-                return receipt != null && s_issuedReceipts.Contains(receipt);
+            string productId;
+            return receipt != null && s_receiptProducts.TryGetValue(receipt, out productId) ? productId : null;
         }
 
-        private static string IssueReceipt(Product product, string transactionId)
-        {
-            var receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + transactionId + "\",\"Payload\":\"" + product.definition.id + "\"}";
-            lock (s_lock)
-                s_issuedReceipts.Add(receipt);
-            return receipt;
-        }
-
-        internal static string ProductIdOfReceipt(string receipt)
-        {
-            const string marker = "\"Payload\":\"";
-            int start = receipt.IndexOf(marker, StringComparison.Ordinal) + marker.Length;
-            return receipt.Substring(start, receipt.Length - start - 2);
-        }
-
-        internal static string TransactionIdOfReceipt(string receipt)
-        {
-            const string marker = "\"TransactionID\":\"";
-            int start = receipt.IndexOf(marker, StringComparison.Ordinal) + marker.Length;
-            return receipt.Substring(start, receipt.IndexOf('"', start) - start);
-        }
-
-        private sealed class Controller : IStoreController, IExtensionProvider, IAppleExtensions, IGooglePlayStoreExtensions
+        private sealed class Controller : IStoreController, IExtensionProvider
         {
             private readonly IStoreListener m_listener;
-            private readonly ProductCollection m_products;
-            private readonly HashSet<Product> m_pending = new HashSet<Product>();
 
             public Controller(IStoreListener listener, ProductCollection products)
             {
                 m_listener = listener;
-                m_products = products;
+                this.products = products;
             }
 
-            public ProductCollection products { get { return m_products; } }
-
-            public void InitiatePurchase(string productId)
-            {
-                var product = m_products.WithID(productId);
-                if (product == null)
-                {
-                    Debug.LogError("Unable to purchase unknown product with id: " + productId);
-                    product = new Product(new ProductDefinition(productId, ProductType.Consumable), new ProductMetadata());
-                    product.availableToPurchase = false;
-                }
-                InitiatePurchase(product);
-            }
+            public ProductCollection products { get; private set; }
 
             public void InitiatePurchase(Product product)
             {
-                if (product == null)
+                string id = product.definition.id;
+                if (!s_approved.Remove(id))
                 {
-                    Debug.LogWarning("Trying to purchase null Product");
-                    return;
-                }
-                if (!product.availableToPurchase || m_products.WithID(product.definition.id) != product)
-                {
-                    StandInPurchasingDispatcher.Post(() => m_listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable));
-                    return;
-                }
-                if (m_pending.Count > 0)
-                {
-                    StandInPurchasingDispatcher.Post(() => m_listener.OnPurchaseFailed(product, PurchaseFailureReason.ExistingPurchasePending));
-                    return;
-                }
-                if (!TakeApproval(product.definition.id))
-                {
-                    Debug.Log("Stand-in store: purchase of " + product.definition.id + " not paid");
+                    Debug.Log("Stand-in store: purchase of " + id + " not paid");
                     StandInPurchasingDispatcher.Post(() => m_listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
                     return;
                 }
-                m_pending.Add(product);
                 StandInPurchasingDispatcher.Post(() =>
                 {
-                    var transactionId = Guid.NewGuid().ToString("N");
-                    product.transactionID = transactionId;
-                    product.receipt = IssueReceipt(product, transactionId);
-                    if (m_listener.ProcessPurchase(new PurchaseEventArgs(product)) == PurchaseProcessingResult.Complete)
-                        m_pending.Remove(product);
+                    product.receipt = "stand-in receipt " + Guid.NewGuid().ToString("N") + " for " + id;
+                    s_receiptProducts[product.receipt] = id;
+                    m_listener.ProcessPurchase(new PurchaseEventArgs(product));
                 });
-            }
-
-            public void ConfirmPendingPurchase(Product product)
-            {
-                m_pending.Remove(product);
-            }
-
-            public T GetExtension<T>() where T : IStoreExtension
-            {
-                return this is T ? (T)(object)this : default(T);
-            }
-
-            public void RestoreTransactions(Action<bool> callback)
-            {
-                if (callback != null)
-                    StandInPurchasingDispatcher.Post(() => callback(true));
             }
         }
     }

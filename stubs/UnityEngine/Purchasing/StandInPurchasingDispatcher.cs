@@ -7,14 +7,12 @@ namespace UnityEngine.Purchasing
 {
     internal sealed class StandInPurchasingDispatcher : MonoBehaviour
     {
-        private static readonly object s_lock = new object();
         private static readonly List<Action> s_queue = new List<Action>();
         private static StandInPurchasingDispatcher s_instance;
 
         internal static void Post(Action action)
         {
-            lock (s_lock)
-                s_queue.Add(action);
+            s_queue.Add(action);
             if (s_instance == null)
             {
                 var go = new GameObject("UnityPurchasing (stand-in)");
@@ -26,18 +24,13 @@ namespace UnityEngine.Purchasing
 
         internal static void Clear()
         {
-            lock (s_lock)
-                s_queue.Clear();
+            s_queue.Clear();
         }
 
         private void Update()
         {
-            Action[] actions;
-            lock (s_lock)
-            {
-                actions = s_queue.ToArray();
-                s_queue.Clear();
-            }
+            var actions = s_queue.ToArray();
+            s_queue.Clear();
             foreach (var action in actions)
             {
                 try

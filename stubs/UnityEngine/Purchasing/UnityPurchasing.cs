@@ -6,7 +6,7 @@ namespace UnityEngine.Purchasing
     {
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            StandInPurchasing.Initialize(listener, builder.Definitions);
+            StandInPurchasing.Initialize(listener, builder.products);
         }
     }
 }

@@ -1,22 +1,16 @@
-// Stand-in for Unity's UnityEngine.SceneManagement: scenes are empty lists of root objects; Single loads destroy all but DontDestroyOnLoad.
-using System;
+// Stand-in for Unity's UnityEngine.SceneManagement: scenes are empty lists of root objects; loading one destroys all but DontDestroyOnLoad.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
-
-    public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
+    public enum LoadSceneMode { Single }
 
     /// <summary>A loaded scene: its name and its root objects in order.</summary>
     internal sealed class SceneData
     {
-        private static int s_nextHandle;
-        internal readonly int handle = ++s_nextHandle;
         internal string name;
-        internal int buildIndex;
         internal bool loaded = true;
         internal readonly List<GameObject> roots = new List<GameObject>();
     }
@@ -27,26 +21,8 @@ namespace UnityEngine.SceneManagement
 
         internal Scene(SceneData data) { m_data = data; }
 
-        public int handle { get { return m_data == null ? 0 : m_data.handle; } }
         public string name { get { return m_data == null ? null : m_data.name; } }
-        public string path { get { return m_data == null ? "" : "Assets/Scenes/" + m_data.name + ".unity"; } }
-        public int buildIndex { get { return m_data == null ? -1 : m_data.buildIndex; } }
         public bool isLoaded { get { return m_data != null && m_data.loaded; } }
-        public int rootCount { get { return m_data == null ? 0 : m_data.roots.Count; } }
-        public bool IsValid() { return m_data != null; }
-
-        public GameObject[] GetRootGameObjects() { return m_data == null ? new GameObject[0] : m_data.roots.ToArray(); }
-
-        public void GetRootGameObjects(List<GameObject> rootGameObjects)
-        {
-            rootGameObjects.Clear();
-            rootGameObjects.AddRange(GetRootGameObjects());
-        }
-
-        public static bool operator ==(Scene lhs, Scene rhs) { return lhs.handle == rhs.handle; }
-        public static bool operator !=(Scene lhs, Scene rhs) { return lhs.handle != rhs.handle; }
-        public override bool Equals(object other) { return other is Scene && ((Scene)other).handle == handle; }
-        public override int GetHashCode() { return handle; }
     }
 
     public partial class SceneManager
@@ -56,17 +32,15 @@ namespace UnityEngine.SceneManagement
         private static SceneData s_dontDestroy;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-        /// <summary>The scene new objects go to; the first one is "Main" (build index 0).</summary>
+        /// <summary>The scene new objects go to; the first one is "Main".</summary>
         internal static SceneData ActiveSceneData
         {
             get
             {
                 if (s_active == null)
                 {
-                    s_active = new SceneData { name = "Main", buildIndex = 0 };
+                    s_active = new SceneData { name = "Main" };
                     s_scenes.Add(s_active);
                 }
                 return s_active;
@@ -75,105 +49,36 @@ namespace UnityEngine.SceneManagement
 
         private static SceneData DontDestroy
         {
-            get { return s_dontDestroy ?? (s_dontDestroy = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1 }); }
+            get { return s_dontDestroy ?? (s_dontDestroy = new SceneData { name = "DontDestroyOnLoad" }); }
         }
-
-        public static int sceneCount { get { ActiveSceneData.GetType(); return s_scenes.Count; } }
 
         public static Scene GetActiveScene() { return new Scene(ActiveSceneData); }
 
-        public static Scene GetSceneAt(int index) { ActiveSceneData.GetType(); return new Scene(s_scenes[index]); }
-
-        public static Scene GetSceneByName(string name)
-        {
-            var data = s_scenes.FirstOrDefault(s => s.name == name);
-            return data == null ? default(Scene) : new Scene(data);
-        }
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            var data = s_scenes.FirstOrDefault(s => s.handle == scene.handle);
-            if (data == null) return false;
-            var old = ActiveSceneData;
-            s_active = data;
-            if (old != data && activeSceneChanged != null) activeSceneChanged(new Scene(old), new Scene(data));
-            return true;
-        }
-
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Load("Scene" + sceneBuildIndex, sceneBuildIndex, mode); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Load(sceneName, -1, mode); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadAsync("Scene" + sceneBuildIndex, sceneBuildIndex, mode); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadAsync(sceneName, -1, mode); }
-
-        /// <summary>Loads on a later frame once allowSceneActivation is true; progress waits at 0.9 until then.</summary>
-        private static AsyncOperation LoadAsync(string name, int buildIndex, LoadSceneMode mode)
+        /// <summary>Loads on the next frame.</summary>
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
             AsyncOperation.Track(op, () =>
             {
-                if (!op.allowSceneActivation)
-                {
-                    op.m_progress = 0.9f;
-                    return false;
-                }
-                Load(name, buildIndex, mode);
+                Load(sceneName, mode);
                 return true;
             });
             return op;
         }
 
-        /// <summary>Makes an empty scene; in Single mode the other scenes' objects are destroyed first.</summary>
-        private static void Load(string name, int buildIndex, LoadSceneMode mode)
+        /// <summary>The loaded scenes' objects are destroyed, then an empty scene of that name becomes the active one.</summary>
+        private static void Load(string name, LoadSceneMode mode)
         {
             Host.Boot();
-            var old = ActiveSceneData;
-            if (mode == LoadSceneMode.Single)
+            foreach (var scene in s_scenes.ToArray())
             {
-                foreach (var scene in s_scenes.ToArray())
-                {
-                    foreach (var root in scene.roots.ToArray()) Object.DestroyImmediate(root);
-                    scene.loaded = false;
-                    s_scenes.Remove(scene);
-                    if (sceneUnloaded != null) sceneUnloaded(new Scene(scene));
-                }
+                foreach (var root in scene.roots.ToArray()) Object.DestroyImmediate(root);
+                scene.loaded = false;
+                s_scenes.Remove(scene);
             }
-            var data = new SceneData { name = name, buildIndex = buildIndex };
-            s_scenes.Add(data);
-            if (mode == LoadSceneMode.Single)
-            {
-                s_active = data;
-                Time.s_levelLoadTime = Time.s_time;
-            }
-            if (sceneLoaded != null) sceneLoaded(new Scene(data), mode);
-            if (s_active != old && activeSceneChanged != null) activeSceneChanged(new Scene(old), new Scene(s_active));
-        }
-
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            var op = new AsyncOperation();
-            var data = s_scenes.FirstOrDefault(s => s.name == sceneName);
-            AsyncOperation.Track(op, () =>
-            {
-                if (data != null) Unload(data);
-                return true;
-            });
-            return op;
-        }
-
-        public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.name); }
-
-        private static void Unload(SceneData data)
-        {
-            foreach (var root in data.roots.ToArray()) Object.DestroyImmediate(root);
-            data.loaded = false;
-            s_scenes.Remove(data);
-            if (s_active == data) s_active = s_scenes.FirstOrDefault();
-            if (sceneUnloaded != null) sceneUnloaded(new Scene(data));
+            s_active = new SceneData { name = name };
+            s_scenes.Add(s_active);
+            if (sceneLoaded != null) sceneLoaded(new Scene(s_active), mode);
         }
 
         // ---- root bookkeeping for GameObject and Transform ----
@@ -195,18 +100,6 @@ namespace UnityEngine.SceneManagement
             if (root.m_scene == null || root.m_scene == DontDestroy) return;
             RemoveRoot(root);
             AddRoot(root, DontDestroy);
-        }
-
-        internal static IList<Transform> RootTransforms(GameObject go)
-        {
-            return go.m_scene == null ? new List<Transform> { go.transform } : go.m_scene.roots.Select(r => r.transform).ToList();
-        }
-
-        internal static void StoreRootTransforms(GameObject go, IList<Transform> order)
-        {
-            if (go.m_scene == null) return;
-            go.m_scene.roots.Clear();
-            go.m_scene.roots.AddRange(order.Select(t => t.gameObject));
         }
 
         /// <summary>Roots of every loaded scene, then those kept by DontDestroyOnLoad.</summary>

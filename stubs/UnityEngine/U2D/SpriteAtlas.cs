@@ -7,10 +7,6 @@ namespace UnityEngine.U2D
     {
         private readonly Dictionary<string, Sprite> m_sprites = new Dictionary<string, Sprite>();
 
-        public SpriteAtlas() { }
-
-        public int spriteCount { get { return m_sprites.Count; } }
-
         public Sprite GetSprite(string name)
         {
             Sprite sprite;

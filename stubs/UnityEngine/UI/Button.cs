@@ -1,41 +1,24 @@
-// Stand-in for Unity's UnityEngine.UI.Button: a click (OnPointerClick with the left button, or
-// OnSubmit) on an active, interactable button invokes onClick.
+// Stand-in for Unity's UnityEngine.UI.Button: a tap (OnPointerClick, sent by the host or a test) on
+// an active, interactable button invokes onClick.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public partial class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public partial class Button : Selectable, IPointerClickHandler
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent { }
 
         [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-        public ButtonClickedEvent onClick
-        {
-            get { return m_OnClick; }
-            set { m_OnClick = value; }
-        }
+        public ButtonClickedEvent onClick { get { return m_OnClick; } }
 
-        private void Press()
+        public void OnPointerClick(PointerEventData eventData)
         {
-            if (!IsActive() || !IsInteractable())
-                return;
-            m_OnClick.Invoke();
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left)
-                return;
-            Press();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            Press();
+            if (isActiveAndEnabled && IsInteractable())
+                m_OnClick.Invoke();
         }
     }
 }

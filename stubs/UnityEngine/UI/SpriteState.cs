@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.UI.SpriteState: the sprites a Selectable swaps to per state.
+// Stand-in for Unity's UnityEngine.UI.SpriteState: the sprite a Selectable shows while pressed.
 using System;
 
 namespace UnityEngine.UI
@@ -6,14 +6,6 @@ namespace UnityEngine.UI
     [Serializable]
     public partial struct SpriteState
     {
-        [SerializeField] private Sprite m_HighlightedSprite;
-        [SerializeField] private Sprite m_PressedSprite;
-        [SerializeField] private Sprite m_SelectedSprite;
-        [SerializeField] private Sprite m_DisabledSprite;
-
-        public Sprite highlightedSprite { get { return m_HighlightedSprite; } set { m_HighlightedSprite = value; } }
-        public Sprite pressedSprite { get { return m_PressedSprite; } set { m_PressedSprite = value; } }
-        public Sprite selectedSprite { get { return m_SelectedSprite; } set { m_SelectedSprite = value; } }
-        public Sprite disabledSprite { get { return m_DisabledSprite; } set { m_DisabledSprite = value; } }
+        public Sprite pressedSprite;
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using DraneTro.Async;
 using DraneTro.Logging;
 using UnityEngine.Advertisements;
@@ -18,7 +17,6 @@ namespace DraneTro.Advertisements.Providers
 
 		readonly string _appId;
 		readonly bool _testMode;
-		bool _initialized;
 
 		readonly ILog _log = LogManager.GetLogger(typeof(UnityAdsAdvertisementProvider));
 
@@ -33,8 +31,6 @@ namespace DraneTro.Advertisements.Providers
 		public Future Initialize() =>
 			Future.Run(() =>
 			{
-				if (_initialized) throw new InvalidOperationException("UnityAdsAdvertisementProvider.Initialize(...): must be called only once");
-				_initialized = true;
 				UnityAds.Initialize(_appId, _testMode);
 				_log.DebugFormat("Initialized: appId={0}, testMode={1}", _appId, _testMode);
 			});
@@ -55,7 +51,7 @@ namespace DraneTro.Advertisements.Providers
 		Future Show(string adType, string placementId, string placement, bool rewarded) =>
 			Future.Run(() =>
 			{
-				if (!_initialized || !UnityAds.isInitialized) throw new AdNotAvailableException(adType, placement, AdNotAvailableReason.Initialization);
+				if (!UnityAds.isInitialized) throw new AdNotAvailableException(adType, placement, AdNotAvailableReason.Initialization);
 				if (!UnityAds.IsReady(placementId)) throw new AdNotAvailableException(adType, placement, AdNotAvailableReason.NoFills);
 
 				_log.DebugFormat("Show{0}: placement={1}", adType, placement);

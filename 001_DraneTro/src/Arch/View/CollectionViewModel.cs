@@ -11,9 +11,8 @@ namespace DraneTro.Arch.View
 
         public CollectionViewModel(IAtom<IHasKey[]> items, IViewResolver resolver)
         {
-            if (items == null) throw new ArgumentNullException("items");
             m_items = items;
-            this.resolver = resolver ?? AttributeViewResolver.Instance;
+            this.resolver = resolver;
         }
 
         /// <summary>
@@ -28,7 +27,7 @@ namespace DraneTro.Arch.View
         /// Prefabs come from the AttachView / AttachViewResolver attributes of the item classes.
         /// </summary>
         public CollectionViewModel(Func<IHasKey[]> items)
-            : this(items, null)
+            : this(items, AttributeViewResolver.Instance)
         {
         }
 
@@ -37,11 +36,7 @@ namespace DraneTro.Arch.View
         /// </summary>
         public virtual IEnumerable<IHasKey> items
         {
-            get
-            {
-                var all = m_items.value ?? new IHasKey[0];
-                return all.Where(o => o != null && (!(o is IHasVisibility) || ((IHasVisibility)o).visible)).ToArray();
-            }
+            get { return m_items.value.Where(o => !(o is IHasVisibility) || ((IHasVisibility)o).visible).ToArray(); }
         }
 
         public IViewResolver resolver { get; private set; }

@@ -13,7 +13,6 @@ namespace DraneTro.Arch.View
         public CollectionViewModelWithScrollCount(Func<IHasKey[]> items, IAtom<int> scrollCount, IViewResolver resolver)
             : base(items, resolver)
         {
-            if (scrollCount == null) throw new ArgumentNullException("scrollCount");
             m_scrollCount = scrollCount;
         }
 
@@ -21,7 +20,7 @@ namespace DraneTro.Arch.View
 
         public override IEnumerable<IHasKey> items
         {
-            get { return base.items.Take(Math.Max(0, m_scrollCount.value)).ToArray(); }
+            get { return base.items.Take(m_scrollCount.value).ToArray(); }
         }
     }
 }

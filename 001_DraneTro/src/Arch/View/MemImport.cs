@@ -9,10 +9,6 @@ namespace DraneTro.Arch.View {
     public static class MemImport {
 
         public static Mem<T> Mem<T>(IAtom<T> source) {
-            if(source == null) {
-                throw new ArgumentNullException(nameof(source));
-            }
-
             return new Mem<T>(Atom.Func(source.Get));
         }
 

@@ -10,8 +10,7 @@ namespace DraneTro.Arch.View
     /// </summary>
     public abstract class UIAnimatedView<TModel> : UIView<TModel>
     {
-        public float m_showDuration = 0.2f;
-        public float m_hideDuration = 0.2f;
+        private const float DURATION = 0.2f;
 
         private TweenBase m_tween;
 
@@ -27,7 +26,7 @@ namespace DraneTro.Arch.View
 
             gameObject.SetActive(true);
 
-            var tween = Tween.fromTo(group.alpha, 1, m_showDuration, Easings.QuadEaseOut, v => group.alpha = v);
+            var tween = Tween.fromTo(group.alpha, 1, DURATION, Easings.QuadEaseOut, v => group.alpha = v);
             return gameObject.StartTweenAsFuture(tween, ref m_tween);
         }
 
@@ -46,7 +45,7 @@ namespace DraneTro.Arch.View
 
             var group = canvasGroup;
             var tween = Tween.sequence(
-                Tween.fromTo(group.alpha, 0, m_hideDuration, Easings.QuadEaseOut, v => group.alpha = v),
+                Tween.fromTo(group.alpha, 0, DURATION, Easings.QuadEaseOut, v => group.alpha = v),
                 Tween.invoke(() => gameObject.SetActive(false)));
             return gameObject.StartTweenAsFuture(tween, ref m_tween);
         }

@@ -88,7 +88,7 @@ namespace DraneTro.Arch.View
         {
         }
 
-        protected virtual void OnDestroy()
+        private void OnDestroy()
         {
             Unbind();
         }

@@ -34,12 +34,8 @@ namespace DraneTro.Arch.View
 
         private sealed class Scope : IDisposable
         {
-            private bool m_disposed;
-
             public void Dispose()
             {
-                if (m_disposed) return;
-                m_disposed = true;
                 s_firstRenderDepth--;
             }
         }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -28,16 +27,9 @@ namespace DraneTro.Config.Resources
 			get { return Application.version; }
 		}
 
-		/// <summary>
-		/// Throws KeyNotFoundException when there is no such text asset.
-		/// </summary>
 		public string Get(string key)
 		{
-			var path = FOLDER + Path.ChangeExtension(key, null);
-			var asset = UnityEngine.Resources.Load<TextAsset>(path);
-			if (asset == null)
-				throw new KeyNotFoundException("Config '" + key + "' not found at Resources/" + path);
-			return asset.text;
+			return UnityEngine.Resources.Load<TextAsset>(FOLDER + Path.ChangeExtension(key, null)).text;
 		}
 	}
 }

@@ -12,18 +12,6 @@ namespace DraneTro.Logging.Unity {
             m_prefix = "[" + name + "] ";
         }
 
-        public bool isDebugEnabled {
-            get {
-                return true;
-            }
-        }
-
-        public bool isWarnEnabled {
-            get {
-                return true;
-            }
-        }
-
         public bool isErrorEnabled {
             get {
                 return true;

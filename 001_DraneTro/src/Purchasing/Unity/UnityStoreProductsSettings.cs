@@ -18,13 +18,13 @@ namespace DraneTro.Purchasing.Unity
 		public string GetIdByAlias(string alias)
 		{
 			int index = System.Array.IndexOf(m_aliases, alias);
-			return index >= 0 && index < m_ids.Length ? m_ids[index] : alias;
+			return index >= 0 ? m_ids[index] : alias;
 		}
 
 		public string GetAliasById(string id)
 		{
 			int index = System.Array.IndexOf(m_ids, id);
-			return index >= 0 && index < m_aliases.Length ? m_aliases[index] : id;
+			return index >= 0 ? m_aliases[index] : id;
 		}
 	}
 }

@@ -112,9 +112,7 @@ namespace DraneTro.Serialization.Json
         /// </summary>
         public void Clear()
         {
-            var container = m_token as JContainer;
-            if (container == null) throw new InvalidOperationException("JSON " + type + " has no fields");
-            container.RemoveAll();
+            ((JContainer)m_token).RemoveAll();
         }
 
         /// <summary>
@@ -149,9 +147,7 @@ namespace DraneTro.Serialization.Json
 
         private JObject AsObject()
         {
-            var obj = m_token as JObject;
-            if (obj == null) throw new InvalidOperationException("JSON " + type + " is not an object");
-            return obj;
+            return (JObject)m_token;
         }
 
         //----------------------------------

@@ -11,14 +11,5 @@ namespace UnityEngine.Purchasing.Security
 
     public partial class InvalidBundleIdException : IAPSecurityException { }
 
-    public partial class MissingStoreSecretException : IAPSecurityException
-    {
-        public MissingStoreSecretException(string message) : base(message) { }
-    }
-
-    public partial class InvalidReceiptDataException : IAPSecurityException
-    {
-        public InvalidReceiptDataException() { }
-        public InvalidReceiptDataException(string message) : base(message) { }
-    }
+    public partial class MissingStoreSecretException : IAPSecurityException { }
 }

@@ -12,8 +12,6 @@ namespace DraneTro.Arch.View.Grids
     /// </summary>
     public class GridView : UIView<ICollectionViewModel>
     {
-        public Vector2 m_spacing;
-
         private PooledKeyedViewMapper m_items;
 
         /// <summary>
@@ -63,7 +61,7 @@ namespace DraneTro.Arch.View.Grids
                 if (x > 0 && x + size.x > width)
                 {
                     x = 0;
-                    y += rowHeight + m_spacing.y;
+                    y += rowHeight;
                     rowHeight = 0;
                 }
 
@@ -72,7 +70,7 @@ namespace DraneTro.Arch.View.Grids
 
                 right = Math.Max(right, x + size.x);
                 rowHeight = Math.Max(rowHeight, size.y);
-                x += size.x + m_spacing.x;
+                x += size.x;
             }
 
             return new Vector2(right, y + rowHeight);

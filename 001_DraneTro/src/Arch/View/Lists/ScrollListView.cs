@@ -14,7 +14,6 @@ namespace DraneTro.Arch.View.Lists
     {
         public ScrollRect scroll;
         public RectOffset offset = new RectOffset();
-        public float spacing;
 
         private PooledKeyedViewMapper m_items;
         private IView<IHasKey> m_renderedView;
@@ -37,7 +36,6 @@ namespace DraneTro.Arch.View.Lists
             // Sizes come from the prefabs, so every item is placed before it is rendered.
             var places = new Dictionary<Key, Vector2>();
             float position = vertical ? offset.top : offset.left;
-            float end = position;
             foreach (var item in items)
             {
                 var prefab = ViewPrefabs.For(resolver, item);
@@ -46,8 +44,7 @@ namespace DraneTro.Arch.View.Lists
                 var size = ViewPrefabs.SizeOf(prefab, item);
                 var length = vertical ? size.y : size.x;
                 places[item.key] = new Vector2(position, length);
-                end = position + length;
-                position = end + spacing;
+                position += length;
             }
 
             m_items.Render(items, (view, item) =>
@@ -60,9 +57,9 @@ namespace DraneTro.Arch.View.Lists
             var content = scroll.content;
             var sizeDelta = content.sizeDelta;
             if (vertical)
-                sizeDelta.y = end + offset.bottom;
+                sizeDelta.y = position + offset.bottom;
             else
-                sizeDelta.x = end + offset.right;
+                sizeDelta.x = position + offset.right;
             content.sizeDelta = sizeDelta;
         }
 

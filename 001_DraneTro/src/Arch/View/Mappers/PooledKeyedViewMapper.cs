@@ -25,8 +25,6 @@ namespace DraneTro.Arch.View.Mappers
         /// <param name="parentFor">Called once for each item of every Render, in item order.</param>
         public PooledKeyedViewMapper(Func<IHasKey, IView<IHasKey>> prefabFor, Func<Transform> parentFor, bool worldPositionStays)
         {
-            if (prefabFor == null) throw new ArgumentNullException("prefabFor");
-            if (parentFor == null) throw new ArgumentNullException("parentFor");
             m_prefabFor = prefabFor;
             m_parentFor = parentFor;
             m_worldPositionStays = worldPositionStays;
