@@ -1,6 +1,6 @@
 // Stand-in for the AppsFlyer SDK's AppsFlyer class: each call is written to the log.
 using System.Collections.Generic;
-using System.Linq;
+using Stubs;
 using UnityEngine;
 
 public static class AppsFlyer
@@ -22,6 +22,6 @@ public static class AppsFlyer
 
     public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
     {
-        Debug.Log("AppsFlyer.trackRichEvent " + eventName + " {" + string.Join(", ", eventValues.Select(p => p.Key + "=" + p.Value).ToArray()) + "}");
+        Debug.Log("AppsFlyer.trackRichEvent " + eventName + " " + LogText.Format(eventValues));
     }
 }

@@ -11,7 +11,7 @@ namespace CommandTerminal
 {
     public class CommandShell
     {
-        readonly Dictionary<string, MethodInfo> m_commands = new Dictionary<string, MethodInfo>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, (MethodInfo method, RegisterCommandAttribute attribute)> m_commands = new Dictionary<string, (MethodInfo, RegisterCommandAttribute)>(StringComparer.OrdinalIgnoreCase);
 
         public string IssuedErrorMessage { get; private set; }
 
@@ -27,7 +27,7 @@ namespace CommandTerminal
                     foreach (var method in type.GetMethods(flags))
                     {
                         var attribute = method.GetCustomAttribute<RegisterCommandAttribute>();
-                        if (attribute != null) m_commands[attribute.Name] = method;
+                        if (attribute != null) m_commands[attribute.Name] = (method, attribute);
                     }
                 }
             }
@@ -39,8 +39,8 @@ namespace CommandTerminal
             var words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) return;
 
-            MethodInfo method;
-            if (!m_commands.TryGetValue(words[0], out method))
+            (MethodInfo method, RegisterCommandAttribute attribute) command;
+            if (!m_commands.TryGetValue(words[0], out command))
             {
                 IssueErrorMessage(string.Format("Command {0} could not be found", words[0]));
                 return;
@@ -52,14 +52,13 @@ namespace CommandTerminal
                 args[i] = new CommandArg(words[i + 1]);
             }
 
-            var attribute = method.GetCustomAttribute<RegisterCommandAttribute>();
-            if (args.Length < attribute.MinArgCount || (attribute.MaxArgCount >= 0 && args.Length > attribute.MaxArgCount))
+            if (args.Length < command.attribute.MinArgCount || (command.attribute.MaxArgCount >= 0 && args.Length > command.attribute.MaxArgCount))
             {
                 IssueErrorMessage(string.Format("Command {0} cannot take {1} argument(s)", words[0], args.Length));
                 return;
             }
 
-            method.Invoke(null, new object[] { args });
+            command.method.Invoke(null, new object[] { args });
         }
 
         internal void IssueErrorMessage(string message)

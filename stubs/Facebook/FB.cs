@@ -2,7 +2,7 @@
 // logged in and a login reports cancelled; each call is written to the log.
 using System;
 using System.Collections.Generic;
-using System.Linq;
+using Stubs;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -43,8 +43,7 @@ namespace Facebook.Unity
 
         static string Format(Dictionary<string, object> parameters)
         {
-            if (parameters == null) return "{}";
-            return "{" + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value).ToArray()) + "}";
+            return parameters == null ? "{}" : LogText.Format(parameters);
         }
 
         class CancelledLoginResult : ILoginResult

@@ -13,7 +13,7 @@ namespace UnityEngine
         {
             get
             {
-                return GameObject.AllSceneObjects().Where(g => g.activeInHierarchy && g.CompareTag("MainCamera"))
+                return GameObject.ActiveUnder(SceneManagement.SceneManager.AllRoots()).Where(g => g.CompareTag("MainCamera"))
                     .SelectMany(g => g.GetComponents<Camera>()).FirstOrDefault(c => c.enabled);
             }
         }

@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
@@ -29,7 +28,7 @@ namespace UnityEngine
 
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var root = CloneTree(srcGo, null, map);
-            foreach (var pair in map.ToArray())
+            foreach (var pair in map)
             {
                 if (pair.Key is Component && !(pair.Key is Transform)) CopySerializedFields(pair.Key, pair.Value, map);
             }
@@ -84,12 +83,7 @@ namespace UnityEngine
             go.transform.m_localScale = st.m_localScale;
             map[st] = go.transform;
 
-            if (parentClone != null)
-            {
-                go.m_isAsset = false;
-                go.transform.m_parent = parentClone.transform;
-                parentClone.transform.ChildList.Add(go.transform);
-            }
+            if (parentClone != null) go.transform.SetParentRaw(parentClone.transform);
 
             foreach (var c in src.ComponentList)
             {
@@ -113,16 +107,11 @@ namespace UnityEngine
                 FieldInfo[] fields;
                 if (s_copyFields.TryGetValue(type, out fields)) return fields;
                 var list = new List<FieldInfo>();
-                var chain = new List<Type>();
-                for (var t = type; !SerializedFields.IsFrameworkBase(t); t = t.BaseType) chain.Insert(0, t);
                 var unity = new HashSet<FieldInfo>(SerializedFields.Get(type));
-                foreach (var t in chain)
+                foreach (var f in SerializedFields.DeclaredFields(type))
                 {
-                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        if (unity.Contains(f)) list.Add(f);
-                        else if (t.Assembly == SerializedFields.StubsAssembly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !typeof(Delegate).IsAssignableFrom(f.FieldType)) list.Add(f);
-                    }
+                    if (unity.Contains(f)) list.Add(f);
+                    else if (f.DeclaringType.Assembly == SerializedFields.StubsAssembly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !typeof(Delegate).IsAssignableFrom(f.FieldType)) list.Add(f);
                 }
                 s_copyFields[type] = fields = list.ToArray();
                 return fields;

@@ -124,25 +124,22 @@ namespace UnityEngine
         /// <summary>Self, then children depth first.</summary>
         private IEnumerable<GameObject> Subtree(bool includeInactive)
         {
-            if (!includeInactive && !ActiveChain) yield break;
+            if (!includeInactive && !activeInHierarchy) yield break;
             yield return this;
             foreach (var child in transform.ChildList.ToArray())
                 foreach (var go in child.gameObject.Subtree(includeInactive))
                     yield return go;
         }
 
-        /// <summary>Active through parents, prefab templates included.</summary>
-        private bool ActiveChain
-        {
-            get
-            {
-                if (m_destroyed || !m_activeSelf) return false;
-                var p = m_transform.parent;
-                return p == null || p.gameObject.ActiveChain;
-            }
-        }
-
         internal IEnumerable<GameObject> SubtreeAll() { return Subtree(true); }
+
+        /// <summary>The objects active in hierarchy under the given roots, each root's subtree depth first.</summary>
+        internal static IEnumerable<GameObject> ActiveUnder(IEnumerable<GameObject> roots)
+        {
+            foreach (var root in roots)
+                foreach (var go in root.Subtree(false))
+                    yield return go;
+        }
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {

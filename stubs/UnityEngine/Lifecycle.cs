@@ -53,7 +53,7 @@ namespace UnityEngine
         /// <summary>The object became active in a scene: wake every behaviour now active under it.</summary>
         internal static void Activate(GameObject go)
         {
-            foreach (var g in go.SubtreeAll().Where(x => x.activeInHierarchy).ToArray())
+            foreach (var g in GameObject.ActiveUnder(new[] { go }).ToArray())
             {
                 foreach (var c in g.ComponentList.ToArray())
                 {
@@ -79,11 +79,7 @@ namespace UnityEngine
                 var mb = c as MonoBehaviour;
                 if (mb == null) continue;
                 Coroutines.StopAll(mb);
-                if (mb.m_onEnableCalled)
-                {
-                    mb.m_onEnableCalled = false;
-                    Messages.Call(mb, "OnDisable");
-                }
+                Disable(mb);
             }
             foreach (var child in g.transform.ChildList.ToArray()) DeactivateTree(child.gameObject, top);
         }
@@ -95,11 +91,15 @@ namespace UnityEngine
             var mb = b as MonoBehaviour;
             if (mb == null || mb.m_destroyed || mb.gameObject == null || !mb.gameObject.IsLive) return;
             if (value) Wake(mb);
-            else if (mb.m_onEnableCalled)
-            {
-                mb.m_onEnableCalled = false;
-                Messages.Call(mb, "OnDisable");
-            }
+            else Disable(mb);
+        }
+
+        /// <summary>OnDisable where OnEnable ran.</summary>
+        private static void Disable(MonoBehaviour mb)
+        {
+            if (!mb.m_onEnableCalled) return;
+            mb.m_onEnableCalled = false;
+            Messages.Call(mb, "OnDisable");
         }
 
         internal static void RunPendingStarts()
@@ -145,6 +145,7 @@ namespace UnityEngine
 
         internal static void ProcessDestroys()
         {
+            if (s_destroyQueue.Count == 0) return;
             var due = s_destroyQueue.Where(e => e.Value <= Time.s_time + 1e-5f).ToArray();
             if (due.Length == 0) return;
             s_destroyQueue.RemoveAll(e => e.Value <= Time.s_time + 1e-5f);
@@ -191,10 +192,7 @@ namespace UnityEngine
                 foreach (var c in g.ComponentList.ToArray())
                 {
                     var mb = c as MonoBehaviour;
-                    if (mb == null) continue;
-                    Coroutines.StopAll(mb);
-                    if (mb.m_awoken) Messages.Call(mb, "OnDestroy");
-                    Unregister(mb);
+                    if (mb != null) Retire(mb);
                 }
             }
             var t = go.transform;
@@ -212,17 +210,19 @@ namespace UnityEngine
             var mb = c as MonoBehaviour;
             if (mb != null)
             {
-                Coroutines.StopAll(mb);
-                if (mb.m_onEnableCalled)
-                {
-                    mb.m_onEnableCalled = false;
-                    Messages.Call(mb, "OnDisable");
-                }
-                if (mb.m_awoken) Messages.Call(mb, "OnDestroy");
-                Unregister(mb);
+                Disable(mb);
+                Retire(mb);
             }
             if (c.gameObject != null) c.gameObject.ComponentList.Remove(c);
             c.DestroyCore();
+        }
+
+        /// <summary>Coroutines stop, OnDestroy if Awake ran, and no more messages.</summary>
+        private static void Retire(MonoBehaviour mb)
+        {
+            Coroutines.StopAll(mb);
+            if (mb.m_awoken) Messages.Call(mb, "OnDestroy");
+            Unregister(mb);
         }
 
         /// <summary>Host.Reset: every object is dropped at once, with no callbacks.</summary>

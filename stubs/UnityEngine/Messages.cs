@@ -7,16 +7,16 @@ namespace UnityEngine
 {
     internal static class Messages
     {
-        private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> s_cache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
+        private static readonly Dictionary<Type, Dictionary<(string, int), MethodInfo>> s_cache = new Dictionary<Type, Dictionary<(string, int), MethodInfo>>();
 
         /// <summary>The most derived instance method of that name taking argCount parameters, or null.</summary>
         internal static MethodInfo Find(Type type, string name, int argCount)
         {
-            Dictionary<string, MethodInfo> byName;
+            Dictionary<(string, int), MethodInfo> byName;
             lock (s_cache)
             {
-                if (!s_cache.TryGetValue(type, out byName)) s_cache[type] = byName = new Dictionary<string, MethodInfo>();
-                var key = name + "/" + argCount;
+                if (!s_cache.TryGetValue(type, out byName)) s_cache[type] = byName = new Dictionary<(string, int), MethodInfo>();
+                var key = (name, argCount);
                 MethodInfo found;
                 if (byName.TryGetValue(key, out found)) return found;
                 for (var t = type; t != null && t != typeof(Object) && t != typeof(object) && found == null; t = t.BaseType)
@@ -39,7 +39,7 @@ namespace UnityEngine
         internal static object Call(object target, string name)
         {
             var m = Find(target.GetType(), name, 0);
-            return m == null ? null : Invoke(m, target, new object[0]);
+            return m == null ? null : Invoke(m, target, Array.Empty<object>());
         }
 
         /// <summary>Calls a one-argument message, falling back to a parameterless one.</summary>
@@ -60,7 +60,7 @@ namespace UnityEngine
                 return;
             }
             m = Find(target.GetType(), name, 0);
-            if (m != null) Invoke(m, target, new object[0]);
+            if (m != null) Invoke(m, target, Array.Empty<object>());
         }
 
         private static object Invoke(MethodInfo m, object target, object[] args)

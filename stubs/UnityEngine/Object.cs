@@ -99,7 +99,7 @@ namespace UnityEngine
         /// <summary>The components of that type on the active objects of the loaded scenes.</summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return GameObject.AllSceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.ComponentList).OfType<T>().ToArray();
+            return GameObject.ActiveUnder(SceneManagement.SceneManager.AllRoots()).SelectMany(go => go.ComponentList).OfType<T>().ToArray();
         }
     }
 }

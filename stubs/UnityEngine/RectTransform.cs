@@ -39,25 +39,22 @@ namespace UnityEngine
             return rt;
         }
 
-        /// <summary>A root screen-space canvas is sized and centred on the screen, as Unity drives it.</summary>
-        private bool IsScreenCanvas
+        /// <summary>The Canvas of a root screen-space canvas, which is sized and centred on the screen as Unity drives it; else null.</summary>
+        private Canvas ScreenCanvas
         {
             get
             {
-                if (m_parent is RectTransform || gameObject == null) return false;
+                if (m_parent is RectTransform || gameObject == null) return null;
                 var canvas = gameObject.GetComponent<Canvas>();
-                return canvas != null && canvas.renderMode != RenderMode.WorldSpace;
+                return canvas != null && canvas.renderMode != RenderMode.WorldSpace ? canvas : null;
             }
         }
 
-        private Vector2 ScreenCanvasSize
+        private static Vector2 ScreenCanvasSize(Canvas canvas)
         {
-            get
-            {
-                var scale = gameObject.GetComponent<Canvas>().scaleFactor;
-                if (scale <= 0f) scale = 1f;
-                return new Vector2(Screen.width / scale, Screen.height / scale);
-            }
+            var scale = canvas.scaleFactor;
+            if (scale <= 0f) scale = 1f;
+            return new Vector2(Screen.width / scale, Screen.height / scale);
         }
 
         private Vector2 ParentSize
@@ -87,7 +84,7 @@ namespace UnityEngine
         {
             get
             {
-                if (IsScreenCanvas) return new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
+                if (ScreenCanvas != null) return new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
                 var r = AnchorReference;
                 return new Vector3(r.x + m_anchoredPosition.x, r.y + m_anchoredPosition.y, m_z);
             }
@@ -107,7 +104,11 @@ namespace UnityEngine
 
         public Vector2 sizeDelta
         {
-            get { return IsScreenCanvas ? ScreenCanvasSize : m_sizeDelta; }
+            get
+            {
+                var canvas = ScreenCanvas;
+                return canvas != null ? ScreenCanvasSize(canvas) : m_sizeDelta;
+            }
             set { m_sizeDelta = value; MarkChanged(); }
         }
 

@@ -89,12 +89,7 @@ namespace UnityEngine
         internal static GameObject BuildGameObject(JObject json, GameObject parent, string defaultName)
         {
             var go = new GameObject(defaultName, true);
-            if (parent != null)
-            {
-                go.transform.m_parent = parent.transform;
-                parent.transform.ChildList.Add(go.transform);
-                go.m_isAsset = false;
-            }
+            if (parent != null) go.transform.SetParentRaw(parent.transform);
             FillGameObject(go, json);
             return go;
         }
@@ -117,15 +112,8 @@ namespace UnityEngine
                         continue;
                     }
                     Component c;
-                    if (typeof(Transform).IsAssignableFrom(type))
-                    {
-                        if (type == typeof(RectTransform) && !(go.transform is RectTransform)) RectTransform.Upgrade(go.transform);
-                        c = go.transform;
-                    }
-                    else
-                    {
-                        c = go.ComponentList.FirstOrDefault(x => x.GetType() == type && !listed.Contains(x)) ?? go.AddComponent(type);
-                    }
+                    if (typeof(Transform).IsAssignableFrom(type)) c = go.AddComponent(type);
+                    else c = go.ComponentList.FirstOrDefault(x => x.GetType() == type && !listed.Contains(x)) ?? go.AddComponent(type);
                     listed.Add(c);
                     var fields = p.Value as JObject ?? new JObject();
                     if (fields["enabled"] != null && c is Behaviour) ((Behaviour)c).m_enabled = (bool)fields["enabled"];

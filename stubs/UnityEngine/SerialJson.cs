@@ -128,25 +128,16 @@ namespace UnityEngine
             var holder = ((Component)target).gameObject;
             if (type == typeof(GameObject))
             {
-                f.SetValue(target, NewChild(holder, f.Name));
+                f.SetValue(target, Resources.BuildGameObject(new JObject(), holder, f.Name));
                 return;
             }
             if (!typeof(Component).IsAssignableFrom(type) || ctx.chain.Contains(type)) return;
-            var child = NewChild(holder, f.Name);
+            var child = Resources.BuildGameObject(new JObject(), holder, f.Name);
             var c = type == typeof(Transform) ? child.transform : child.AddComponent(type);
             f.SetValue(target, c);
             if (c is Transform) return;
             var inner = new Context { owner = child, prefab = true, chain = new List<Type>(ctx.chain) { type } };
             Populate(c, new JObject(), inner);
-        }
-
-        private static GameObject NewChild(GameObject parent, string name)
-        {
-            var go = new GameObject(name, true);
-            go.transform.m_parent = parent.transform;
-            parent.transform.ChildList.Add(go.transform);
-            go.m_isAsset = false;
-            return go;
         }
     }
 }

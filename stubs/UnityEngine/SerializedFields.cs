@@ -27,13 +27,18 @@ namespace UnityEngine
             {
                 FieldInfo[] fields;
                 if (s_cache.TryGetValue(type, out fields)) return fields;
-                var chain = new List<Type>();
-                for (var t = type; !IsFrameworkBase(t); t = t.BaseType) chain.Insert(0, t);
-                fields = chain.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    .Where(IsSerialized).ToArray();
+                fields = DeclaredFields(type).Where(IsSerialized).ToArray();
                 s_cache[type] = fields;
                 return fields;
             }
+        }
+
+        /// <summary>The instance fields each class of the chain declares, base class fields first, framework bases left out.</summary>
+        internal static IEnumerable<FieldInfo> DeclaredFields(Type type)
+        {
+            var chain = new List<Type>();
+            for (var t = type; !IsFrameworkBase(t); t = t.BaseType) chain.Insert(0, t);
+            return chain.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
         }
 
         private static bool IsSerialized(FieldInfo f)
@@ -83,7 +88,7 @@ namespace UnityEngine
             lock (s_cache)
             {
                 Type found;
-                if (s_cache.TryGetValue(name, out found) && found != null) return found;
+                if (s_cache.TryGetValue(name, out found)) return found;
                 var types = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(TypesOf).ToArray();
                 found = types.FirstOrDefault(t => t.FullName == name)
                     ?? types.FirstOrDefault(t => t.FullName != null && t.FullName.Replace('+', '.') == name)
@@ -93,7 +98,8 @@ namespace UnityEngine
             }
         }
 
-        private static IEnumerable<Type> TypesOf(Assembly a)
+        /// <summary>The assembly's types; those that cannot load are left out.</summary>
+        internal static IEnumerable<Type> TypesOf(Assembly a)
         {
             try { return a.GetTypes(); }
             catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }

@@ -47,17 +47,21 @@ namespace UnityEngine
                     return;
                 }
             }
-            var pos = position;
-            var rot = rotation;
-            var scale = lossyScale;
             var wasLive = gameObject.IsLive;
-            SetParentRaw(p);
             if (worldPositionStays)
             {
+                var pos = position;
+                var rot = rotation;
+                var scale = lossyScale;
+                SetParentRaw(p);
                 position = pos;
                 rotation = rot;
                 var ps = m_parent == null ? Vector3.one : m_parent.lossyScale;
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            else
+            {
+                SetParentRaw(p);
             }
             MarkChanged();
             var nowLive = gameObject.IsLive;

@@ -1,6 +1,7 @@
 // Stand-in for Google Mobile Ads' InterstitialAd: every load succeeds (OnAdLoaded on the next
 // frame); a loaded ad that is shown is logged and closes on the next frame (OnAdClosed).
 using System;
+using Stubs;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -22,7 +23,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            AdEvents.Post(() =>
+            NextFrame.Post(() =>
             {
                 if (m_destroyed) return;
                 m_loaded = true;
@@ -35,7 +36,7 @@ namespace GoogleMobileAds.Api
             if (!m_loaded || m_destroyed) return;
             m_loaded = false;
             Debug.Log("Interstitial ad shown: " + m_adUnitId);
-            AdEvents.Post(() =>
+            NextFrame.Post(() =>
             {
                 if (!m_destroyed && OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
             });

@@ -2,6 +2,7 @@
 // (OnAdLoaded on the next frame); a loaded ad that is shown is logged, watched to the end
 // (OnAdRewarded on the next frame) and then closed (OnAdClosed on the frame after).
 using System;
+using Stubs;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -25,7 +26,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             m_adUnitId = adUnitId;
-            AdEvents.Post(() =>
+            NextFrame.Post(() =>
             {
                 m_loaded = true;
                 if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
@@ -37,10 +38,10 @@ namespace GoogleMobileAds.Api
             if (!m_loaded) return;
             m_loaded = false;
             Debug.Log("Rewarded ad shown: " + m_adUnitId);
-            AdEvents.Post(() =>
+            NextFrame.Post(() =>
             {
                 if (OnAdRewarded != null) OnAdRewarded(this, new Reward());
-                AdEvents.Post(() =>
+                NextFrame.Post(() =>
                 {
                     if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
                 });

@@ -1,7 +1,7 @@
 // Stand-in for Unity Analytics' UnityEngine.Analytics.AnalyticsEvent: each event is written to the
 // log (Debug.Log) and nothing else.
 using System.Collections.Generic;
-using System.Linq;
+using Stubs;
 
 namespace UnityEngine.Analytics
 {
@@ -9,7 +9,7 @@ namespace UnityEngine.Analytics
     {
         public static void Custom(string eventName, IDictionary<string, object> eventData)
         {
-            Debug.Log("UnityAnalytics: " + eventName + " {" + string.Join(", ", eventData.Select(kv => kv.Key + "=" + kv.Value)) + "}");
+            Debug.Log("UnityAnalytics: " + eventName + " " + LogText.Format(eventData));
         }
 
         public static void FirstInteraction(string actionId)

@@ -1,15 +1,10 @@
 // Stand-in for Unity's UnityEngine.Random: a static generator over System.Random. Range(int, int)
-// excludes max, Range(float, float) and value include max. InitState(seed) makes it repeatable.
+// excludes max, Range(float, float) and value include max.
 namespace UnityEngine
 {
     public sealed partial class Random
     {
-        private static System.Random s_random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            s_random = new System.Random(seed);
-        }
+        private static readonly System.Random s_random = new System.Random();
 
         // A float in [0, 1], both ends included: Next() gives 0 .. int.MaxValue - 1.
         public static float value

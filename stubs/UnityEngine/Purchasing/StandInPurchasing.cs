@@ -9,6 +9,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Stubs;
 
 namespace UnityEngine.Purchasing
 {
@@ -30,13 +31,12 @@ namespace UnityEngine.Purchasing
             s_metadata[productId] = new ProductMetadata(localizedPriceString, localizedPrice, isoCurrencyCode);
         }
 
-        /// <summary>Test hook: forgets approvals, prices, issued receipts and queued callbacks.</summary>
+        /// <summary>Test hook: forgets approvals, prices and issued receipts (queued callbacks go with Host.Reset).</summary>
         public static void ResetForTest()
         {
             s_approved.Clear();
             s_metadata.Clear();
             s_receiptProducts.Clear();
-            StandInPurchasingDispatcher.Clear();
         }
 
         internal static void Initialize(IStoreListener listener, List<ProductDefinition> definitions)
@@ -44,9 +44,9 @@ namespace UnityEngine.Purchasing
             var products = definitions.Select(d => new Product(d, MetadataOf(d.id))).ToArray();
             var controller = new Controller(listener, new ProductCollection(products));
             if (products.Length == 0)
-                StandInPurchasingDispatcher.Post(() => listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable));
+                NextFrame.Post(() => listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable));
             else
-                StandInPurchasingDispatcher.Post(() => listener.OnInitialized(controller, controller));
+                NextFrame.Post(() => listener.OnInitialized(controller, controller));
         }
 
         private static ProductMetadata MetadataOf(string productId)
@@ -80,10 +80,10 @@ namespace UnityEngine.Purchasing
                 if (!s_approved.Remove(id))
                 {
                     Debug.Log("Stand-in store: purchase of " + id + " not paid");
-                    StandInPurchasingDispatcher.Post(() => m_listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
+                    NextFrame.Post(() => m_listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
                     return;
                 }
-                StandInPurchasingDispatcher.Post(() =>
+                NextFrame.Post(() =>
                 {
                     product.receipt = "stand-in receipt " + Guid.NewGuid().ToString("N") + " for " + id;
                     s_receiptProducts[product.receipt] = id;
