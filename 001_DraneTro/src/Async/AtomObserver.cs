@@ -20,7 +20,7 @@ namespace DraneTro.Async {
         public abstract void Invalidate();
 
         public void Read(AtomSignal source) {
-            if(m_reading != null && !m_reading.Contains(source)) {
+            if(m_reading != null && m_readingSet.Add(source)) {
                 m_reading.Add(source);
             }
         }
@@ -31,17 +31,18 @@ namespace DraneTro.Async {
         /// stays active).
         /// </summary>
         protected void Track(Action body) {
-            var reading = Collect(body, out var error);
+            var reading = Collect(body, out var error, out var readingSet);
             foreach(var source in reading) {
-                if(!m_sources.Contains(source)) {
+                if(!m_sourceSet.Contains(source)) {
                     source.Add(this);
                 }
             }
 
             var old = m_sources;
             m_sources = reading;
+            m_sourceSet = readingSet;
             foreach(var source in old) {
-                if(!reading.Contains(source)) {
+                if(!readingSet.Contains(source)) {
                     source.Remove(this);
                 }
             }
@@ -55,10 +56,17 @@ namespace DraneTro.Async {
         /// Runs the body as this observer and returns the atoms it read, without depending on them.
         /// </summary>
         protected List<AtomSignal> Collect(Action body, out Exception error) {
+            return Collect(body, out error, out _);
+        }
+
+        private List<AtomSignal> Collect(Action body, out Exception error, out HashSet<AtomSignal> readingSet) {
             var previous = s_current;
             var previousReading = m_reading;
+            var previousReadingSet = m_readingSet;
             var reading = new List<AtomSignal>();
+            readingSet = new HashSet<AtomSignal>();
             m_reading = reading;
+            m_readingSet = readingSet;
             s_current = this;
             error = null;
             try {
@@ -68,6 +76,7 @@ namespace DraneTro.Async {
             } finally {
                 s_current = previous;
                 m_reading = previousReading;
+                m_readingSet = previousReadingSet;
             }
 
             return reading;
@@ -76,6 +85,7 @@ namespace DraneTro.Async {
         protected void ReleaseSources() {
             var old = m_sources;
             m_sources = new List<AtomSignal>();
+            m_sourceSet = new HashSet<AtomSignal>();
             foreach(var source in old) {
                 source.Remove(this);
             }
@@ -117,8 +127,12 @@ namespace DraneTro.Async {
             s_due.Enqueue(reaction);
         }
 
+        // The lists keep the order atoms were read in (activation and ForceUpdate follow it);
+        // the sets beside them answer Contains.
         private List<AtomSignal> m_sources = new List<AtomSignal>();
+        private HashSet<AtomSignal> m_sourceSet = new HashSet<AtomSignal>();
         private List<AtomSignal> m_reading;
+        private HashSet<AtomSignal> m_readingSet;
 
         private static AtomObserver s_current;
         private static int s_batchDepth;

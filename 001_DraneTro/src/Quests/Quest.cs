@@ -76,7 +76,7 @@ namespace DraneTro.Quests {
         public void Update(int value)
         {
             m_storage.SetInt(m_valueKey, value);
-            m_system.OnQuestChanged(this);
+            m_system.CheckQuest(this);
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace DraneTro.Quests {
         /// </summary>
         public void CheckQuest(Quest quest)
         {
-            OnQuestChanged(quest);
+            if (questChanged != null) questChanged(quest);
         }
 
         /// <summary>
@@ -89,11 +89,6 @@ namespace DraneTro.Quests {
                 return variable.constValue;
 
             return m_variables[variable.dynamicName]();
-        }
-
-        internal void OnQuestChanged(Quest quest)
-        {
-            if (questChanged != null) questChanged(quest);
         }
     }
 }

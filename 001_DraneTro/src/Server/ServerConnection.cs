@@ -54,7 +54,7 @@ namespace DraneTro.Server
         {
             return Future.Run(() =>
             {
-                var body = request == null ? JSONObject.CreateObject() : JSONObject.Parse(request.Stringify());
+                var body = request == null ? JSONObject.CreateObject() : request.Copy();
                 if (m_session != null)
                     body.SetField("session", m_session);
 

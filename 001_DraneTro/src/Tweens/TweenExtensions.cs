@@ -12,7 +12,7 @@ namespace DraneTro.Tweens
     /// </summary>
     public static class TweenExtensions
     {
-        private struct Entry
+        private sealed class Entry
         {
             public GameObject gameObject;
             public TweenBase tween;
@@ -48,11 +48,11 @@ namespace DraneTro.Tweens
             if (index >= 0 && tween.isRunning && mode != TweenStartMode.CANCEL_AND_RESTART)
                 return;
 
-            var added = new Entry { gameObject = gameObject, tween = tween };
+            // The entry is updated in place, so OnUpdate's snapshot still holds the listed one.
             if (index >= 0)
-                s_running[index] = added;
+                s_running[index].gameObject = gameObject;
             else
-                s_running.Add(added);
+                s_running.Add(new Entry { gameObject = gameObject, tween = tween });
 
             tween.Start();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.game;
 
 namespace DraneTro.Arch.View
 {
@@ -17,11 +18,11 @@ namespace DraneTro.Arch.View
         {
             var type = model.GetType();
 
-            var views = (AttachViewAttribute[])type.GetCustomAttributes(typeof(AttachViewAttribute), true);
+            var views = GetCustomAttributesHack<AttachViewAttribute>.GetCustomAttributes(type);
             if (views.Length > 0)
                 return views[0].prefabPath;
 
-            var resolvers = (AttachViewResolverAttribute[])type.GetCustomAttributes(typeof(AttachViewResolverAttribute), true);
+            var resolvers = GetCustomAttributesHack<AttachViewResolverAttribute>.GetCustomAttributes(type);
             if (resolvers.Length == 0)
                 return null;
 

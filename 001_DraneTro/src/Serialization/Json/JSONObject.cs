@@ -44,6 +44,14 @@ namespace DraneTro.Serialization.Json
             return new JSONObject(JToken.Parse(json));
         }
 
+        /// <summary>
+        /// A deep copy: changing it leaves this one as it is.
+        /// </summary>
+        public JSONObject Copy()
+        {
+            return new JSONObject(m_token.DeepClone());
+        }
+
         public Type type
         {
             get
