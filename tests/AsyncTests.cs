@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.game.logic;
 using DraneTro.Async;
 using UnityEngine;
 using Xunit;
@@ -194,18 +195,26 @@ public class AsyncTests
     [Fact]
     public void PropAtomIsActiveWhileSomethingDependsOnIt()
     {
-        var prop = new CountingProp();
-        var viaFunc = Atom.Func(() => prop.value + 1);
-        Assert.Equal(0, prop.activations);
+        // The game's TimerAtom adds one a second, only while it is active.
+        var timer = new TimerAtom(1f);
+        var viaFunc = Atom.Func(() => timer.value + 1);
+        Host.Run(2.5f);
+        Assert.Equal(0, timer.value);
 
-        var reaction = Atom.RunReaction(() => viaFunc.Get());
-        Assert.Equal(1, prop.activations);
-        prop.value = 3;
-        Assert.Equal(1, prop.activations);
+        var seen = new List<int>();
+        var reaction = Atom.RunReaction(() => seen.Add(viaFunc.Get()));
+        Host.Run(2.5f);
+        Assert.Equal(2, timer.value);
+        // A write while active keeps its one timer: a second one would count twice, and a
+        // restarted one would tick only once by now.
+        timer.value = 10;
+        Host.Run(1.75f);
+        Assert.Equal(12, timer.value);
 
-        Assert.Equal(0, prop.deactivations);
         reaction.Dispose();
-        Assert.Equal(1, prop.deactivations);
+        Host.Run(2.5f);
+        Assert.Equal(12, timer.value);
+        Assert.Equal(new[] { 1, 2, 3, 11, 12, 13 }, seen);
     }
 
     [Fact]
@@ -246,34 +255,5 @@ public class AsyncTests
         Assert.Equal(new[] { 1, 9 }, seen);
         Assert.Equal(new[] { "False/-", "True/1", "False/9" }, requests);
         Assert.Equal(7, Atom.New(new AtomPullWithRequest<int>(next => next.GetValueOrDefault(7))).value);
-    }
-
-    private class CountingProp : PropAtom<int>
-    {
-        private class Box
-        {
-            public int value;
-        }
-
-        public int activations;
-        public int deactivations;
-
-        public CountingProp() : this(new Box())
-        {
-        }
-
-        private CountingProp(Box box) : base(() => box.value, v => box.value = v)
-        {
-        }
-
-        protected override void OnActive()
-        {
-            activations++;
-        }
-
-        protected override void OnInactive()
-        {
-            deactivations++;
-        }
     }
 }

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using DraneTro.Async;
@@ -32,15 +35,16 @@ namespace D001Tests
         }
 
         /// <summary>
-        /// Runs frames until the future is done (at most a few seconds of real time).
+        /// Runs frames until the future is done (at most a few seconds of real time), sleeping
+        /// between frames; a sleep of about a frame (15 ms) keeps the frame clock near real time.
         /// </summary>
-        public static void Await(Future future)
+        public static void Await(Future future, int sleepMs = 1, int timeoutMs = 5000)
         {
             var watch = Stopwatch.StartNew();
-            while (!future.isDone && watch.ElapsedMilliseconds < 5000)
+            while (!future.isDone && watch.ElapsedMilliseconds < timeoutMs)
             {
                 Host.Frame();
-                Thread.Sleep(1);
+                if (!future.isDone) Thread.Sleep(sleepMs);
             }
             Assert.True(future.isDone, "future did not complete");
         }
@@ -71,6 +75,79 @@ namespace D001Tests
         public static object GetStatic(Type type, string field)
         {
             return type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        }
+    }
+
+    public static class Loopback
+    {
+        /// <summary>
+        /// A port on 127.0.0.1 that nothing listens on right now.
+        /// </summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+    }
+
+    /// <summary>
+    /// The game's API server on 127.0.0.1 at url: it takes the XorCrypt-encrypted, base64 query
+    /// parameter "request" of /api/&lt;method&gt;, records the method and the decrypted request,
+    /// and writes answer(method, request) back encrypted and base64, until disposed.
+    /// </summary>
+    public sealed class FakeApiServer : IDisposable
+    {
+        public readonly string url = "http://127.0.0.1:" + Loopback.FreePort() + "/api/";
+        private readonly HttpListener m_listener = new HttpListener();
+        private readonly XorCrypt m_crypt;
+        private readonly Func<string, string, string> m_answer;
+        private readonly List<KeyValuePair<string, string>> m_requests = new List<KeyValuePair<string, string>>();
+
+        public FakeApiServer(string cryptKey, Func<string, string, string> answer)
+        {
+            m_crypt = new XorCrypt(cryptKey);
+            m_answer = answer;
+            m_listener.Prefixes.Add(url);
+            m_listener.Start();
+            var thread = new Thread(Serve);
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        /// <summary>
+        /// The requests so far, in order: method and decrypted request.
+        /// </summary>
+        public KeyValuePair<string, string>[] requests
+        {
+            get { lock (m_requests) return m_requests.ToArray(); }
+        }
+
+        public void Dispose()
+        {
+            m_listener.Stop();
+            m_listener.Close();
+        }
+
+        private void Serve()
+        {
+            try
+            {
+                while (true)
+                {
+                    var context = m_listener.GetContext();
+                    var method = context.Request.Url.AbsolutePath.Substring("/api/".Length);
+                    var request = m_crypt.Decrypt(Convert.FromBase64String(context.Request.QueryString["request"]));
+                    lock (m_requests) m_requests.Add(new KeyValuePair<string, string>(method, request));
+                    var body = Encoding.UTF8.GetBytes(Convert.ToBase64String(m_crypt.Encrypt(m_answer(method, request))));
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }
+            catch (HttpListenerException) { }
+            catch (ObjectDisposedException) { }
         }
     }
 }

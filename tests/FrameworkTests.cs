@@ -14,6 +14,7 @@ using Object = UnityEngine.Object;
 
 namespace D001Tests
 {
+    [Collection("Unity")]
     public class LocatorTests
     {
         private interface IService { }
@@ -410,20 +411,6 @@ namespace D001Tests
             protected override void OnDrop() { log.Add("OnDrop"); Drop(); }
         }
 
-        private class Log : DraneTro.Logging.ILogFactory, DraneTro.Logging.ILog
-        {
-            public DraneTro.Logging.ILog GetLogger(string name) { return this; }
-            public bool isDebugEnabled { get { return true; } }
-            public bool isWarnEnabled { get { return true; } }
-            public bool isErrorEnabled { get { return true; } }
-            public void Debug(object obj) { }
-            public void DebugFormat(string format, params object[] args) { }
-            public void Warn(object obj) { }
-            public void WarnFormat(string format, params object[] args) { }
-            public void Error(object obj) { }
-            public void ErrorFormat(string format, params object[] args) { }
-        }
-
         [Fact]
         public void ConfigTextsBecomeNodesAndFreshAssets()
         {
@@ -457,22 +444,35 @@ namespace D001Tests
         [Fact]
         public void LoggersAreSilentUntilAFactoryIsSet()
         {
-            var silent = DraneTro.Logging.LogManager.GetLogger<PlumbingTests>();
-            Assert.False(silent.isErrorEnabled);
-            silent.ErrorFormat("{0}", 1);
-
-            var factory = new Log();
-            DraneTro.Logging.LogManager.factory = factory;
+            var logged = new List<string>();
+            Application.LogCallback onLog = (message, stack, type) => logged.Add(type + " " + message);
+            Application.logMessageReceived += onLog;
             try
             {
-                Assert.Same(factory, DraneTro.Logging.LogManager.GetLogger("x"));
+                var silent = DraneTro.Logging.LogManager.GetLogger<PlumbingTests>();
+                Assert.False(silent.isErrorEnabled);
+                silent.ErrorFormat("{0}", 1);
+                Assert.Empty(logged);
+
+                DraneTro.Logging.LogManager.factory = new DraneTro.Logging.Unity.UnityLoggerFactory();
+                try
+                {
+                    var logger = DraneTro.Logging.LogManager.GetLogger("x");
+                    Assert.True(logger.isErrorEnabled);
+                    logger.ErrorFormat("{0}", 2);
+                    Assert.Equal(new[] { "Error [x] 2" }, logged);
+                }
+                finally
+                {
+                    DraneTro.Logging.LogManager.factory = null;
+                }
+
+                Assert.Same(silent, DraneTro.Logging.LogManager.GetLogger("y"));
             }
             finally
             {
-                DraneTro.Logging.LogManager.factory = null;
+                Application.logMessageReceived -= onLog;
             }
-
-            Assert.Same(silent, DraneTro.Logging.LogManager.GetLogger("y"));
         }
     }
 }

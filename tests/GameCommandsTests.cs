@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using Assets.game;
 using Assets.game.logic.account;
 using Assets.game.logic.adsTimeBonus;
@@ -18,10 +14,12 @@ using Assets.game.model.shared.price;
 using Assets.game.scenes.commands;
 using Assets.utils;
 using CommandTerminal;
+using D001Tests;
 using DraneTro.Async;
-using DraneTro.Security.Crypt;
+using DraneTro.Purchasing;
 using DraneTro.Serialization.Json;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 [Collection("Unity")]
@@ -48,7 +46,8 @@ public class GameCommandsTests
             Assert.Equal(400, w.account.gold);
 
             w.router.answer = AlertButton.Positive;
-            Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(Buy("knife_gold", PriceDef.NewGold(300), knife)));
+            var wrapper = (IHandlerWrapper<BuyItemCommandResult>)new BuyItemCommandHandler().CreateWrapper();
+            Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(wrapper.Handle(new BuyItemCommand("knife_gold", PriceDef.NewGold(300), knife))));
             Assert.Equal(100, w.account.gold);
             Assert.True(w.account.HasKnife("knife_gold"));
             Assert.Equal("alert Confirm: Buy for 300 gold?", w.router.log[1]);
@@ -69,9 +68,9 @@ public class GameCommandsTests
             Assert.Equal(2, w.ads.shown.Count(s => s == "rewarded " + Defines.AdPlacement.Collection));
 
             var pack = w.Get<Starterpack>().currentItem;
-            Assert.Throws<OperationCanceledException>(() => GameWorld.Done(Buy(pack.key, PriceDef.NewReal(), pack.awards)));
+            Assert.Equal(StoreError.PurchaseFailed, Assert.Throws<StoreException>(() => GameWorld.Done(Buy(pack.key, PriceDef.NewReal(), pack.awards))).error);
             Assert.False(w.account.HasCharacter("character_pirate"));
-            w.store.pay = true;
+            StandInPurchasing.SucceedNextPurchaseForTest("starterpack");
             Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(Buy(pack.key, PriceDef.NewReal(), pack.awards)));
             Assert.True(w.account.HasCharacter("character_pirate") && w.account.HasKnife("knife_pirate") && w.account.HasBox("box_pirate"));
             Assert.True((bool)w.account.adsDisabled.value);
@@ -83,19 +82,11 @@ public class GameCommandsTests
     }
 
     [Fact]
-    public void Command_handlers_are_found_by_their_attribute_and_run_through_their_wrapper()
+    public void Command_handlers_are_found_by_their_attribute()
     {
         var handlers = CommandHandlerUtility.ResolveCommandHandlers().OrderBy(t => t.Name).ToArray();
         Assert.Equal(new[] { typeof(BuyItemCommandHandler), typeof(GrabWeekBonusCommandHandler) }, handlers);
         Assert.Equal(typeof(BuyItemCommand), GetCustomAttributesHack<CommandHandlerAttribute>.GetCustomAttributes(handlers[0])[0].commandType);
-
-        using (var w = new GameWorld())
-        {
-            var wrapper = (IHandlerWrapper<BuyItemCommandResult>)new BuyItemCommandHandler().CreateWrapper();
-            w.account.AddAward(AwardDef.NewGoldAward(200));
-            Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(wrapper.Handle(new BuyItemCommand("box_gold", PriceDef.NewGold(200), AwardDef.NewBoxAward("box_gold")))));
-            Assert.Equal(100, w.account.gold);
-        }
     }
 
     [Fact]
@@ -191,88 +182,50 @@ public class GameCommandsTests
     [Fact]
     public void Offline_server_signs_in_uploads_changed_progress_and_downloads_it_back()
     {
-        var listener = new HttpListener();
-        var port = FreePort();
-        listener.Prefixes.Add("http://127.0.0.1:" + port + "/api/");
-        listener.Start();
-        var crypt = new XorCrypt("server-test-key");
-        var requests = new List<KeyValuePair<string, JSONObject>>();
-        var serverThread = new Thread(() =>
+        using (var api = new FakeApiServer("server-test-key", ServerAnswer))
+        using (var w = new GameWorld())
         {
-            try
-            {
-                while (true)
-                {
-                    var context = listener.GetContext();
-                    var method = context.Request.Url.AbsolutePath.Substring("/api/".Length);
-                    var request = JSONObject.Parse(crypt.Decrypt(Convert.FromBase64String(context.Request.QueryString["request"])));
-                    lock (requests) requests.Add(new KeyValuePair<string, JSONObject>(method, request));
-                    var response = JSONObject.CreateObject();
-                    if (method == "authGooglePlay") { response.AddField("session", "s1"); response.AddField("userId", 7); response.AddField("hash", "h0"); }
-                    if (method == "setUserData") response.AddField("hash", "h1");
-                    if (method == "getUserData")
-                    {
-                        response.AddField("hash", "h0");
-                        response.AddField("data", "{\"uname\":\"Server\"}");
-                        response.AddField("best", 5);
-                        response.AddField("gold", 1);
-                        response.AddField("tickets", 2);
-                    }
-                    var body = Encoding.UTF8.GetBytes(Convert.ToBase64String(crypt.Encrypt(response.Stringify())));
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            }
-            catch (HttpListenerException) { }
-            catch (ObjectDisposedException) { }
-        });
-        serverThread.IsBackground = true;
-        serverThread.Start();
-        try
-        {
-            using (var w = new GameWorld())
-            {
-                var server = new OfflineServer("http://127.0.0.1:" + port + "/api/", "server-test-key", 5);
-                Assert.Throws<ServerException>(() => GameWorld.Done(server.DownloadUserData()));
+            var server = new OfflineServer(api.url, "server-test-key", 5);
+            Assert.Throws<ServerException>(() => GameWorld.Done(server.DownloadUserData()));
 
-                GameWorld.Done(server.AuthGooglePlay("google-token"));
-                Assert.True(server.isAuthenticated);
-                Assert.Equal(7, server.userId);
-                Assert.True(server.isUserDataChangedOnServer);
+            GameWorld.Done(server.AuthGooglePlay("google-token"));
+            Assert.True(server.isAuthenticated);
+            Assert.Equal(7, server.userId);
+            Assert.True(server.isUserDataChangedOnServer);
 
-                GameWorld.Done(server.DownloadUserData());
-                Assert.Equal("Server", w.storage.GetString("uname"));
-                Assert.Equal(2, w.storage.GetInt("tickets"));
-                Assert.False(server.isUserDataChangedOnServer);
+            GameWorld.Done(server.DownloadUserData());
+            Assert.Equal("Server", w.storage.GetString("uname"));
+            Assert.Equal(2, w.storage.GetInt("tickets"));
+            Assert.False(server.isUserDataChangedOnServer);
 
-                w.storage.SetString("uname", "Local");
-                GameWorld.Done(server.UploadUserData());
-                KeyValuePair<string, JSONObject> upload;
-                lock (requests) upload = requests.Single(r => r.Key == "setUserData");
-                Assert.Equal("s1", (string)upload.Value["session"]);
-                Assert.Equal(1, (int)upload.Value["gold"]);
-                var data = JSONObject.Parse(upload.Value["data"]);
-                Assert.Equal("Local", (string)data["uname"]);
-                Assert.False(data.HasField("gold"));
-                Assert.Equal("h1", PlayerPrefs.GetString("Server.userDataHash7", null));
-                Assert.False(server.isUserDataChangedOnServer);
+            w.storage.SetString("uname", "Local");
+            GameWorld.Done(server.UploadUserData());
+            var upload = JSONObject.Parse(api.requests.Single(r => r.Key == "setUserData").Value);
+            Assert.Equal("s1", (string)upload["session"]);
+            Assert.Equal(1, (int)upload["gold"]);
+            var data = JSONObject.Parse(upload["data"]);
+            Assert.Equal("Local", (string)data["uname"]);
+            Assert.False(data.HasField("gold"));
+            Assert.Equal("h1", PlayerPrefs.GetString("Server.userDataHash7", null));
+            Assert.False(server.isUserDataChangedOnServer);
 
-                Assert.Throws<ServerException>(() => GameWorld.Done(server.AuthGameCenter("gc-token")));
-            }
-        }
-        finally
-        {
-            listener.Stop();
-            listener.Close();
+            Assert.Throws<ServerException>(() => GameWorld.Done(server.AuthGameCenter("gc-token")));
         }
     }
 
-    static int FreePort()
+    static string ServerAnswer(string method, string request)
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
+        var response = JSONObject.CreateObject();
+        if (method == "authGooglePlay") { response.AddField("session", "s1"); response.AddField("userId", 7); response.AddField("hash", "h0"); }
+        if (method == "setUserData") response.AddField("hash", "h1");
+        if (method == "getUserData")
+        {
+            response.AddField("hash", "h0");
+            response.AddField("data", "{\"uname\":\"Server\"}");
+            response.AddField("best", 5);
+            response.AddField("gold", 1);
+            response.AddField("tickets", 2);
+        }
+        return response.Stringify();
     }
 }

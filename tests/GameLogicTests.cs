@@ -145,7 +145,7 @@ public class GameLogicTests
                 w.account.AddAward(item);
             }
             Assert.Throws<NoDropException>(() => drops.BuildAward(Defines.Drops.GoldenChest));
-            Assert.Throws<NoDropException>(() => drops.BuildAward("Unknown"));
+            Assert.Equal("Unknown", Assert.Throws<NoDropException>(() => drops.BuildAward("Unknown")).dropName);
         }
     }
 

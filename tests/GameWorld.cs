@@ -40,42 +40,44 @@ using DraneTro.Config;
 using DraneTro.Config.Resources;
 using DraneTro.Localization;
 using DraneTro.Purchasing;
+using DraneTro.Purchasing.Unity;
 using DraneTro.Quests;
 using DraneTro.Security.Crypt;
 using DraneTro.Storage;
 using DraneTro.Storage.Json;
 using DraneTro.Unity;
+using D001Tests;
 using UnityEngine;
+using UnityEngine.Purchasing;
 
 /// <summary>
 /// The game's services registered in the Locator the way App.RegisterCore/RegisterLogic do, over
 /// the shipped Resources (configs and system assets), a temporary persistent data folder, a
-/// recording router, an in-test store and an ad provider that always shows. Dispose unregisters
-/// everything. seed runs on the fresh storages before any logic reads them.
+/// recording router, the Unity store over the IAP stand-in (nothing is paid unless the test calls
+/// StandInPurchasing.SucceedNextPurchaseForTest) and an ad provider that always shows. Dispose
+/// unregisters everything. seed runs on the fresh storages before any logic reads them.
 /// </summary>
 sealed class GameWorld : IDisposable
 {
     readonly List<Action> m_unregister = new List<Action>();
-    public readonly string dir = Path.Combine(Path.GetTempPath(), "gamelogic-" + Guid.NewGuid().ToString("N"));
+    readonly UnityScope m_scope = new UnityScope();
     public readonly AppSettings app;
     public readonly JsonFileStorage storage;
     public readonly IStorage local = new PlayerPrefsStorage();
     public readonly IConfig config = new ResourcesConfig();
     public readonly FakeRouter router = new FakeRouter();
-    public readonly FakeStore store = new FakeStore();
+    public readonly UnityStore store = new UnityStore();
     public readonly TestAdProvider ads = new TestAdProvider();
 
     public GameWorld(Action<GameWorld> seed = null)
     {
-        Directory.CreateDirectory(dir);
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
-        Host.Reset();
+        StandInPurchasing.ResetForTest();
         Localization.Initialize(Resources.Load<LocalizationSettings>(Defines.System.Localization));
         Advertisement.Initialize(new IAdvertisementProvider[] { ads });
 
         app = Reg(Resources.Load<AppSettings>(Defines.System.App));
         Reg(Resources.Load<GameSettings>(Defines.System.Game));
-        storage = new JsonFileStorage(Path.Combine(dir, app.progressPath), new XorCrypt(app.progressCryptKey));
+        storage = new JsonFileStorage(Path.Combine(m_scope.dir, app.progressPath), new XorCrypt(app.progressCryptKey));
         Reg<IStorage>(storage);
         Reg(local, Defines.ServiceNames.LocalStorage);
         if (seed != null) seed(this);
@@ -104,6 +106,11 @@ sealed class GameWorld : IDisposable
         Reg(new ItemSetsRepo(new ItemSetsDef(config.GetRawNode(Defines.Config.itemSets))));
         Reg(new EnergyLogic(new EnergyDef(config.GetRawNode(Defines.Config.Energy))));
         Reg(new AdSkinnerBox());
+
+        // The store answers its initialization on a later frame.
+        Done(store.Initialize(Resources.Load<UnityStoreProductsSettings>(Defines.System.UnityStore)));
+        for (var frame = 0; frame < 10 && !store.isInitialized; frame++) Host.Frame();
+        if (!store.isInitialized) throw new InvalidOperationException("store not initialized");
     }
 
     public IAccount account { get { return Locator.Resolve<IAccount>(); } }
@@ -131,9 +138,9 @@ sealed class GameWorld : IDisposable
     {
         m_unregister.Reverse();
         foreach (var action in m_unregister) action();
-        Host.Reset();
+        StandInPurchasing.ResetForTest();
+        m_scope.Dispose();
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-        try { Directory.Delete(dir, true); } catch (IOException) { }
     }
 
     /// <summary>The value of a finished future, or its error thrown.</summary>
@@ -146,13 +153,7 @@ sealed class GameWorld : IDisposable
     /// <summary>Runs frames about in real time (for timers and web requests), for at most 10 s.</summary>
     public static void Done(Future future)
     {
-        var clock = System.Diagnostics.Stopwatch.StartNew();
-        while (!future.isDone && clock.Elapsed.TotalSeconds < 10)
-        {
-            Host.Frame();
-            if (!future.isDone) System.Threading.Thread.Sleep(15);
-        }
-        if (!future.isDone) throw new TimeoutException("future not done");
+        UnityScope.Await(future, 15, 10000);
         if (future.isFailed) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(future.error).Throw();
     }
 }
@@ -193,28 +194,6 @@ sealed class FakeRouter : IAppRouter
     public void OpenPvpGameResult(PvpGameResultBundle bundle) { throw new NotSupportedException(); }
     public Future OpenPvpPlayground(PvpGameBundle bundle) { throw new NotSupportedException(); }
     public Future OpenPvpGame(PvpGameBundle bundle) { throw new NotSupportedException(); }
-}
-
-/// <summary>The test's own store: a purchase succeeds only when the test allows it.</summary>
-sealed class FakeStore : IStore
-{
-    public event Action<ProductInfo> ProductPurchased;
-    public event Action<ProductInfo, ProductRestoreSource> ProductRestored;
-    public readonly List<string> bought = new List<string>();
-    public bool pay;
-
-    public int purchasesCount { get { return bought.Count; } }
-
-    public Future BuyProduct(string productAlias)
-    {
-        if (!pay) return Future.Error(new OperationCanceledException());
-        bought.Add(productAlias);
-        return Future.Value();
-    }
-
-    public string GetProductPrice(string productAlias) { return "$1.99"; }
-    public bool HasProduct(string productAlias) { return bought.Contains(productAlias); }
-    public Future<int> RestorePurchases() { return Future.Value(0); }
 }
 
 /// <summary>An ad network whose ads always load and reward; counts what it showed.</summary>

@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using D001Tests;
 using DraneTro.Advertisements;
 using DraneTro.Async;
-using DraneTro.DropSystem;
 using DraneTro.Quests;
 using DraneTro.Security;
-using DraneTro.Security.Crypt;
 using DraneTro.Serialization.Json;
 using DraneTro.Server;
 using DraneTro.Storage;
@@ -77,63 +71,27 @@ namespace ServicesTests
         }
 
         [Fact]
-        public void DropSystemGivesTheNamedBuilder()
-        {
-            var drops = ScriptableObject.CreateInstance<DropSystem>();
-            UnityScope.SetField(drops, "m_builders", new DropBuilder[] { Drop("Roulette", 1), Drop("WoodenChest", 2) });
-
-            Assert.Equal(2, drops.GetDrop("WoodenChest").Build(null));
-            Assert.Equal("GoldenChest", Assert.Throws<NoDropException>(() => drops.GetDrop("GoldenChest")).dropName);
-        }
-
-        [Fact]
         public void ServerConnectionSignsInAndMapsServerErrors()
         {
             using (new UnityScope())
+            using (var api = new FakeApiServer("server-key", (method, request) => method == "authGooglePlay" ? "{\"session\":\"s1\",\"userId\":7,\"hash\":\"h1\"}" : "{\"error\":\"not_authenticated\"}"))
             {
-                var crypt = new XorCrypt("server-key");
-                var port = FreePort();
-                var listener = new HttpListener();
-                listener.Prefixes.Add("http://127.0.0.1:" + port + "/api/");
-                listener.Start();
-                var requests = new List<string>();
-                Task.Run(() =>
-                {
-                    for (int i = 0; i < 2; i++)
-                    {
-                        var context = listener.GetContext();
-                        var request = crypt.Decrypt(Convert.FromBase64String(context.Request.QueryString["request"]));
-                        requests.Add(context.Request.Url.AbsolutePath + " " + request);
-                        var answer = i == 0 ? "{\"session\":\"s1\",\"userId\":7,\"hash\":\"h1\"}" : "{\"error\":\"not_authenticated\"}";
-                        var body = Encoding.ASCII.GetBytes(Convert.ToBase64String(crypt.Encrypt(answer)));
-                        context.Response.OutputStream.Write(body, 0, body.Length);
-                        context.Response.Close();
-                    }
-                });
+                var connection = new ServerConnection(api.url, "server-key");
+                var auth = JSONObject.CreateObject();
+                auth.AddField("token", "t");
+                var signIn = connection.Send("authGooglePlay", auth);
+                UnityScope.Await(signIn);
+                Assert.Equal("h1", (string)signIn.value["hash"]);
+                Assert.True(connection.isAuthenticated);
+                Assert.Equal(7, connection.userId);
 
-                try
-                {
-                    var connection = new ServerConnection("http://127.0.0.1:" + port + "/api/", "server-key");
-                    var auth = JSONObject.CreateObject();
-                    auth.AddField("token", "t");
-                    var signIn = connection.Send("authGooglePlay", auth);
-                    UnityScope.Await(signIn);
-                    Assert.Equal("h1", (string)signIn.value["hash"]);
-                    Assert.True(connection.isAuthenticated);
-                    Assert.Equal(7, connection.userId);
+                Exception error = null;
+                var download = connection.Send("getUserData", null).Catch(ex => { error = ex; });
+                UnityScope.Await(download);
+                Assert.Equal(ServerConnectionError.NotAuthenticated, Assert.IsType<ServerConnectionException>(error).error);
+                Assert.False(connection.isAuthenticated);
 
-                    Exception error = null;
-                    var download = connection.Send("getUserData", null).Catch(ex => { error = ex; });
-                    UnityScope.Await(download);
-                    Assert.Equal(ServerConnectionError.NotAuthenticated, Assert.IsType<ServerConnectionException>(error).error);
-                    Assert.False(connection.isAuthenticated);
-
-                    Assert.Equal(new[] { "/api/authGooglePlay {\"token\":\"t\"}", "/api/getUserData {\"session\":\"s1\"}" }, requests);
-                }
-                finally
-                {
-                    listener.Close();
-                }
+                Assert.Equal(new[] { "/api/authGooglePlay {\"token\":\"t\"}", "/api/getUserData {\"session\":\"s1\"}" }, api.requests.Select(r => "/api/" + r.Key + " " + r.Value));
             }
         }
 
@@ -183,32 +141,6 @@ namespace ServicesTests
             UnityScope.SetField(quest, "m_property", property);
             UnityScope.SetField(quest, "m_total", variable);
             return quest;
-        }
-
-        private static DropBuilder Drop(string name, object drop)
-        {
-            var builder = ScriptableObject.CreateInstance<FixedDrop>();
-            builder.name = name;
-            builder.drop = drop;
-            return builder;
-        }
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        public class FixedDrop : DropBuilder
-        {
-            public object drop;
-
-            public override bool HasDrop(IDropBuilderContext context) { return true; }
-
-            public override object Build(IDropBuilderContext context) { return drop; }
         }
 
         private class FakeProvider : IAdvertisementProvider

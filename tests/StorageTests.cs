@@ -1,7 +1,7 @@
+using Assets.game.logic.server;
 using DraneTro.Security.Crypt;
 using System;
 using System.IO;
-using System.Security.Cryptography;
 using System.Text;
 using DraneTro.Serialization.Json;
 using DraneTro.Storage;
@@ -68,10 +68,10 @@ namespace D001Tests
                 storage.SetInt("gold", 10);
                 storage.SetInt("tickets", 3);
 
-                PlayerPrefs.SetString(Md5("gold%%rw"), "99999");
+                PlayerPrefs.SetString(MD5.Calculate("gold%%rw"), "99999");
                 Assert.Equal(-1, storage.GetInt("gold", -1));
 
-                PlayerPrefs.DeleteKey(Md5("tickets%%iv"));
+                PlayerPrefs.DeleteKey(MD5.Calculate("tickets%%iv"));
                 Assert.False(storage.HasKey("tickets"));
                 Assert.Equal(-1, storage.GetInt("tickets", -1));
 
@@ -143,17 +143,6 @@ namespace D001Tests
                 storage.SetInt("gold", 1);
                 storage.DeleteAll();
                 Assert.False(storage.HasKey("gold"));
-            }
-        }
-
-        private static string Md5(string text)
-        {
-            using (var md5 = MD5.Create())
-            {
-                var sb = new StringBuilder();
-                foreach (var b in md5.ComputeHash(Encoding.UTF8.GetBytes(text)))
-                    sb.Append(b.ToString("x2"));
-                return sb.ToString();
             }
         }
     }

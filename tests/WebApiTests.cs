@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using DraneTro.Unity;
@@ -11,19 +10,10 @@ namespace D001Tests
     [Collection("Unity")]
     public class WebApiTests
     {
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         [Fact]
         public void GetStringReturnsTheBodyOrTheKindOfFailure()
         {
-            var port = FreePort();
+            var port = Loopback.FreePort();
             var url = "http://127.0.0.1:" + port + "/";
             using (new UnityScope())
             {
@@ -42,7 +32,7 @@ namespace D001Tests
                     Assert.Equal(url + "missing", missing.Url);
                 }
 
-                var closed = UnityScope.ErrorOf(WebApi.GetString("http://127.0.0.1:" + FreePort() + "/version"));
+                var closed = UnityScope.ErrorOf(WebApi.GetString("http://127.0.0.1:" + Loopback.FreePort() + "/version"));
                 Assert.IsType<NetworkWebException>(closed);
             }
         }

@@ -45,10 +45,5 @@ namespace Assets.game.model.shared.price
             type = PriceUtils.GetPriceType(config.GetString("type", ""));
             amount = config.GetInt("amount");
         }
-
-        public override string ToString()
-        {
-            return string.Format("[{0}: amount={1}]", type, amount);
-        }
     }
 }
