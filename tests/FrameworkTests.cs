@@ -450,7 +450,6 @@ namespace D001Tests
             try
             {
                 var silent = DraneTro.Logging.LogManager.GetLogger<PlumbingTests>();
-                Assert.False(silent.isErrorEnabled);
                 silent.ErrorFormat("{0}", 1);
                 Assert.Empty(logged);
 
@@ -458,7 +457,6 @@ namespace D001Tests
                 try
                 {
                     var logger = DraneTro.Logging.LogManager.GetLogger("x");
-                    Assert.True(logger.isErrorEnabled);
                     logger.ErrorFormat("{0}", 2);
                     Assert.Equal(new[] { "Error [x] 2" }, logged);
                 }

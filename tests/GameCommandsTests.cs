@@ -100,7 +100,9 @@ public class GameCommandsTests
             GameWorld.Done(new GrabWeekBonusCommandHandler().Execute(new GrabWeekBonusCommand()));
             Assert.Equal(150, w.account.gold);
             Assert.Equal(2, (int)bonus.currentDay.value);
+            Assert.False(bonus.canGetNextBonus.value);
             Assert.InRange(bonus.timeToNextBonus.value.Value.TotalHours, 23.9, 24);
+            Assert.Throws<IndexOutOfRangeException>(() => bonus.GetAwardByDay(8));
             Assert.Equal("grab Daily bonus " + AwardDef.NewGoldAward(50), w.router.log.Single());
 
             Assert.Throws<InvalidOperationException>(() => GameWorld.Done(new GrabWeekBonusCommandHandler().Execute(new GrabWeekBonusCommand())));
@@ -182,7 +184,8 @@ public class GameCommandsTests
     [Fact]
     public void Offline_server_signs_in_uploads_changed_progress_and_downloads_it_back()
     {
-        using (var api = new FakeApiServer("server-test-key", ServerAnswer))
+        var signedOut = false;
+        using (var api = new FakeApiServer("server-test-key", (method, request) => signedOut ? "{\"error\":\"not_authenticated\"}" : ServerAnswer(method, request)))
         using (var w = new GameWorld())
         {
             var server = new OfflineServer(api.url, "server-test-key", 5);
@@ -210,6 +213,11 @@ public class GameCommandsTests
             Assert.False(server.isUserDataChangedOnServer);
 
             Assert.Throws<ServerException>(() => GameWorld.Done(server.AuthGameCenter("gc-token")));
+
+            // A "not_authenticated" answer drops the session.
+            signedOut = true;
+            Assert.Throws<ServerException>(() => GameWorld.Done(server.DownloadUserData()));
+            Assert.False(server.isAuthenticated);
         }
     }
 

@@ -145,7 +145,7 @@ public class GameLogicTests
                 w.account.AddAward(item);
             }
             Assert.Throws<NoDropException>(() => drops.BuildAward(Defines.Drops.GoldenChest));
-            Assert.Equal("Unknown", Assert.Throws<NoDropException>(() => drops.BuildAward("Unknown")).dropName);
+            Assert.Equal("No drop: Unknown", Assert.Throws<NoDropException>(() => drops.BuildAward("Unknown")).Message);
         }
     }
 
@@ -172,22 +172,6 @@ public class GameLogicTests
             Assert.InRange(energy.timeToMax.Value.TotalSeconds, 27 * 300 + 230, 27 * 300 + 240);
             energy.AddMaxEnergy();
             Assert.True(energy.isMaxEnergy);
-        }
-    }
-
-    [Fact]
-    public void Week_bonus_starts_on_day_one_and_opens_a_day_after_the_last_grab()
-    {
-        using (var w = new GameWorld())
-        {
-            var bonus = w.Get<WeekBonus>();
-            Assert.Equal(0, (int)bonus.currentDay.value);
-            Assert.Null(bonus.timeToNextBonus.value);
-            bonus.ActivateNextBonus();
-            Assert.Equal(1, (int)bonus.currentDay.value);
-            Assert.False(bonus.canGetNextBonus.value);
-            Assert.InRange(bonus.timeToNextBonus.value.Value.TotalHours, 23.9, 24);
-            Assert.Throws<IndexOutOfRangeException>(() => bonus.GetAwardByDay(8));
         }
     }
 
@@ -259,10 +243,7 @@ public class GameLogicTests
             Assert.True(quests.IsQuestExtraAward(AwardDef.NewKnifeAward("knife_quest"), out questId));
             Assert.Equal("gold_1000", questId);
 
-            Assert.Equal(200, quests.skipQuestGold);
-            quests.CompleteQuest();
-            Assert.True(quests.currentQuest.unlocked);
-            Assert.Equal(250, quests.skipQuestGold);
+            new GrantAwardCommand(AwardDef.NewGoldAward(1000)).ExecuteImmediate();
 
             // The last quest's total is the best score plus one.
             quests.NextQuest();

@@ -6,8 +6,6 @@ using DraneTro.Advertisements;
 using DraneTro.Async;
 using DraneTro.Quests;
 using DraneTro.Security;
-using DraneTro.Serialization.Json;
-using DraneTro.Server;
 using DraneTro.Storage;
 using UnityEngine;
 using Xunit;
@@ -67,31 +65,6 @@ namespace ServicesTests
                 var reloaded = new QuestSystem(settings, storage).GetQuest("gold_10");
                 Assert.Equal(12, reloaded.value);
                 Assert.True(reloaded.unlocked);
-            }
-        }
-
-        [Fact]
-        public void ServerConnectionSignsInAndMapsServerErrors()
-        {
-            using (new UnityScope())
-            using (var api = new FakeApiServer("server-key", (method, request) => method == "authGooglePlay" ? "{\"session\":\"s1\",\"userId\":7,\"hash\":\"h1\"}" : "{\"error\":\"not_authenticated\"}"))
-            {
-                var connection = new ServerConnection(api.url, "server-key");
-                var auth = JSONObject.CreateObject();
-                auth.AddField("token", "t");
-                var signIn = connection.Send("authGooglePlay", auth);
-                UnityScope.Await(signIn);
-                Assert.Equal("h1", (string)signIn.value["hash"]);
-                Assert.True(connection.isAuthenticated);
-                Assert.Equal(7, connection.userId);
-
-                Exception error = null;
-                var download = connection.Send("getUserData", null).Catch(ex => { error = ex; });
-                UnityScope.Await(download);
-                Assert.Equal(ServerConnectionError.NotAuthenticated, Assert.IsType<ServerConnectionException>(error).error);
-                Assert.False(connection.isAuthenticated);
-
-                Assert.Equal(new[] { "/api/authGooglePlay {\"token\":\"t\"}", "/api/getUserData {\"session\":\"s1\"}" }, api.requests.Select(r => "/api/" + r.Key + " " + r.Value));
             }
         }
 

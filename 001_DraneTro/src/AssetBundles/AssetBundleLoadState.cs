@@ -1,5 +1,6 @@
 namespace AssetBundles
 {
+    /// <summary>Whether a bundle is still loading or done.</summary>
     public enum AssetBundleLoadState
     {
         Loading,

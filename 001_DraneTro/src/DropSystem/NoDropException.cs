@@ -7,12 +7,9 @@ namespace DraneTro.DropSystem
     /// </summary>
     public class NoDropException : Exception
     {
-        public string dropName { get; private set; }
-
         public NoDropException(string dropName)
             : base("No drop: " + dropName)
         {
-            this.dropName = dropName;
         }
     }
 }

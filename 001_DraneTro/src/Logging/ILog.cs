@@ -1,10 +1,8 @@
 namespace DraneTro.Logging {
     /// <summary>
-    /// Logger handed out by LogManager; isErrorEnabled tells whether errors go anywhere.
+    /// Logger handed out by LogManager.
     /// </summary>
     public interface ILog {
-        bool isErrorEnabled { get; }
-
         void Debug(object obj);
 
         void DebugFormat(string format, params object[] args);

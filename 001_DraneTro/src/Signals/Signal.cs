@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 namespace DraneTro.Signals {
+    /// <summary>Ordered handler list: higher priorities run first, equal ones in connection order.</summary>
     public class Signal : ISignal {
 
         public void Connect(Action<object[]> handler, int priority = 0) {
@@ -30,7 +31,7 @@ namespace DraneTro.Signals {
         }
 
         private void Add(Action<object[]> handler, int priority, bool once) {
-            var index = m_handlers.FindIndex(o => o.priority > priority);
+            var index = m_handlers.FindIndex(o => o.priority < priority);
             var entry = new Entry { handler = handler, priority = priority, once = once };
             if(index < 0) {
                 m_handlers.Add(entry);

@@ -1,5 +1,6 @@
 namespace DraneTro.Tweens
 {
+    /// <summary>Easing curve of a tween.</summary>
     public enum EasingType
     {
         Linear,

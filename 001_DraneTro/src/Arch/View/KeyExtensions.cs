@@ -1,5 +1,6 @@
 namespace DraneTro.Arch.View
 {
+    /// <summary>Turns strings into view keys.</summary>
     public static class KeyExtensions
     {
         public static Key asKey(this string value)

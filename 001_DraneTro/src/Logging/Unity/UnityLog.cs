@@ -1,7 +1,7 @@
 namespace DraneTro.Logging.Unity {
     /// <summary>
     /// Debug goes to Debug.Log, Warn to Debug.LogWarning and Error to Debug.LogError, as
-    /// "[name] message"; every level is enabled.
+    /// "[name] message".
     /// </summary>
     internal sealed class UnityLog : ILog
     {
@@ -10,12 +10,6 @@ namespace DraneTro.Logging.Unity {
         public UnityLog(string name)
         {
             m_prefix = "[" + name + "] ";
-        }
-
-        public bool isErrorEnabled {
-            get {
-                return true;
-            }
         }
 
         public void Debug(object obj)

@@ -42,11 +42,10 @@ namespace DraneTro.Unity.Diagnostics {
         private static bool m_visible;
 
         static FPSCounter() {
-            // GUI.skin can only be read during OnGUI, so the style is built on the first GUI pass,
-            // ahead of OnRender (priority -1), which needs it.
+            // GUI.skin can only be read during OnGUI, so the style is built on the first GUI pass.
             Engine.legacyGuiRender.ConnectOnce(args => {
                 m_style = new GUIStyle(GUI.skin.box);
-            }, -2);
+            });
         }
 
         public static void Show() {
