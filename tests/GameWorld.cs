@@ -1,48 +1,19 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Serialization;
 using Assets.game;
-using Assets.game.logic;
+using Assets.game.app;
 using Assets.game.logic.account;
-using Assets.game.logic.account.local;
-using Assets.game.logic.ads;
-using Assets.game.logic.adSkinnerBox;
-using Assets.game.logic.adsStore;
-using Assets.game.logic.adsTimeBonus;
 using Assets.game.logic.analytics;
-using Assets.game.logic.dropSystem;
-using Assets.game.logic.energy;
-using Assets.game.logic.itemRepo;
-using Assets.game.logic.itemsSetsRepo;
-using Assets.game.logic.levelsRepo;
-using Assets.game.logic.quests;
-using Assets.game.logic.roulette;
-using Assets.game.logic.starterpack;
-using Assets.game.logic.stats;
-using Assets.game.logic.storeRepo;
-using Assets.game.logic.tutorial;
-using Assets.game.logic.tutorialChapter;
-using Assets.game.logic.weekBonus;
-using Assets.game.model.adsTimeBonus;
-using Assets.game.model.ads;
-using Assets.game.model.item;
-using Assets.game.model.itemSet;
-using Assets.game.model.levels;
-using Assets.game.model.quests;
-using Assets.game.model.roulette;
 using Assets.game.model.shared.award;
-using Assets.game.model.starterpack;
-using Assets.game.model.store;
-using Assets.game.model.weekBonus;
 using DraneTro.Advertisements;
 using DraneTro.Async;
 using DraneTro.Config;
-using DraneTro.Config.Resources;
 using DraneTro.Localization;
 using DraneTro.Purchasing;
 using DraneTro.Purchasing.Unity;
-using DraneTro.Quests;
-using DraneTro.Security.Crypt;
 using DraneTro.Storage;
 using DraneTro.Storage.Json;
 using DraneTro.Unity;
@@ -51,66 +22,69 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 
 /// <summary>
-/// The game's services registered in the Locator the way App.RegisterCore/RegisterLogic do, over
-/// the shipped Resources (configs and system assets), a temporary persistent data folder, a
+/// The game's services registered in the Locator by App's own RegisterCore, RegisterLogic,
+/// RegisterInterators, RegisterCommands and InitStore (run on an App that was not started, so no
+/// view, scene or Setup chain), over the shipped Resources, a temporary persistent data folder, a
 /// recording router, the Unity store over the IAP stand-in (nothing is paid unless the test calls
 /// StandInPurchasing.SucceedNextPurchaseForTest) and an ad provider that always shows. Dispose
-/// unregisters everything. seed runs on the fresh storages before any logic reads them.
+/// empties the Locator. seed runs on the fresh storages before any logic reads them.
 /// </summary>
 sealed class GameWorld : IDisposable
 {
-    readonly List<Action> m_unregister = new List<Action>();
     readonly UnityScope m_scope = new UnityScope();
+    readonly App m_app = (App)FormatterServices.GetUninitializedObject(typeof(App));
     public readonly AppSettings app;
     public readonly JsonFileStorage storage;
     public readonly IStorage local = new PlayerPrefsStorage();
-    public readonly IConfig config = new ResourcesConfig();
+    public readonly IConfig config;
     public readonly FakeRouter router = new FakeRouter();
-    public readonly UnityStore store = new UnityStore();
+    public readonly UnityStore store;
     public readonly TestAdProvider ads = new TestAdProvider();
 
     public GameWorld(Action<GameWorld> seed = null)
     {
         StandInPurchasing.ResetForTest();
+        ClearLocator();
         Localization.Initialize(Resources.Load<LocalizationSettings>(Defines.System.Localization));
+        app = Resources.Load<AppSettings>(Defines.System.App);
+        UnityScope.SetField(m_app, "m_app", app);
+        UnityScope.SetField(m_app, "m_analytics", Reg<IAnalytics>(new Assets.game.logic.analytics.Dummy.DummyAnalytics()));
+        Reg<IAppRouter>(router);
+
+        // The seed writes through storages over the same file and prefs that App's own open next.
+        storage = (JsonFileStorage)Call("GetStorage", app);
+        if (seed != null) seed(this);
+        storage.Save();
+
+        foreach (var step in new[] { "RegisterCore", "RegisterLogic", "RegisterInterators", "RegisterCommands" }) Call(step);
+        storage = (JsonFileStorage)Locator.Resolve<IStorage>();
+        config = Locator.Resolve<IConfig>();
+        store = (UnityStore)Locator.Resolve<IStore>();
         Advertisement.Initialize(new IAdvertisementProvider[] { ads });
 
-        app = Reg(Resources.Load<AppSettings>(Defines.System.App));
-        Reg(Resources.Load<GameSettings>(Defines.System.Game));
-        storage = new JsonFileStorage(Path.Combine(m_scope.dir, app.progressPath), new XorCrypt(app.progressCryptKey));
-        Reg<IStorage>(storage);
-        Reg(local, Defines.ServiceNames.LocalStorage);
-        if (seed != null) seed(this);
-
-        Reg(config);
-        Reg<IAnalytics>(new Assets.game.logic.analytics.Dummy.DummyAnalytics());
-        Reg<IAppRouter>(router);
-        Reg(new Tutorial());
-        Reg(new QuestSystem(Resources.Load<QuestSystemSettings>(Defines.System.QuestSystem), storage));
-
-        Reg(new Stats());
-        Reg(new ItemRepo(new ItemRepoDef(config.GetRawNode(Defines.Config.items))));
-        Reg(new LevelsRepo(new LevelsRepoDef(config.GetRawNode(Defines.Config.Levels))));
-        Reg(new Roulette(new RouletteDef(config.GetRawNode(Defines.Config.Roulette))));
-        Reg<IAccount>(new LocalAccount(config.GetScriptableObject<LocalAccountSettings>(Defines.Config.Account)));
-        Reg<IStore>(store);
-        Reg(new TutorialChapterLogic(Locator.Resolve<LevelsRepo>(), Locator.Resolve<IAccount>()));
-        Reg(new Ads(new AdsDef(config.GetRawNode(Defines.Config.Ads))));
-        Reg<IAwardBuilder>(new DropBuilderContext(app.dropSystem));
-        Reg(new StoreRepo(new StoreDef(config.GetRawNode(Defines.Config.Store))));
-        Reg(new AdsTimeBonus(new AdsTimeBonusDef(config.GetRawNode(Defines.Config.AdsTimeBonus))));
-        Reg(new WeekBonus(new WeekBonusDef(config.GetRawNode(Defines.Config.WeekBonus))));
-        Reg(new Starterpack(new StarterpackDef(config.GetRawNode(Defines.Config.Starterpack))));
-        Reg(new AdsStore());
-        Reg(new Quests(new QuestsDef(config.GetRawNode(Defines.Config.Quests))));
-        Reg(new ItemSetsRepo(new ItemSetsDef(config.GetRawNode(Defines.Config.itemSets))));
-        Reg(new EnergyLogic(new EnergyDef(config.GetRawNode(Defines.Config.Energy))));
-        Reg(new AdSkinnerBox());
-
         // The store answers its initialization on a later frame.
-        Done(store.Initialize(Resources.Load<UnityStoreProductsSettings>(Defines.System.UnityStore)));
+        Done((Future)Call("InitStore"));
         for (var frame = 0; frame < 10 && !store.isInitialized; frame++) Host.Frame();
         if (!store.isInitialized) throw new InvalidOperationException("store not initialized");
+    }
+
+    object Call(string method, params object[] args)
+    {
+        try
+        {
+            return typeof(App).GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).Invoke(m_app, args);
+        }
+        catch (TargetInvocationException e)
+        {
+            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            throw;
+        }
+    }
+
+    static void ClearLocator()
+    {
+        foreach (var field in typeof(Locator).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+            ((System.Collections.IDictionary)field.GetValue(null)).Clear();
     }
 
     public IAccount account { get { return Locator.Resolve<IAccount>(); } }
@@ -122,22 +96,12 @@ sealed class GameWorld : IDisposable
     {
         if (Locator.TryResolve<T>() != null) Locator.Unregister<T>();
         Locator.Register(service);
-        m_unregister.Add(() => { if (Locator.TryResolve<T>() != null) Locator.Unregister<T>(); });
-        return service;
-    }
-
-    public T Reg<T>(T service, string name)
-    {
-        try { Locator.Unregister<T>(name); } catch (InvalidOperationException) { }
-        Locator.Register(service, name);
-        m_unregister.Add(() => Locator.Unregister<T>(name));
         return service;
     }
 
     public void Dispose()
     {
-        m_unregister.Reverse();
-        foreach (var action in m_unregister) action();
+        ClearLocator();
         StandInPurchasing.ResetForTest();
         m_scope.Dispose();
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
@@ -154,7 +118,7 @@ sealed class GameWorld : IDisposable
     public static void Done(Future future)
     {
         UnityScope.Await(future, 15, 10000);
-        if (future.isFailed) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(future.error).Throw();
+        if (future.isFailed) ExceptionDispatchInfo.Capture(future.error).Throw();
     }
 }
 

@@ -1,9 +1,6 @@
 using System.Timers;
-using Assets.GetOverIt.Framework.Entities.Level.Checkpoints;
-using Assets.GetOverIt.Framework.Managers.SavingData.Handlers;
 using Assets.GetOverIt.Framework.Systems;
 using UnityEngine;
-using Zenject;
 using MonoSystem = Assets.GetOverIt.Framework.Systems.MonoSystem<Checkpoint>;
 
 public class CheckpointSystem : MonoSystem

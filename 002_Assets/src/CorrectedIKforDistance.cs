@@ -1,7 +1,4 @@
 using Assets._GetOverIt.Content._Programmers.Scripts.Character;
-using Assets._GetOverIt.Content._Programmers.Scripts.Character.Scriptables;
-using Assets._GetOverIt.Content._Programmers.Scripts.Tools;
-using Assets._GetOverIt.Content._Programmers.Scripts.UI.ShopUiPanel;
 using RootMotion.FinalIK;
 using UnityEngine;
 

@@ -209,6 +209,16 @@ public class GameControl : MonoBehaviourPun
 		}
 	}
 
+	/// <summary>
+	/// Called by a checkpoint the player enters; listeners hear its id.
+	/// </summary>
+	public void SaveCheckpoint(int id)
+	{
+		var handler = checkpointSaved;
+		if (handler != null)
+			handler.Invoke(id);
+	}
+
 	public void OpenChest(int id, Chest.Kind type)
 	{
 		var handler = chestOpened;

@@ -1,7 +1,5 @@
-using Assets.GetOverIt.Framework.Managers.Loading.Interfaces;
 using Assets.GetOverIt.Framework.Systems;
 using UnityEngine;
-using Zenject;
 using MonoSystem = Assets.GetOverIt.Framework.Systems.MonoSystem<TriggerFunnel>;
 
 /// <summary>

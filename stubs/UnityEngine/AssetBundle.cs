@@ -7,6 +7,9 @@ namespace UnityEngine
 
         public string[] GetAllScenePaths() { return new string[0]; }
 
+        /// <summary>A bundle for a file that exists (its content is not read), else null.</summary>
+        public static AssetBundle LoadFromFile(string path) { return System.IO.File.Exists(path) ? new AssetBundle() : null; }
+
         public void Unload(bool unloadAllLoadedObjects) { DestroyCore(); }
     }
 }

@@ -19,7 +19,8 @@ namespace UnityEngine
                 if (s_values != null) return s_values;
                 s_values = new Dictionary<string, object>();
                 if (!File.Exists(FilePath)) return s_values;
-                var json = JObject.Parse(File.ReadAllText(FilePath));
+                // Dates stay strings: read back exactly as they were saved ("O" round-trip texts).
+                var json = JObject.Load(new Newtonsoft.Json.JsonTextReader(new StringReader(File.ReadAllText(FilePath))) { DateParseHandling = Newtonsoft.Json.DateParseHandling.None });
                 foreach (var section in new[] { "int", "float", "string" })
                 {
                     var values = json[section] as JObject;

@@ -80,9 +80,63 @@ namespace UnityEngine
                 var json = JObject.Parse(File.ReadAllText(file));
                 var root = new GameObject(FileName(path), true);
                 s_cache[file] = root;
-                FillGameObject(root, json);
+                var outer = s_localRefs;
+                s_localRefs = new List<Action<GameObject>>();
+                try
+                {
+                    FillGameObject(root, json);
+                    foreach (var fix in s_localRefs) fix(root);
+                }
+                finally { s_localRefs = outer; }
                 return root;
             });
+        }
+
+        // ---- references inside one prefab ----
+
+        /// <summary>Fix-ups of the prefab being loaded, run once its whole hierarchy is built.</summary>
+        private static List<Action<GameObject>> s_localRefs;
+
+        /// <summary>
+        /// A reference field given as "./Child/Grandchild" (or "." for the root), or an array/list of such
+        /// strings, points inside the prefab being loaded: it is set once the hierarchy is built.
+        /// </summary>
+        internal static bool DeferLocalRef(object target, System.Reflection.FieldInfo f, JToken tok)
+        {
+            if (s_localRefs == null) return false;
+            var type = f.FieldType;
+            var many = type.IsArray || SerializedFields.IsListType(type);
+            var elem = many ? SerializedFields.ElementType(type) : type;
+            if (!typeof(Object).IsAssignableFrom(elem)) return false;
+            var paths = many && tok is JArray ? tok.Select(t => t.Type == JTokenType.String ? (string)t : null).ToArray()
+                : new[] { tok.Type == JTokenType.String ? (string)tok : null };
+            if (paths.Length == 0 || paths.Any(p => p == null || (p != "." && !p.StartsWith("./")))) return false;
+            s_localRefs.Add(root =>
+            {
+                var found = paths.Select(p => LocalObject(root, p, elem)).ToArray();
+                if (!many) { f.SetValue(target, found[0]); return; }
+                var list = type.IsArray ? Array.CreateInstance(elem, found.Length) : (System.Collections.IList)Activator.CreateInstance(type);
+                for (var i = 0; i < found.Length; i++)
+                    if (type.IsArray) list[i] = found[i]; else list.Add(found[i]);
+                f.SetValue(target, list);
+            });
+            return true;
+        }
+
+        private static Object LocalObject(GameObject root, string path, Type type)
+        {
+            var t = root.transform;
+            foreach (var part in path.Split('/').Skip(1).Where(p => p.Length > 0))
+            {
+                t = t.ChildList.FirstOrDefault(c => c.gameObject.name == part);
+                if (t == null)
+                {
+                    Debug.LogError("Prefab " + root.name + ": no object at " + path);
+                    return null;
+                }
+            }
+            if (type == typeof(GameObject) || type == typeof(Object)) return t.gameObject;
+            return t.gameObject.GetComponent(type);
         }
 
         /// <summary>A new object (child of parent, or a template root) built from {"name", "components", "children"}.</summary>

@@ -40,6 +40,7 @@ namespace UnityEngine
                 }
                 used.Add(key);
                 tok = json[key];
+                if (ctx != null && ctx.prefab && Resources.DeferLocalRef(target, f, tok)) continue;
                 f.SetValue(target, ReadValue(tok, f.FieldType, f.GetValue(target), ctx, f.Name));
             }
             if (type.Assembly != SerializedFields.StubsAssembly && !(target is Object && IsStubObject(type))) return;

@@ -11,6 +11,8 @@ namespace UnityEngine.Networking
         internal byte[] m_data;
 
         public string text { get { return m_data == null ? null : Encoding.UTF8.GetString(m_data); } }
+
+        public byte[] data { get { return m_data; } }
     }
 
     public partial class UnityWebRequest

@@ -5,6 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public partial class Selectable : UIBehaviour
     {
         [SerializeField] private bool m_Interactable = true;

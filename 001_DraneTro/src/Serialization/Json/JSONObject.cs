@@ -41,7 +41,9 @@ namespace DraneTro.Serialization.Json
         /// </summary>
         public static JSONObject Parse(string json)
         {
-            return new JSONObject(JToken.Parse(json));
+            // Date-like strings stay strings, as they were written (DateTimeUtils' "O" texts).
+            using (var reader = new JsonTextReader(new System.IO.StringReader(json)) { DateParseHandling = DateParseHandling.None })
+                return new JSONObject(JToken.ReadFrom(reader));
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Assets.game.model.shared.award;
-using Assets.game.scenes.gameQuest;
 using Assets.game.views.currencies;
 using DraneTro.Async;
 using DraneTro.Unity;

@@ -27,7 +27,6 @@ using Assets.game.scenes.pvpLock;
 using Assets.game.scenes.settings;
 using Assets.game.scenes.starterpack;
 using Assets.game.scenes.storeGrab;
-using Assets.game.logic.features.sale;
 using Assets.game.logic.analytics;
 using Assets.game.views.currencies;
 using Assets.game.scenes.facebookPromo;
@@ -110,7 +109,7 @@ namespace Assets.game.app
         /// </summary>
         private Future OpenLoader(Func<ProgressHandler, SceneLoadToken, Future> action, Func<ProgressHandler, Future> onCancel = null)
         {
-            activeScene.ApplySceneEvent(SceneEvent.OutroExit);
+            activeScene.ApplySceneEvent(SceneEvent.Unfocus);
 
             var completer = new Completer();
 

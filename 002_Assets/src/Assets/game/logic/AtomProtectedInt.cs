@@ -99,8 +99,8 @@ namespace Assets.game.logic
         /// </summary>
         public void SetAmount(int amount)
         {
-            _cacheAtom.value = amount;
             _real.Value = amount;
+            _cacheAtom.value = amount;
 
             Save();
         }

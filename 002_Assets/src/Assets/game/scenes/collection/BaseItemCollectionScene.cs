@@ -84,8 +84,8 @@ namespace Assets.game.scenes.collection
                     if (m_priceHelper.CanBuy(def.key, def.price))
                     {
                         return def.price.type == PriceType.Ads
-                            ? KnifeState.LockedAds
-                            : KnifeState.Locked;
+                            ? KnifeState.LockedAdsBuy
+                            : KnifeState.LockedBuy;
                     }
 
                     return KnifeState.LockedRequirement;

@@ -11,14 +11,12 @@ using Assets._GetOverIt.Content._Programmers.Scripts.Character;
 using Assets.game.logic.account;
 using Assets.game.logic.levelsRepo;
 using Assets.game.logic.itemRepo;
-using Assets.game.logic.routine;
 using Assets.game.model.shared.award;
 using Assets.game.model.item;
 using Assets.game.scenes.collection;
 using Assets.game.views.collection;
 using Assets.game.views.joystick;
 using Assets.game.views.game;
-using CW.Common;
 using DraneTro.Arch.View;
 using DraneTro.Arch;
 using Assets.game.views;
@@ -45,12 +43,12 @@ namespace Assets.game.scenes.game
         protected readonly IMutableAtom<AwardDef[]> m_backpack;
 
         /// <summary>
-        /// Stored in PlayerPrefs, so the choice persists across sessions; Button is used when
+        /// Stored in PlayerPrefs, so the choice persists across sessions; Finger is used when
         /// nothing has been saved yet.
         /// </summary>
         protected GameControlMode gameControlMode
         {
-            get { return (GameControlMode) PlayerPrefs.GetInt(PREFS_CONTROL_MODE_KEY, (int) GameControlMode.Button); }
+            get { return (GameControlMode) PlayerPrefs.GetInt(PREFS_CONTROL_MODE_KEY, (int) GameControlMode.Finger); }
             // Setting this pushes the mode to m_game at once, so it must not be set before loading
             // has assigned m_game.
             set

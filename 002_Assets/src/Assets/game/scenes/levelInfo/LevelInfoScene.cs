@@ -69,7 +69,7 @@ namespace Assets.game.scenes.levelInfo
                     {
                         // Ignores play taps unless the scene is active, so a tap during a
                         // transition cannot open the playground twice.
-                        if (sceneState != SceneState.Active) { return; }
+                        if (sceneState != SceneState.Focus) { return; }
                         router.OpenPlayground(new SingleGameBundle(m_bundle.levelDef, m_bundle.levelNum));
                     });
         }

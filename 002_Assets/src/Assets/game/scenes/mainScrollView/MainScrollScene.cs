@@ -113,7 +113,7 @@ namespace Assets.game.scenes.mainScrollView {
 		public void GoToScreen(ScreenType screenType) {
 			// Ignored unless focused. When the page is already current, only the context is
 			// notified.
-			if (sceneState != SceneState.Focused) return;
+			if (sceneState != SceneState.Focus) return;
 			var index = (int)screenType;
 			// The bound allows index equal to the page count.
 			if (index < 0 || index > m_scenes.Length) return;
@@ -127,18 +127,20 @@ namespace Assets.game.scenes.mainScrollView {
 		}
 		
 		void OnSelectionPageChanged(int index) {
-			if (sceneState != SceneState.Focused) return;
+			if (sceneState != SceneState.Focus) return;
 			if (index < 0 || index > m_scenes.Length) return;
 
 			// Focus moves only on a real page change, but analytics are sent on every call.
 			if (m_activeScene != m_scenes[index]) {
-				m_activeScene.ApplySceneEvent(SceneEvent.SceneLostFocus);
+				m_activeScene.ApplySceneEvent(SceneEvent.Unfocus);
 				m_activeScene = m_scenes[index];
-				m_activeScene.ApplySceneEvent(SceneEvent.SceneFocus);
+				m_activeScene.ApplySceneEvent(SceneEvent.Focus);
 			}
 			m_analytics.FirstInteraction("footer_" + m_sceneNames[index]);
 			m_analytics.TrackScreenOpen( m_scenes[index].analyticsName );
 			
+			// Like the profile setter, the camera is skipped while no MenuControl has been found.
+			if (m_menuController == null) return;
 			// The collection page uses the focus camera; all other pages use the panoramic one.
 			if (m_activeScene is collection.CollectionScene) {
 				m_menuController.SetMainMenuCameraToFocus();
@@ -167,26 +169,26 @@ namespace Assets.game.scenes.mainScrollView {
 		protected override void OnFocus() {
 			base.OnFocus();
 			// Only the active page receives focus events; pause, resume and drop go to all pages.
-			m_activeScene.ApplySceneEvent(SceneEvent.SceneFocus);
+			m_activeScene.ApplySceneEvent(SceneEvent.Focus);
 		}
 
 
 		protected override void OnFocusLost() {
 			base.OnFocusLost();
-			m_activeScene.ApplySceneEvent(SceneEvent.SceneLostFocus);
+			m_activeScene.ApplySceneEvent(SceneEvent.Unfocus);
 		}
 
 		protected override void OnResume() {
 			base.OnResume();
 			foreach (var scene in m_scenes) {
-				scene.ApplySceneEvent(SceneEvent.SceneResume);
+				scene.ApplySceneEvent(SceneEvent.Resume);
 			}
 			SetMenuControllActualProfile();
 		}
 
 		protected override void OnPause() {
 			foreach (var scene in m_scenes) {
-				scene.ApplySceneEvent(SceneEvent.ScenePause);
+				scene.ApplySceneEvent(SceneEvent.Pause);
 			}
 			base.OnPause();
 		}
@@ -195,7 +197,7 @@ namespace Assets.game.scenes.mainScrollView {
 			// Unsubscribed before dropping pages so no page change reaches dropped scenes.
 			view.ScrollSnap.onPageChange -= OnScrollSnapPageChange;
 			foreach (var scene in m_scenes) {
-				scene.ApplySceneEvent(SceneEvent.SceneDrop);
+				scene.ApplySceneEvent(SceneEvent.Destroy);
 			}
 			base.OnDrop();
 		}

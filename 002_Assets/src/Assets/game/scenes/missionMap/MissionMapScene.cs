@@ -7,6 +7,7 @@ using Assets.game.logic.tutorial;
 using Assets.game.logic.tutorialChapter;
 using Assets.game.model.levels;
 using Assets.game.model.shared.award;
+using Assets.game.model.shared.price;
 using Assets.game.scenes.commands;
 using Assets.game.scenes.helpers;
 using Assets.game.views.levelsMap;
@@ -255,7 +256,7 @@ namespace Assets.game.scenes.missionMap
                 collectStars: new LMChapterLock(isStarsCollected, Atom.Func(() =>
                     Localization.Localize("LEVELSMAP_CHAPTER_LOCK_STARS", "current", starsCollected.value,
                         "total", prevChapter.starsToNext))),
-                canUnlock: Atom.Func(() => canUnlock.value || chapterDef.price.type != AccountCurrency.None),
+                canUnlock: Atom.Func(() => canUnlock.value || chapterDef.price.type != PriceType.None),
                 onUnlockClick: () =>
                 {
                     m_analytics.FirstInteraction("roulette_unlock");

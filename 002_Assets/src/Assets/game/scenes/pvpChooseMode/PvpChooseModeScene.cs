@@ -77,9 +77,9 @@ namespace Assets.game.scenes.pvpChooseMode
                 rating = "" + m_account.rating,
                 onEditProfile = () => OnEditProfile(),
 
-                race = CreateRaceModeItem("race".asKey()),
-                deadRace = CreateDeadRaceItem("deadrace".asKey()),
-                royalRace = CreateRoyalRaceItem("royalrace".asKey()),
+                race = CreateRaceModeItem(new Key("race")),
+                deadRace = CreateDeadRaceItem(new Key("deadrace")),
+                royalRace = CreateRoyalRaceItem(new Key("royalrace")),
             };
         }
 
@@ -103,7 +103,7 @@ namespace Assets.game.scenes.pvpChooseMode
             return new PvpChooseModeItem(key)
             {
                 unlocked = false,
-                lockText = "PVP_MODE_LOCK_TUTORIAL".L("current", completed, "total", total),
+                lockText = "PVP_MODE_LOCK_TUTORIAL".Localize("current", completed, "total", total),
                 onTap = () => router.OpenHome(),
             };
         }
@@ -146,7 +146,7 @@ namespace Assets.game.scenes.pvpChooseMode
             return new PvpChooseModeItem(key)
             {
                 unlocked = false,
-                lockText = "PVP_MODE_LOCK_COLLECTION".L("current", collected, "total", total),
+                lockText = "PVP_MODE_LOCK_COLLECTION".Localize("current", collected, "total", total),
                 onTap = () => router.OpenSets(),
             };
         }
@@ -156,7 +156,7 @@ namespace Assets.game.scenes.pvpChooseMode
             return new PvpChooseModeItem(key)
             {
                 unlocked = false,
-                lockText = "PVP_MODE_LOCK_COMINGSOON".L(),
+                lockText = "PVP_MODE_LOCK_COMINGSOON".Localize(),
                 onTap = () => { },
             };
         }
@@ -171,7 +171,7 @@ namespace Assets.game.scenes.pvpChooseMode
         {
             // Taps that arrive after the scene stops being alive are ignored, so no route opens
             // from a dropped scene.
-            if (sceneState != SceneState.Alive) return;
+            if (sceneState != SceneState.Focus) return;
 
             m_analytics.FirstInteraction("pvpmenu_editname");
 
@@ -180,7 +180,7 @@ namespace Assets.game.scenes.pvpChooseMode
 
         private void LoadRacePvPMode(GameType gameMode, bool usePlayerCollisions)
         {
-            if (sceneState != SceneState.Alive) return;
+            if (sceneState != SceneState.Focus) return;
 
             var definition = LevelsDb.Load();
             D.Log(new object[] { "[PvpChooseModeScene]", definition });

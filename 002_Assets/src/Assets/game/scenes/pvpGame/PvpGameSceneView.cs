@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.game.views.pvpGame;
-using Assets.game.scenes.commonGame;
 using Assets.game.logic.account;
 using Assets.game.logic.analytics;
 using Assets.game.model.shared.award;
@@ -13,11 +12,9 @@ using DraneTro.Localization;
 using DraneTro.Unity;
 using CodeStage.AntiCheat.ObscuredTypes;
 using game.scenes.pvpGame;
-using route;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using _GetOverIt.Content._Programmers.Scripts.Character;
-using Assets._1_Scripts.get_over_it.Scripts.Character;
 
 namespace Assets.game.scenes.pvpGame
 {

@@ -1,13 +1,8 @@
 using System;
-using Assets.game.model.commonModel;
 using Assets.game.model.levels;
 using Assets.game.model.quests;
-using Assets.game.model.shared.character;
-using Assets.game.model.shop;
 using Assets.game.scenes.collection;
-using Assets.game.scenes.extractor;
 using Assets.game.scenes.helpers;
-using Assets.game.views.character;
 using Assets.game.views.questCompleted;
 using DraneTro.Arch;
 using DraneTro.Async;

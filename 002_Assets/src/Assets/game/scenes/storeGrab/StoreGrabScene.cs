@@ -72,7 +72,7 @@ namespace Assets.game.scenes.storeGrab
 						default:
 							return SelectType.Unselectable;
 					}
-					return selected ? SelectType.Selected : SelectType.Selectable; 
+					return selected ? SelectType.Selected : SelectType.CanSelect; 
 				}),
 				() => Grab(),
 				() =>

@@ -1,4 +1,3 @@
-using Assets.game.controllers;
 using DraneTro;
 using DraneTro.Async;
 

@@ -1,4 +1,3 @@
-using Assets.game.controllers;
 using DraneTro.Arch.View;
 using UnityEngine.UI.Extensions;
 using UnityEngine;

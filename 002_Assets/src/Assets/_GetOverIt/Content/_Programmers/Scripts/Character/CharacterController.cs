@@ -22,7 +22,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
         private global::_GetOverIt.Content._Programmers.Scripts.Character.HammerController m_hammer = default;
 
         [SerializeField]
-        private List<CharacterSkin> _activeItems = new();
+        private List<CharacterSkin> _activeItems = new List<CharacterSkin>();
 
         [SerializeField]
         private List<SkinDefinition> _skinsDefinitions = new List<SkinDefinition>
@@ -49,7 +49,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
         /// only once and later swaps reuse the same instances.
         /// </summary>
         [SerializeField]
-        private List<CharacterSkins> _skins = new();
+        private List<CharacterSkins> _skins = new List<CharacterSkins>();
 
         public CharacterSkinDefinition SkinDefinition => _skinDefinitions;
 

@@ -1,0 +1,38 @@
+using System;
+using DraneTro.Async;
+
+namespace Assets.game.views.levelInfo
+{
+    /// <summary>
+    /// Model of the level info screen: level number, stars, total reward and the play action.
+    /// </summary>
+    public class LevelInfo : ILevelInfo
+    {
+        private readonly Action m_onPlay;
+
+        public IAtom<string> levelNum { get; private set; }
+
+        public ILevelInfoStar[] stars { get; private set; }
+
+        public IAtom<string> reward { get; private set; }
+
+        /// <summary>
+        /// Whether a rewarded ad that doubles the level reward is ready.
+        /// </summary>
+        public IAtom<bool> doubleRewardReady { get; private set; }
+
+        public LevelInfo(IAtom<string> levelNum, ILevelInfoStar[] stars, IAtom<string> reward, IAtom<bool> doubleRewardReady, Action onPlay)
+        {
+            this.levelNum           = levelNum;
+            this.stars              = stars;
+            this.reward             = reward;
+            this.doubleRewardReady  = doubleRewardReady;
+            m_onPlay                = onPlay;
+        }
+
+        public void OnPlay()
+        {
+            m_onPlay();
+        }
+    }
+}

@@ -1,0 +1,288 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Assets.game;
+using Assets.game.logic.account;
+using Assets.game.logic.energy;
+using Assets.game.logic.levelsRepo;
+using Assets.game.model.levels;
+using Assets.game.model.shared.award;
+using Assets.game.scenes.game;
+using Assets.game.scenes.pvpChooseMode;
+using Assets.game.views.game;
+using game.scenes.pvpGame;
+using Photon.Pun;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// The level scene, the level result and the PvP result screens, opened from the booted app the
+/// way the game opens them. A level is a Unity scene and is not written: when the router loads
+/// it, the test creates the root objects such a scene holds (as LevelTests does).
+/// </summary>
+[Collection("Unity")]
+public class GameScenesTests
+{
+    /// <summary>
+    /// Each test is a fresh start of the game: no recent click for the buttons' shared throttle
+    /// (a static holding the real time of the last click, which a fresh frame clock would put in
+    /// the future) and no PvpManager yet (the earlier one went with its world).
+    /// </summary>
+    public GameScenesTests()
+    {
+        SetStatic(typeof(Assets.game.views.ClickExtension), "m_lastClickTime", -1f);
+        SetStatic(typeof(PvpManager), "m_instantiated", false);
+    }
+
+    static void SetStatic(Type type, string field, object value)
+    {
+        type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
+    }
+
+    static LevelDef Level(AppBoot app, int index) { return app.Get<LevelsRepo>().GetChapters()[0].levels[index]; }
+
+    /// <summary>A level scene's root objects, created as one loads, until disposed.</summary>
+    sealed class LevelScene : IDisposable
+    {
+        public GameControl game;
+        public FinishPoint finish;
+
+        public LevelScene() { SceneManager.sceneLoaded += OnLoaded; }
+
+        void OnLoaded(Scene scene, LoadSceneMode mode)
+        {
+            if (!scene.name.StartsWith("Level_") && !scene.name.StartsWith("PvP_")) return;
+            new GameObject("StartPoint").AddComponent<StartPoint>();
+            finish = new GameObject("FinishPoint").AddComponent<FinishPoint>();
+            finish.transform.position = new Vector3(40f, 10f, 0f);
+            game = new GameObject("GameControl").AddComponent<GameControl>();
+            game.m_chestSystem = new GameObject("ChestSystem").AddComponent<ChestSystem>();
+        }
+
+        public void Dispose() { SceneManager.sceneLoaded -= OnLoaded; }
+    }
+
+    /// <summary>Opens level 1 the way the level map does and waits until it plays.</summary>
+    static GameControl Play(AppBoot app, LevelScene level)
+    {
+        var opened = app.router.OpenPlayground(new SingleGameBundle(Level(app, 0), 1));
+        app.RunUntil(() => opened.isDone);
+        Assert.False(opened.isFailed, app.Show());
+        Assert.True(level.game.ready);
+        return level.game;
+    }
+
+    /// <summary>Boots with the joystick saved as the control mode, so a level plays without the first-run choice.</summary>
+    static AppBoot Boot()
+    {
+        return new AppBoot(seed: () => PlayerPrefs.SetInt(GameScene.PREFS_CONTROL_MODE_KEY, (int)GameControlMode.Joystick));
+    }
+
+    [Fact]
+    public void Job26_LevelShowsTheHudPausesFromTheMenuAndTheDoorOpensTheResult()
+    {
+        using (var level = new LevelScene())
+        using (var app = Boot())
+        {
+            var account = app.Get<IAccount>();
+            account.SaveDataForLevel("level_0_0", new LevelData { stars = 1, seconds = 500 });
+            var game = Play(app, level);
+            var hud = Object.FindObjectOfType<GameView>();
+            Assert.Equal("SingleGameScene", app.scene.GetType().Name);
+            Assert.Equal("3", hud.m_stars.text);
+            Assert.True(hud.m_joystickView.gameObject.activeSelf);
+            Assert.InRange(hud.m_timeSlider.value, 0.9f, 1f);
+
+            app.Tap("Settings");
+            Assert.True(game.IsPaused(GameControl.PauseMask.Gameplay));
+            Assert.Contains("[GamePause", app.Show());
+            app.Tap("Resume");
+            Assert.False(game.IsPaused());
+
+            var door = new GameObject("Door").AddComponent<Door>();
+            door.firework = new GameObject("Firework");
+            door.gameObject.SendMessage("OnTriggerEnter", game.Character.GetComponent<Collider>());
+            app.RunUntil(() => app.sceneName == "GameResultScene");
+            var saved = account.GetDataForLevel("level_0_0");
+            Assert.Equal(3, saved.stars);
+            Assert.InRange(saved.seconds, 0, 10);
+            Assert.Contains("level_0_1", account.levels.value);
+            Assert.Contains("\"+50\"", app.Show());
+        }
+    }
+
+    [Fact]
+    public void Job27_LevelResultTakePaysTheNewStarsAndTheBackpackThenGoesHome()
+    {
+        using (var app = new AppBoot())
+        {
+            var account = app.Get<IAccount>();
+            var gold = account.gold;
+            app.appRouter.OpenGameResult(new GameResultBundle
+            {
+                levelNum = 3, levelDef = Level(app, 0), oldStars = 1, newStars = 3,
+                awards = new[] { AwardDef.NewGoldAward(15) }
+            });
+            app.Run(0.5f);
+            var shown = app.Show();
+            Assert.Contains("\"Level 3\"", shown);
+            Assert.Contains("\"+50\"", shown);
+            Assert.Contains("\"+65\"", shown);
+
+            app.Tap("Take");
+            app.RunUntil(() => app.sceneName == "MainScrollScene");
+            Assert.Equal(gold + 50 + 15, account.gold);
+        }
+    }
+
+    [Fact]
+    public void Job28_DeathShowsTheLoseScreenAndReliveResumesAtTheSpawn()
+    {
+        using (var level = new LevelScene())
+        using (var app = Boot())
+        {
+            var game = Play(app, level);
+            var player = game.Character;
+            var trap = new GameObject("Trap").AddComponent<Trap>();
+            trap.spawn = new GameObject("Spawn");
+            trap.spawn.transform.position = new Vector3(5f, 1f, 0f);
+            trap.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+            Assert.True(game.IsPaused(GameControl.PauseMask.Death));
+            app.Run(1f);
+            Assert.DoesNotContain("[GameLose", app.Show());
+            app.Run(1.5f);
+            Assert.Contains("\"Level 1\"", app.Show());
+
+            app.Tap("Relive");
+            Assert.False(game.IsPaused());
+            Assert.True(game.CharacterControls.enabled);
+            Assert.Equal(new Vector3(5f, 1f, 0f), player.transform.position);
+            Assert.DoesNotContain("[GameLose", app.Show());
+        }
+    }
+
+    [Fact]
+    public void Job39_PvpResultDoubleTakePaysTheGoldTwiceAddsTheRatingAndReturnsToTheModes()
+    {
+        using (var app = new AppBoot())
+        {
+            var account = app.Get<IAccount>();
+            var gold = account.gold;
+            var rating = account.rating;
+            app.appRouter.OpenPvpGameResult(new PvpGameResultBundle { position = 1, rating = 15, awards = new[] { AwardDef.NewGoldAward(50) } });
+            app.Run(0.5f);
+            var shown = app.Show();
+            Assert.Contains("\"1st place!\"", shown);
+            Assert.Contains("\"+15\"", shown);
+            Assert.Contains("\"+50\"", shown);
+
+            app.Tap("Double");
+            app.RunUntil(() => app.sceneName == "PvpChooseModeScene");
+            Assert.Equal(gold + 100, account.gold);
+            Assert.Equal(rating + 15, account.rating);
+        }
+    }
+
+    [Fact]
+    public void LevelWaitsForTheFirstControlChoiceStarsDropAtEachStarTimeAndLeavingWithABackpackAsksFirst()
+    {
+        using (var level = new LevelScene())
+        using (var app = new AppBoot())
+        {
+            var game = Play(app, level);
+            var hud = Object.FindObjectOfType<GameView>();
+            Assert.True(game.IsPaused(GameControl.PauseMask.Gameplay));
+            app.Tap("Finger");
+            Assert.Equal((int)GameControlMode.Finger, PlayerPrefs.GetInt(GameScene.PREFS_CONTROL_MODE_KEY, -1));
+            Assert.False(game.IsPaused());
+            Assert.True(hud.isTutorialMoveFingerActive);
+            Assert.False(hud.m_joystickView.gameObject.activeSelf);
+
+            // Level 1's star times are 30 s and 60 s; reaching one exactly loses the star.
+            game.SetPaused(GameControl.PauseMask.Death, true);
+            foreach (var step in new[] { Tuple.Create(29.9f, "3"), Tuple.Create(30f, "2"), Tuple.Create(59.9f, "2"), Tuple.Create(60f, "1") })
+            {
+                D001Tests.UnityScope.SetField(game, "m_timeSeconds", step.Item1);
+                Host.Frame();
+                Assert.Equal(step.Item2, hud.m_stars.text);
+            }
+            Assert.Equal(0f, hud.m_timeSlider.value);
+            game.SetPaused(GameControl.PauseMask.Death, false);
+
+            game.AddCoin(5, Vector3.zero);
+            app.Tap("Settings");
+            app.Tap("Exit");
+            Assert.Contains("Everything in your backpack will be lost.", app.Show());
+            app.Tap("Negative");
+            Assert.Equal("SingleGameScene", app.scene.GetType().Name);
+            app.Tap("Exit");
+            app.Tap("Positive");
+            app.RunUntil(() => app.sceneName == "MainScrollScene");
+        }
+    }
+
+    [Fact]
+    public void LevelResultFirstClearAtAPromoLevelOffersTheStarterPackAndDoubleTakePaysTheTotalAgain()
+    {
+        using (var app = new AppBoot())
+        {
+            var account = app.Get<IAccount>();
+            var gold = account.gold;
+            app.appRouter.OpenGameResult(new GameResultBundle
+            {
+                levelNum = 2, levelDef = Level(app, 0), oldStars = 0, newStars = 2,
+                awards = new[] { AwardDef.NewGoldAward(15) }
+            });
+            app.Run(0.5f);
+            app.Tap("DoubleTake");
+            app.RunUntil(() => app.sceneName == "StarterpackScene");
+            // Stars 1 and 2 pay 10 + 20; the double take adds stars and backpack gold once more.
+            Assert.Equal(gold + 2 * (30 + 15), account.gold);
+        }
+    }
+
+    [Fact]
+    public void PvpResultTitleFallsBackForOtherPlacesAndQuitPaysOnlyTheAwards()
+    {
+        using (var app = new AppBoot())
+        {
+            var account = app.Get<IAccount>();
+            var gold = account.gold;
+            var rating = account.rating;
+            app.appRouter.OpenPvpGameResult(new PvpGameResultBundle { position = 7, rating = -5, awards = new[] { AwardDef.NewGoldAward(30) } });
+            app.Run(0.5f);
+            var shown = app.Show();
+            Assert.Contains("\"Not finished\"", shown);
+            Assert.Contains("\"-5\"", shown);
+
+            app.Tap("Quit");
+            app.RunUntil(() => app.sceneName == "PvpChooseModeScene");
+            Assert.Equal(gold + 30, account.gold);
+            Assert.Equal(rating - 5, account.rating);
+        }
+    }
+
+    [Fact]
+    public void Job37_39_PvpPlaygroundPaysTheFeeJoinsARoomRacesAndShowsThePlace()
+    {
+        using (var level = new LevelScene())
+        using (var app = Boot())
+        {
+            var energy = app.Get<EnergyLogic>().energy;
+            var db = LevelsDb.Load();
+            var mode = db.GameModes.First(x => x.GameType == GameType.Race);
+            var opened = app.router.OpenPvpPlayground(new PvpGameBundle(app.Get<IAccount>(), db.Pvp, mode, db.BotConfiguration, GameType.Race));
+            app.RunUntil(() => opened.isDone);
+            Assert.Equal("PvpGameSceneView", app.sceneName);
+            Assert.True(PhotonNetwork.InRoom && PhotonNetwork.IsMasterClient);
+            Assert.Equal(energy - mode.EnergyFee, app.Get<EnergyLogic>().energy);
+
+            app.RunUntil(() => PvPSyncObject.Instance && PvPSyncObject.Instance.State == PvPState.Playing, 60f);
+            level.game.Character.transform.position = level.finish.transform.position;
+            app.RunUntil(() => app.sceneName == "PvpGameResultScene", 30f);
+            Assert.Contains("\"1st place!\"", app.Show());
+        }
+    }
+}

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using _GetOverIt.Content._Programmers.Scripts.Character;
+using Assets._GetOverIt.Content._Programmers.Scripts.Character;
+using Assets.game;
+using Assets.game.scenes.pvpChooseMode;
+using Assets.game.scenes.pvpGame;
+using Assets.game.views.game;
+using Assets.game.views.pvpGame;
+using D001Tests;
+using DraneTro.Async;
+using DraneTro.Localization;
+using game.scenes.pvpGame;
+using game.scenes.pvpGame.PvPEvents;
+using GetOverIt.Character;
+using Photon.Pun;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// Races over the Photon loopback stand-in. A race level is a Unity scene and is not written, so
+/// the tests build the root objects such a scene holds from the real classes; moving a character
+/// to the finish stands in for its climb.
+/// </summary>
+[Collection("Unity")]
+public class PvpTests
+{
+    static T Make<T>(string name, Vector3 position = default(Vector3)) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.position = position;
+        return go.AddComponent<T>();
+    }
+
+    static void RunUntil(Func<bool> done, float seconds)
+    {
+        for (var frame = 0; frame < seconds * 60f && !done(); frame++) Host.Frame();
+        Assert.True(done());
+    }
+
+    /// <summary>
+    /// Destroys everything through Unity's callbacks, so characters leave the shared registry and
+    /// callback targets go before the world is reset.
+    /// </summary>
+    static void Close()
+    {
+        foreach (var root in SceneManager.AllRoots().ToList()) Object.Destroy(root);
+        Host.Frame();
+    }
+
+    /// <summary>The app-wide PvpManager singleton of an earlier world is gone with that world.</summary>
+    static PvpManager FreshPvpManager()
+    {
+        typeof(PvpManager).GetField("m_instantiated", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        return PvpManager.instance;
+    }
+
+    [Fact]
+    public void Job36_40_RaceAgainstBotsFromMatchmakingToThePlace()
+    {
+        using (var world = new GameWorld())
+        {
+            try
+            {
+                // 36/37: connect, matchmake in the mode's lobby and load its level, as PvpGameScene does.
+                var pvp = FreshPvpManager();
+                var db = LevelsDb.Load();
+                var mode = db.GameModes.First(x => x.GameType == GameType.Race);
+                var bundle = new PvpGameBundle(world.account, db.Pvp, mode, db.BotConfiguration, GameType.Race);
+                Assert.True(pvp.Connect(false));
+                RunUntil(() => pvp.IsConnectedToMaster, 1f);
+                CharacterModel.WriteProperties(pvp.Player);
+                Assert.True(pvp.JoinOrCreateRandomRoom(bundle.Type.ToString()));
+                RunUntil(() => pvp.InRoom, 1f);
+                // No room to join at random: the fallback room for 4, entered as master with the account's name.
+                Assert.Equal(4, PhotonNetwork.CurrentRoom.MaxPlayers);
+                Assert.True(PhotonNetwork.IsMasterClient);
+                Assert.Equal(world.account.userName.value, PhotonNetwork.LocalPlayer.NickName);
+                Assert.False(PhotonNetwork.IsMessageQueueRunning);
+                PhotonNetwork.LoadLevel(bundle.SelectedLevel.Level);
+                RunUntil(() => PhotonNetwork.LevelLoadingProgress >= 1f, 1f);
+                Assert.Equal("PvP_Race_0", SceneManager.GetActiveScene().name);
+                PhotonNetwork.IsMessageQueueRunning = true;
+
+                // The level's root objects; GameControl spawns the player.
+                var start = Make<StartPoint>("StartPoint");
+                var finish = Make<FinishPoint>("FinishPoint", new Vector3(40f, 10f, 0f));
+                var game = Make<GameControl>("GameControl");
+                game.m_chestSystem = Make<ChestSystem>("ChestSystem");
+                RunUntil(() => game.ready, 1f);
+
+                // 38: the race, built the way PvpGameSceneView builds it.
+                var canvas = Object.Instantiate(Resources.Load<GameObject>("PvPGameCanvas")).GetComponent<PvPGameCanvas>();
+                canvas.Initialize(CameraFollow.Default.Camera);
+                var myProgress = Atom.Value(0f);
+                var room = new PvPRoomData
+                {
+                    GameCamera = CameraFollow.Default.Camera,
+                    PvPUiModel = new PvpGame(new GameJoystickViewModel(v => { }), Atom.Value(""), Atom.Value(new List<float>()), myProgress),
+                    PvPGameCanvas = canvas,
+                    Settings = pvp.PvPSettings,
+                    PvpGameBundle = bundle,
+                    StartPoint = start.transform,
+                    EndPoint = finish
+                };
+                var states = new List<string>();
+                var place = -1;
+                var race = new PvpGameStateMachine(room, () => { }, () => { }, p => place = p, t => { });
+                race.Listen(states.Add);
+                race.Start();
+                var block = Object.FindObjectOfType<PvpBlock>();
+                Assert.True(block.gameObject.activeSelf);
+                Assert.Equal(Localization.Localize("PVP_PREPARE_WAITPLAYERS"), states[0]);
+
+                // 40: bots join while the room waits, until it is full, and run their AI.
+                RunUntil(() => PvPSyncObject.Instance.State == PvPState.Playing, 20f);
+                Host.Frame();
+                Assert.Equal(4, room.AllPlayersCount);
+                Assert.Equal(3, room.Bots.Count);
+                Assert.All(room.Bots, b => Assert.True(b.CharacterBotControls.IsActive && b.IsMine && b.Model.BotAiModel != null && b.Nickname.Length > 0));
+                Assert.Contains("Start in 1", states);
+                Assert.Equal(5, canvas.GetComponentsInChildren<MessageView>(true).Length);
+                Assert.False(block.gameObject.activeSelf);
+
+                // Progress runs along X from start to finish; a bot reaches the finish first, then the player.
+                room.Bots[0].transform.position = finish.transform.position;
+                room.Player.transform.position = new Vector3(20f, 0f, 0f);
+                Host.Frame();
+                Assert.Equal(0.5f, myProgress.value);
+                Assert.Contains(1f, room.PvPUiModel.Progress.value);
+                room.Player.transform.position = finish.transform.position;
+                RunUntil(() => place >= 0, 10f);
+                Assert.Equal(2, place);
+                Assert.Equal(new[] { room.Bots[0].PhotonView.ViewID, room.Player.PhotonView.ViewID }, PvPSyncObject.Instance.FinishedPlayers);
+                Assert.Equal(PvPState.Stop, PvPSyncObject.Instance.State);
+                Assert.Contains(Localization.Localize("PVP_GAMEACTIVE_END"), states);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+    }
+
+    [Fact]
+    public void Job58_PhotonLoadTestJoinsItsRoomAndTheChatDemoShowsItsState()
+    {
+        using (new UnityScope())
+        {
+            var log = new List<string>();
+            Application.LogCallback onLog = (message, trace, type) => log.Add(message);
+            Application.logMessageReceived += onLog;
+            try
+            {
+                Make<Tests.PhotonLoadTest.PhotonTest>("PhotonTest");
+                RunUntil(() => log.Contains("CONNECTED to ROOM"), 1f);
+                Assert.Equal(SystemInfo.deviceUniqueIdentifier, PhotonNetwork.CurrentRoom.Name);
+                Assert.Equal(8, PhotonNetwork.CurrentRoom.MaxPlayers);
+
+                var checker = Make<ChatAppIdCheckerUI>("Checker");
+                checker.Description = Make<Text>("Description");
+                Host.Frame();
+                Assert.StartsWith("<Color=Red>WARNING:</Color>", checker.Description.text);
+
+                var chat = Make<ChatGui>("Chat");
+                var selector = Make<ChannelSelector>("Channel");
+                Make<Text>("Label").transform.SetParent(selector.transform, false);
+                selector.SetChannel("region");
+                selector.OnPointerClick(null);
+                Assert.Equal("region", chat.selectedChannelName);
+            }
+            finally
+            {
+                Application.logMessageReceived -= onLog;
+            }
+        }
+    }
+
+    [Fact]
+    public void EventDataRoundTripsThroughTheEventContent()
+    {
+        var bot = new PvPBotModelEventData { ViewId = 1001, BotAiId = 2, IsActive = true };
+        var botBack = new PvPBotModelEventData().FromEventData(bot.ToEventData());
+        Assert.Equal(new object[] { 1001, 2, true }, new object[] { botBack.ViewId, botBack.BotAiId, botBack.IsActive });
+
+        var nick = new PvPNicknameChangedEventData { Nickname = "Kalan", UserId = "u1", ViewId = 1002 };
+        var nickBack = new PvPNicknameChangedEventData().FromEventData(nick.ToEventData());
+        Assert.Equal(new object[] { "Kalan", "u1", 1002 }, new object[] { nickBack.Nickname, nickBack.UserId, nickBack.ViewId });
+
+        var skin = new PvPSkinChangedEventData { ViewId = 1003 };
+        skin.SkinTypes.AddRange(new[] { SkinType.Body, SkinType.Weapon, SkinType.Box });
+        skin.SkinItems.AddRange(new[] { "basic", "knife_2", "box_3" });
+        var skinBack = new PvPSkinChangedEventData().FromEventData(skin.ToEventData());
+        Assert.Equal(1003, skinBack.ViewId);
+        Assert.Equal(skin.SkinTypes, skinBack.SkinTypes);
+        Assert.Equal(skin.SkinItems, skinBack.SkinItems);
+    }
+
+    [Fact]
+    public void MasterActionsRunOnlyOnTheMasterClient()
+    {
+        using (new UnityScope())
+        {
+            var runs = 0;
+            IPvpStateMachine race = null;
+            race.PhotonMasterAction(() => runs++);
+            Assert.Equal(0, runs);
+
+            PhotonNetwork.ConnectUsingSettings();
+            RunUntil(() => PhotonNetwork.IsConnectedAndReady, 1f);
+            PhotonNetwork.CreateRoom(null, new Photon.Realtime.RoomOptions(), null);
+            RunUntil(() => PhotonNetwork.InRoom, 1f);
+            race.PhotonMasterAction(() => runs++);
+            Assert.Equal(1, runs);
+        }
+    }
+}
