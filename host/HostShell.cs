@@ -11,6 +11,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using UnityEngine.UI.Extensions;
 
 namespace GameHost
 {
@@ -20,7 +21,7 @@ namespace GameHost
     /// </summary>
     public static class HostShell
     {
-        /// <summary>Game seconds run after each typed line, so its effect shows before the next one.</summary>
+        /// <summary>Game seconds without a change on screen after which a typed line's effect counts as shown.</summary>
         const float AfterLine = 0.5f;
 
         /// <summary>
@@ -145,25 +146,26 @@ namespace GameHost
         public static string Show()
         {
             var text = new StringBuilder();
+            var snaps = Snaps();
             foreach (var canvas in Roots().Where(r => r.GetComponent<Canvas>() != null))
             {
                 foreach (Transform view in canvas.transform)
                 {
                     if (!view.gameObject.activeInHierarchy) continue;
                     text.Append('[').Append(view.name).Append("]\n");
-                    foreach (var o in Active(view.gameObject)) Describe(o, text);
+                    foreach (var o in Active(view.gameObject, snaps)) Describe(o, text, snaps);
                 }
             }
             return text.ToString();
         }
 
-        static void Describe(GameObject o, StringBuilder text)
+        static void Describe(GameObject o, StringBuilder text, Dictionary<Transform, ScrollSnap> snaps)
         {
             var button = o.GetComponent<Button>();
             var field = o.GetComponent<TMP_InputField>();
             if (button != null && button.isActiveAndEnabled)
             {
-                var label = Active(o).Select(Label).FirstOrDefault(l => !string.IsNullOrEmpty(l));
+                var label = Active(o, snaps).Select(Label).FirstOrDefault(l => !string.IsNullOrEmpty(l));
                 text.Append("  button ").Append(o.name);
                 if (label != null) text.Append(" \"").Append(label).Append('"');
                 if (!button.IsInteractable()) text.Append(" (off)");
@@ -221,18 +223,38 @@ namespace GameHost
             return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).Select(t => t.gameObject);
         }
 
-        /// <summary>Every active object of every scene, in hierarchy order.</summary>
+        /// <summary>Every object on screen in every scene, in hierarchy order.</summary>
         static IEnumerable<GameObject> Shown()
         {
-            return Roots().Where(r => r.activeSelf).SelectMany(Active);
+            var snaps = Snaps();
+            return Roots().Where(r => r.activeSelf).SelectMany(r => Active(r, snaps));
         }
 
-        static IEnumerable<GameObject> Active(GameObject root)
+        /// <summary>The active scroll snaps by the container whose children are their pages.</summary>
+        static Dictionary<Transform, ScrollSnap> Snaps()
+        {
+            var snaps = new Dictionary<Transform, ScrollSnap>();
+            foreach (var snap in UnityEngine.Object.FindObjectsOfType<ScrollSnap>())
+                if (snap.isActiveAndEnabled) snaps[snap.containerTransform] = snap;
+            return snaps;
+        }
+
+        /// <summary>
+        /// The object and its active children, depth first; of the pages of a scroll snap only the
+        /// current one shows, as its viewport masks the others.
+        /// </summary>
+        static IEnumerable<GameObject> Active(GameObject root, Dictionary<Transform, ScrollSnap> snaps)
         {
             yield return root;
+            ScrollSnap snap;
+            snaps.TryGetValue(root.transform, out snap);
+            var index = 0;
             foreach (Transform child in root.transform)
-                if (child.gameObject.activeSelf)
-                    foreach (var o in Active(child.gameObject)) yield return o;
+            {
+                if (child.gameObject.activeSelf && (snap == null || index == snap.CurrentPage()))
+                    foreach (var o in Active(child.gameObject, snaps)) yield return o;
+                index++;
+            }
         }
     }
 }

@@ -24,7 +24,7 @@ sealed class AppBoot : IDisposable
 {
     readonly UnityScope m_scope = new UnityScope();
 
-    /// <summary>Log lines since the boot, errors prefixed with their type.</summary>
+    /// <summary>Log lines since the boot, errors prefixed with their type, exceptions followed by their stack.</summary>
     public readonly List<string> log = new List<string>();
 
     public AppBoot(bool firstLaunch = false, Action seed = null)
@@ -100,7 +100,7 @@ sealed class AppBoot : IDisposable
 
     void OnLog(string condition, string stackTrace, LogType type)
     {
-        log.Add(type == LogType.Log ? condition : type + ": " + condition);
+        log.Add(type == LogType.Log ? condition : type + ": " + condition + (type == LogType.Exception ? "\n" + stackTrace : ""));
     }
 
     public void Dispose()
@@ -113,6 +113,8 @@ sealed class AppBoot : IDisposable
             Engine.applicationPause.Disconnect(Handler<Action<object[]>>(app, "OnApplicationPause"));
             Engine.applicationQuit.Disconnect(Handler<Action<object[]>>(app, "OnApplicationQuit"));
         }
+        // Views left alive would go on reacting to the next test's data.
+        foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>()) if (t && t.parent == null) UnityEngine.Object.DestroyImmediate(t.gameObject);
         Application.logMessageReceived -= OnLog;
         Advertisement.SetPreInterstitialHook(null);
         Advertisement.SetPostInterstitialHook(null);

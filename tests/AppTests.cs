@@ -132,7 +132,7 @@ public class AppTests
             Future.Error(new InvalidOperationException("busy"));
             boot.Run(0.5f);
             Assert.Equal("MainScrollScene", boot.sceneName);
-            Assert.Contains("Exception: InvalidOperationException: busy", boot.log);
+            Assert.Contains(boot.log, l => l.StartsWith("Exception: InvalidOperationException: busy"));
 
             Future.Error(new NoEnoughtGoldException());
             boot.Run(0.5f);
@@ -245,7 +245,7 @@ public class AppTests
     }
 
     [Fact]
-    public void Job25_AlertsAnswerAfterClosing_InputAlertsReturnTheTypedText()
+    public void Job25_AlertsAnswerAfterClosing_InputAlertsReturnTheTypedText_NamePromptSavesTheValidatedName()
     {
         using (var boot = new AppBoot())
         {
@@ -268,6 +268,12 @@ public class AppTests
             boot.Tap("Negative");
             Assert.True(named.isDone);
             Assert.Equal(name, boot.Get<IAccount>().userName.value);
+
+            boot.router.NameInputAlert();
+            boot.Run(0.5f);
+            boot.Type("Input", "Racer 7");
+            boot.Tap("Positive");
+            Assert.Equal("Racer7", boot.Get<IAccount>().userName.value);
             Assert.Equal("MainScrollScene", boot.sceneName);
         }
     }

@@ -235,25 +235,25 @@ public class AsyncTests
     }
 
     [Fact]
-    public void PullAtomPassesWritesAndTheCacheToItsSource()
+    public void PullAtomPassesWritesAndTheCacheToItsSourceAndPullsAgainWhenWhatItReadChanges()
     {
-        var stored = 1;
+        var stored = Atom.Value(1);
         var requests = new List<string>();
         var atom = Atom.New<int>(next =>
         {
             requests.Add(next.hasValue + "/" + (next.hasCache ? next.cache.ToString() : "-"));
-            if (next.hasValue) stored = next.value;
-            return stored;
+            return next.hasValue ? next.value * 10 : stored.value;
         });
         var seen = new List<int>();
         var reaction = Atom.RunReaction(() => seen.Add(atom.value));
 
+        stored.value = 2;
         atom.value = 9;
+        Assert.Equal(90, atom.value);
         reaction.Dispose();
 
-        Assert.Equal(9, stored);
-        Assert.Equal(new[] { 1, 9 }, seen);
-        Assert.Equal(new[] { "False/-", "True/1", "False/9" }, requests);
+        Assert.Equal(new[] { 1, 2, 90 }, seen);
+        Assert.Equal(new[] { "False/-", "False/1", "True/2" }, requests);
         Assert.Equal(7, Atom.New(new AtomPullWithRequest<int>(next => next.GetValueOrDefault(7))).value);
     }
 }

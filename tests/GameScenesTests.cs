@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using _GetOverIt.Content._Programmers.Scripts.Character;
 using Assets.game;
 using Assets.game.logic.account;
 using Assets.game.logic.energy;
@@ -28,22 +29,22 @@ public class GameScenesTests
     /// <summary>
     /// Each test is a fresh start of the game: no recent click for the buttons' shared throttle
     /// (a static holding the real time of the last click, which a fresh frame clock would put in
-    /// the future) and no PvpManager yet (the earlier one went with its world).
+    /// the future), no PvpManager and no characters yet (those of earlier worlds are gone).
     /// </summary>
     public GameScenesTests()
     {
         SetStatic(typeof(Assets.game.views.ClickExtension), "m_lastClickTime", -1f);
         SetStatic(typeof(PvpManager), "m_instantiated", false);
+        ((System.Collections.IList)Static(typeof(CharacterView), "s_views").GetValue(null)).Clear();
     }
 
-    static void SetStatic(Type type, string field, object value)
-    {
-        type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
-    }
+    static FieldInfo Static(Type type, string field) { return type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic); }
+
+    static void SetStatic(Type type, string field, object value) { Static(type, field).SetValue(null, value); }
 
     static LevelDef Level(AppBoot app, int index) { return app.Get<LevelsRepo>().GetChapters()[0].levels[index]; }
 
-    /// <summary>A level scene's root objects, created as one loads, until disposed.</summary>
+    /// <summary>A level scene's root objects, created as one loads.</summary>
     sealed class LevelScene : IDisposable
     {
         public GameControl game;
@@ -61,7 +62,16 @@ public class GameScenesTests
             game.m_chestSystem = new GameObject("ChestSystem").AddComponent<ChestSystem>();
         }
 
-        public void Dispose() { SceneManager.sceneLoaded -= OnLoaded; }
+        /// <summary>
+        /// Destroys every object through Unity's callbacks, so characters leave the shared
+        /// registry before the next test.
+        /// </summary>
+        public void Dispose()
+        {
+            SceneManager.sceneLoaded -= OnLoaded;
+            foreach (var root in SceneManager.AllRoots().ToList()) Object.Destroy(root);
+            Host.Frame();
+        }
     }
 
     /// <summary>Opens level 1 the way the level map does and waits until it plays.</summary>
@@ -83,8 +93,8 @@ public class GameScenesTests
     [Fact]
     public void Job26_LevelShowsTheHudPausesFromTheMenuAndTheDoorOpensTheResult()
     {
-        using (var level = new LevelScene())
         using (var app = Boot())
+        using (var level = new LevelScene())
         {
             var account = app.Get<IAccount>();
             account.SaveDataForLevel("level_0_0", new LevelData { stars = 1, seconds = 500 });
@@ -140,8 +150,8 @@ public class GameScenesTests
     [Fact]
     public void Job28_DeathShowsTheLoseScreenAndReliveResumesAtTheSpawn()
     {
-        using (var level = new LevelScene())
         using (var app = Boot())
+        using (var level = new LevelScene())
         {
             var game = Play(app, level);
             var player = game.Character;
@@ -160,6 +170,55 @@ public class GameScenesTests
             Assert.True(game.CharacterControls.enabled);
             Assert.Equal(new Vector3(5f, 1f, 0f), player.transform.position);
             Assert.DoesNotContain("[GameLose", app.Show());
+        }
+    }
+
+    [Fact]
+    public void Job29_ChestPausesThePlayAndItsAdPutsTheAwardInTheBackpack()
+    {
+        using (var app = Boot())
+        using (var level = new LevelScene())
+        {
+            var game = Play(app, level);
+            var chest = new GameObject("Chest").AddComponent<Chest>();
+            chest.gameControl = game;
+            chest.id = 4;
+            chest.cheastType = Chest.Kind.Golden;
+            chest.body = chest.GetComponent<Rigidbody>();
+            chest.m_root = new GameObject("ChestRoot");
+            chest.gameObject.SendMessage("OnTriggerEnter", game.Character.GetComponent<Collider>());
+            Assert.True(game.IsPaused(GameControl.PauseMask.Chest));
+            Assert.Contains("\"Golden chest\"", app.Show());
+
+            app.Tap("Unlock");
+            Assert.False(chest.m_root.activeSelf);
+            app.Tap("Grab");
+            Assert.False(game.IsPaused());
+            Assert.DoesNotContain("[Chest", app.Show());
+            app.Tap("Backpack");
+            Assert.Single(Object.FindObjectOfType<GamePauseView>().m_backpackView.scroll.content.Cast<Transform>().Where(t => t.gameObject.activeSelf));
+        }
+    }
+
+    [Fact]
+    public void Job37_39_PvpPlaygroundPaysTheFeeJoinsARoomRacesAndShowsThePlace()
+    {
+        using (var app = Boot())
+        using (var level = new LevelScene())
+        {
+            var energy = app.Get<EnergyLogic>().energy;
+            var db = LevelsDb.Load();
+            var mode = db.GameModes.First(x => x.GameType == GameType.Race);
+            var opened = app.router.OpenPvpPlayground(new PvpGameBundle(app.Get<IAccount>(), db.Pvp, mode, db.BotConfiguration, GameType.Race));
+            app.RunUntil(() => opened.isDone);
+            Assert.Equal("PvpGameSceneView", app.sceneName);
+            Assert.True(PhotonNetwork.InRoom && PhotonNetwork.IsMasterClient);
+            Assert.Equal(energy - mode.EnergyFee, app.Get<EnergyLogic>().energy);
+
+            app.RunUntil(() => PvPSyncObject.Instance && PvPSyncObject.Instance.State == PvPState.Playing, 60f);
+            level.game.Character.transform.position = level.finish.transform.position;
+            app.RunUntil(() => app.sceneName == "PvpGameResultScene", 30f);
+            Assert.Contains("\"1st place!\"", app.Show());
         }
     }
 
@@ -188,8 +247,8 @@ public class GameScenesTests
     [Fact]
     public void LevelWaitsForTheFirstControlChoiceStarsDropAtEachStarTimeAndLeavingWithABackpackAsksFirst()
     {
-        using (var level = new LevelScene())
         using (var app = new AppBoot())
+        using (var level = new LevelScene())
         {
             var game = Play(app, level);
             var hud = Object.FindObjectOfType<GameView>();
@@ -261,28 +320,6 @@ public class GameScenesTests
             app.RunUntil(() => app.sceneName == "PvpChooseModeScene");
             Assert.Equal(gold + 30, account.gold);
             Assert.Equal(rating - 5, account.rating);
-        }
-    }
-
-    [Fact]
-    public void Job37_39_PvpPlaygroundPaysTheFeeJoinsARoomRacesAndShowsThePlace()
-    {
-        using (var level = new LevelScene())
-        using (var app = Boot())
-        {
-            var energy = app.Get<EnergyLogic>().energy;
-            var db = LevelsDb.Load();
-            var mode = db.GameModes.First(x => x.GameType == GameType.Race);
-            var opened = app.router.OpenPvpPlayground(new PvpGameBundle(app.Get<IAccount>(), db.Pvp, mode, db.BotConfiguration, GameType.Race));
-            app.RunUntil(() => opened.isDone);
-            Assert.Equal("PvpGameSceneView", app.sceneName);
-            Assert.True(PhotonNetwork.InRoom && PhotonNetwork.IsMasterClient);
-            Assert.Equal(energy - mode.EnergyFee, app.Get<EnergyLogic>().energy);
-
-            app.RunUntil(() => PvPSyncObject.Instance && PvPSyncObject.Instance.State == PvPState.Playing, 60f);
-            level.game.Character.transform.position = level.finish.transform.position;
-            app.RunUntil(() => app.sceneName == "PvpGameResultScene", 30f);
-            Assert.Contains("\"1st place!\"", app.Show());
         }
     }
 }

@@ -5,12 +5,12 @@ using System.Reflection;
 using Assets.game;
 using Assets.game.app;
 using Assets.game.logic.account;
-using Assets.game.logic.levelsRepo;
 using Assets.game.model.shared.award;
 using Assets.game.scenes;
 using Assets.game.scenes.interators;
 using Assets.game.scenes.mainScrollView;
 using Assets.game.views.collection;
+using Assets.game.views.mainMenu;
 using D001Tests;
 using DraneTro.Unity;
 using UnityEngine;
@@ -42,12 +42,13 @@ public class MenuScreensTests
         app.Run(1f);
     }
 
-    /// <summary>Taps the item of the collection or a set panel that shows this item key.</summary>
+    /// <summary>The shown collection or set item of this item key.</summary>
     static CollectionKnifeView Item(string key)
     {
         return Object.FindObjectsOfType<CollectionKnifeView>().Last(v => v.model != null && v.model.key == key);
     }
 
+    /// <summary>A tap on that item's button.</summary>
     static void TapItem(AppBoot app, string key)
     {
         Item(key).m_button.onClick.Invoke();
@@ -55,7 +56,7 @@ public class MenuScreensTests
     }
 
     /// <summary>The menu scene's root objects (camera rig and MenuControl), created as the scene loads.</summary>
-    internal sealed class MenuScene : IDisposable
+    sealed class MenuScene : IDisposable
     {
         public Transform camera, focus, panorama;
 
@@ -91,7 +92,7 @@ public class MenuScreensTests
             Assert.Equal("100", GameLoop.app.currenciesView.m_goldView.m_amount.text);
 
             app.Tap("Collection");
-            Assert.Equal(ScreenType.Collection, Menu(app).activeScreen);
+            Assert.Equal(ScreenType.Collection, menu.activeScreen);
             Assert.Equal(SceneState.Focus, Page(menu, ScreenType.Collection).sceneState);
             Assert.Equal(SceneState.Unfocus, Page(menu, ScreenType.Home).sceneState);
             app.Run(2f);
@@ -99,11 +100,11 @@ public class MenuScreensTests
 
             app.Tap("Sets");
             app.Run(2f);
-            Assert.Equal(ScreenType.Sets, Menu(app).activeScreen);
+            Assert.Equal(ScreenType.Sets, menu.activeScreen);
             Assert.True((scene.camera.position - scene.panorama.position).magnitude < 0.1f);
 
             app.Tap("TicketAdd");
-            Assert.Equal(ScreenType.Store, Menu(app).activeScreen);
+            Assert.Equal(ScreenType.Store, menu.activeScreen);
 
             ((IAppScene)app.scene).Back();
             app.Run(0.5f);
@@ -120,9 +121,9 @@ public class MenuScreensTests
         {
             Account(app).AddLevel("level_0_1");
             app.Run(0.5f);
-            var home = app.Show();
-            Assert.Contains("\"2\"", home);
-            Assert.Contains("\"2/" + app.Get<GameSettings>().PvpLevelsRequired + "\"", home);
+            var home = Object.FindObjectOfType<MainMenuView>();
+            Assert.Equal("2", home.pveCounterText.text);
+            Assert.Equal("2/" + app.Get<GameSettings>().PvpLevelsRequired, home.pvpLockText.text);
 
             app.Tap("PlayLevel");
             app.RunUntil(() => app.sceneName == "SingleGameScene");
@@ -190,18 +191,18 @@ public class MenuScreensTests
             var sets = app.Get<SetsInteractor>();
             Assert.Equal(1, sets.newItemSets.value);
             Open(app, app.router.OpenSets());
-            Assert.Contains("\"Knives\"\n  \"2/2\"", app.Show());
+            var panels = app.Show();
+            Assert.Contains("\"Knives\"\n  \"2/2\"", panels);
+            Assert.True(panels.IndexOf("\"Knives\"") < panels.IndexOf("\"Characters\""));
 
             app.Tap("GrabReward");
             app.Tap("Grab");
             Assert.Equal(30, Account(app).tickets);
             Assert.Equal(new[] { "set_knives" }, Account(app).grabbedSets.value);
             Assert.Equal(0, sets.newItemSets.value);
-            Assert.False(HostShellTaps(app, "GrabReward"));
+            Assert.False(GameHost.HostShell.Tap("GrabReward"));
         }
     }
-
-    static bool HostShellTaps(AppBoot app, string name) { return GameHost.HostShell.Tap(name); }
 
     [Fact]
     public void Job12_AGoldSpinTakesTheFeeRaisesItRollsAndShowsTheAward()
@@ -209,7 +210,6 @@ public class MenuScreensTests
         using (var app = new AppBoot())
         {
             Open(app, app.router.OpenRoulette());
-            var before = Account(app).gold + Account(app).tickets;
             app.Tap("PlayGold");
             Assert.Equal(1, (int)Account(app).rouletteSpined.value);
             Assert.Equal(200, (int)Account(app).spinGoldFee.value);

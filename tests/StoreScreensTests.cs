@@ -1,17 +1,16 @@
 using System;
 using Assets.game;
+using Assets.game.app;
 using Assets.game.commands;
 using Assets.game.logic.account;
 using Assets.game.logic.energy;
 using Assets.game.logic.facebook;
-using Assets.game.logic.quests;
+using Assets.game.logic.levelsRepo;
 using Assets.game.logic.rateUs;
 using Assets.game.logic.tutorial;
 using Assets.game.logic.weekBonus;
-using Assets.game.model.shared.award;
-using Assets.game.app;
-using Assets.game.logic.levelsRepo;
 using Assets.game.model.levels;
+using Assets.game.model.shared.award;
 using Assets.game.scenes.commands;
 using Assets.game.views.store.items;
 using Assets.utils;
@@ -49,6 +48,8 @@ public class StoreScreensTests
 
             Assert.Single(UnityEngine.Object.FindObjectsOfType<StoreNoAdsItemView>());
             app.Tap("BuyTicketsB");
+            Assert.Contains("\"PurchaseFailed: PaymentDeclined\"", app.Show());
+            app.Tap("Close");
             Assert.Equal(10, Account(app).tickets);
             Assert.False((bool)Account(app).adsDisabled.value);
 
@@ -177,20 +178,24 @@ public class StoreScreensTests
     }
 
     [Fact]
-    public void Settings_toggle_music_and_language()
+    public void Settings_mute_music_and_effects_and_restore_purchases()
     {
         using (var app = new AppBoot())
         {
             app.router.OpenSettings();
             app.Run(0.5f);
-            Assert.Contains("\"English\"", app.Show());
+            Assert.Contains("\"v.1.0 (1.0/0)\"", app.Show());
 
             app.Tap("Sound");
-            Assert.Contains("\"Off\"", app.Show());
-            app.Tap("Language");
-            Assert.Contains("\"Русский\"", app.Show());
-            app.Tap("Language");
-            Assert.Contains("\"English\"", app.Show());
+            app.Tap("Effects");
+            Assert.Contains("button Sound \"Off\"", app.Show());
+            Assert.Contains("button Effects \"Off\"", app.Show());
+            Assert.Contains("button Language \"English\"", app.Show());
+
+            app.Tap("Restore");
+            Assert.Contains("\"Purchases restored: 0\"", app.Show());
+            app.Tap("Positive");
+            Assert.Equal("SettingsScene", app.sceneName);
         }
     }
 
@@ -215,7 +220,7 @@ public class StoreScreensTests
     }
 
     [Fact]
-    public void Five_stars_end_the_rate_us_prompt_and_a_cancel_restarts_its_count()
+    public void Five_stars_end_the_rate_us_prompt()
     {
         using (var app = new AppBoot())
         {
@@ -316,10 +321,10 @@ public class StoreScreensTests
 
             app.router.OpenNoEnergy();
             app.Run(0.5f);
-            app.Tap("Play");
+            app.Tap("Start");
             Assert.Equal("NoEnergyScene", app.sceneName);
             app.Tap("Close");
-            app.Tap("Play");
+            app.Tap("Start");
             app.RunUntil(() => app.sceneName != "LevelInfoScene");
         }
     }

@@ -2,11 +2,11 @@ using System.Collections.Generic;
 
 namespace DraneTro.Async {
     /// <summary>
-    /// Atom.New: each read and write goes through the AtomPullWithRequest, and its result becomes
-    /// the cache passed to the next call. Atoms the pull reads become dependencies of whoever
-    /// reads this atom; a write that changes the value tells this atom's dependants.
+    /// Atom.New: reads and writes go through the AtomPullWithRequest, and its result becomes the
+    /// cache passed to the next call. A read returns the cache until an atom the pull read has
+    /// changed; a write that changes the value tells this atom's dependants.
     /// </summary>
-    internal sealed class PullAtom<T> : IMutableAtom<T> {
+    internal sealed class PullAtom<T> : AtomObserver, IMutableAtom<T> {
 
         public PullAtom(AtomPullWithRequest<T> source) {
             m_source = source;
@@ -19,24 +19,41 @@ namespace DraneTro.Async {
 
         public T Get() {
             m_signal.Track();
-            m_cache = m_source.Pull(new AtomRequest<T>(false, default(T), m_hasCache, m_cache));
-            m_hasCache = true;
+            if(!m_valid) {
+                Pull(false, default(T));
+            }
+
             return m_cache;
         }
 
         public void Set(T value) {
-            var result = m_source.Pull(new AtomRequest<T>(true, value, m_hasCache, m_cache));
-            var changed = !m_hasCache || !EqualityComparer<T>.Default.Equals(m_cache, result);
-            m_cache = result;
-            m_hasCache = true;
-            if(changed) {
+            var hadCache = m_hasCache;
+            var old = m_cache;
+            Pull(true, value);
+            if(!hadCache || !EqualityComparer<T>.Default.Equals(old, m_cache)) {
                 m_signal.Changed();
             }
+        }
+
+        public override void Invalidate() {
+            if(!m_valid) {
+                return;
+            }
+
+            m_valid = false;
+            m_signal.Changed();
+        }
+
+        private void Pull(bool hasValue, T value) {
+            Track(() => m_cache = m_source.Pull(new AtomRequest<T>(hasValue, value, m_hasCache, m_cache)));
+            m_hasCache = true;
+            m_valid = true;
         }
 
         private readonly AtomPullWithRequest<T> m_source;
         private readonly AtomSignal m_signal = new AtomSignal();
         private T m_cache;
         private bool m_hasCache;
+        private bool m_valid;
     }
 }

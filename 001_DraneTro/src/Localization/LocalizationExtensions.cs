@@ -10,9 +10,5 @@ namespace DraneTro.Localization {
 		public static string Localize(this string key, params object[] nameValuePairs) {
 			return Localization.Localize(key, nameValuePairs);
 		}
-
-		public static string L(this string key, params object[] nameValuePairs) {
-			return Localization.Localize(key, nameValuePairs);
-		}
 	}
 }
