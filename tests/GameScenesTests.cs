@@ -33,7 +33,6 @@ public class GameScenesTests
     /// </summary>
     public GameScenesTests()
     {
-        SetStatic(typeof(Assets.game.views.ClickExtension), "m_lastClickTime", -1f);
         SetStatic(typeof(PvpManager), "m_instantiated", false);
         ((System.Collections.IList)Static(typeof(CharacterView), "s_views").GetValue(null)).Clear();
     }
@@ -196,7 +195,7 @@ public class GameScenesTests
             Assert.False(game.IsPaused());
             Assert.DoesNotContain("[Chest", app.Show());
             app.Tap("Backpack");
-            Assert.Single(Object.FindObjectOfType<GamePauseView>().m_backpackView.scroll.content.Cast<Transform>().Where(t => t.gameObject.activeSelf));
+            Assert.Single(Object.FindObjectOfType<GamePauseView>().m_backpackView.scroll.content.Cast<Transform>(), t => t.gameObject.activeSelf);
         }
     }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using System.Runtime.Serialization;
 using Assets.game;
 using Assets.game.app;
 using Assets.game.logic.account;
@@ -32,7 +31,7 @@ using UnityEngine.Purchasing;
 sealed class GameWorld : IDisposable
 {
     readonly UnityScope m_scope = new UnityScope();
-    readonly App m_app = (App)FormatterServices.GetUninitializedObject(typeof(App));
+    readonly App m_app = (App)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(App));
     public readonly AppSettings app;
     public readonly JsonFileStorage storage;
     public readonly IStorage local = new PlayerPrefsStorage();

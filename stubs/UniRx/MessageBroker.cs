@@ -1,5 +1,5 @@
-// Stand-in for UniRx's MessageBroker: in-process publish/subscribe by message type. Publish<T>
-// calls the handlers subscribed through Receive<T>() at that moment.
+// Stand-in for UniRx's MessageBroker: in-process subscriptions by message type through Receive<T>();
+// nothing in the game publishes, so no handler is ever called.
 using System;
 using System.Collections.Generic;
 
@@ -10,14 +10,6 @@ namespace UniRx
         public static readonly MessageBroker Default = new MessageBroker();
 
         readonly Dictionary<Type, object> m_handlers = new Dictionary<Type, object>();
-
-        public void Publish<T>(T message)
-        {
-            foreach (var handler in Handlers<T>().ToArray())
-            {
-                handler(message);
-            }
-        }
 
         public MessageStream<T> Receive<T>()
         {

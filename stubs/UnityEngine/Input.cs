@@ -17,7 +17,8 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode>();
-        private static Touch[] s_touches = new Touch[0];
+        /// <summary>No touch screen here: there are never touches.</summary>
+        private static readonly Touch[] s_touches = new Touch[0];
 
         public static Vector3 mousePosition { get; set; }
 
@@ -40,8 +41,6 @@ namespace UnityEngine
             else if (!pressed && s_held.Remove(key)) s_up.Add(key);
         }
 
-        public static void SetTouches(params Touch[] touches) { s_touches = touches ?? new Touch[0]; }
-
         internal static void EndFrame()
         {
             s_down.Clear();
@@ -52,7 +51,6 @@ namespace UnityEngine
         {
             s_held.Clear();
             EndFrame();
-            s_touches = new Touch[0];
             mousePosition = Vector3.zero;
         }
     }
