@@ -72,6 +72,16 @@ namespace D001Tests
             info.SetValue(target, value);
         }
 
+        /// <summary>
+        /// A new root object at the position carrying one new component, as a scene would hold it.
+        /// </summary>
+        public static T Make<T>(string name, Vector3 position = default(Vector3)) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.position = position;
+            return go.AddComponent<T>();
+        }
+
         public static object GetStatic(Type type, string field)
         {
             return type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);

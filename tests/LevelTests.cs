@@ -18,13 +18,6 @@ using Object = UnityEngine.Object;
 [Collection("Unity")]
 public class LevelTests
 {
-    static T Make<T>(string name, Vector3 position = default(Vector3)) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.position = position;
-        return go.AddComponent<T>();
-    }
-
     static CharacterController SpawnCharacter(Vector3 position)
     {
         var go = (GameObject)Object.Instantiate(Resources.Load<GameObject>("CharacterGame"), position, Quaternion.identity);
@@ -52,9 +45,9 @@ public class LevelTests
     {
         // The app-wide PvpManager of an earlier world went with that world.
         typeof(PvpManager).GetField("m_instantiated", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Make<StartPoint>("StartPoint", new Vector3(1f, 2f, 0f));
-        var game = Make<GameControl>("GameControl");
-        game.m_chestSystem = Make<ChestSystem>("ChestSystem");
+        UnityScope.Make<StartPoint>("StartPoint", new Vector3(1f, 2f, 0f));
+        var game = UnityScope.Make<GameControl>("GameControl");
+        game.m_chestSystem = UnityScope.Make<ChestSystem>("ChestSystem");
         for (var i = 0; i < 30 && !game.ready; i++) Host.Frame();
         Assert.True(game.ready);
         return game;
@@ -62,7 +55,7 @@ public class LevelTests
 
     static Checkpoint MakeCheckpoint(GameControl game, int id)
     {
-        var checkpoint = Make<Checkpoint>("Checkpoint" + id, new Vector3(10f * id, 0f, 0f));
+        var checkpoint = UnityScope.Make<Checkpoint>("Checkpoint" + id, new Vector3(10f * id, 0f, 0f));
         checkpoint.gc = game;
         checkpoint.idCheckpoint = id;
         foreach (var part in new[] { "m_root", "m_flag", "m_spawnPoint" })
@@ -95,7 +88,7 @@ public class LevelTests
             Assert.False(player.hammer.enabled);
             game.SetPaused(GameControl.PauseMask.Gameplay, false);
 
-            var door = Make<Door>("Door");
+            var door = UnityScope.Make<Door>("Door");
             door.firework = new GameObject("Firework");
             door.firework.SetActive(false);
             var opened = 0;
@@ -125,7 +118,7 @@ public class LevelTests
             checkpoint.gameObject.SendMessage("OnTriggerEnter", body);
             Assert.Equal(new[] { 2 }, saved);
 
-            var trap = Make<Trap>("Trap");
+            var trap = UnityScope.Make<Trap>("Trap");
             trap.spawn = checkpoint.m_spawnPoint;
             var dead = 0;
             game.characterDead += () => dead++;
@@ -157,10 +150,10 @@ public class LevelTests
             game.queryOpened += id => log.Add("query " + id);
             game.queryClosed += id => log.Add("query closed " + id);
 
-            var coin = Make<Coin>("Coin");
+            var coin = UnityScope.Make<Coin>("Coin");
             coin.gameObject.SendMessage("OnTriggerEnter", body);
 
-            var chest = Make<Chest>("Chest");
+            var chest = UnityScope.Make<Chest>("Chest");
             chest.gameControl = game;
             chest.id = 4;
             chest.cheastType = Chest.Kind.Golden;
@@ -170,7 +163,7 @@ public class LevelTests
             chest.gameObject.SendMessage("OnTriggerExit", body);
             game.UnlockChest(4);
 
-            var query = Make<Query>("Query");
+            var query = UnityScope.Make<Query>("Query");
             query.gameControl = game;
             query.id = 7;
             query.gameObject.SendMessage("OnTriggerEnter", body);
@@ -191,7 +184,7 @@ public class LevelTests
         {
             var character = SpawnCharacter(new Vector3(5f, 2f, 0f));
             var camera = Object.Instantiate(Resources.Load<Camera>("MainCamera"), new Vector3(5f, 2f, -12f), Quaternion.identity);
-            var controls = Make<CharacterControls>("CharacterControls");
+            var controls = UnityScope.Make<CharacterControls>("CharacterControls");
             controls.Create(camera, character);
             Host.Frame();
 
@@ -241,9 +234,9 @@ public class LevelTests
         using (new UnityScope())
         using (new Closing())
         {
-            var trap = Make<TrapArrow>("TrapArrow", new Vector3(0f, 0f, 0f));
-            trap.arrowMesh = Make<TrapArrowFly>("Arrow", new Vector3(0f, 1f, 0f));
-            trap.target = Make<Transform>("Target", new Vector3(10f, 1f, 0f));
+            var trap = UnityScope.Make<TrapArrow>("TrapArrow", new Vector3(0f, 0f, 0f));
+            trap.arrowMesh = UnityScope.Make<TrapArrowFly>("Arrow", new Vector3(0f, 1f, 0f));
+            trap.target = UnityScope.Make<Transform>("Target", new Vector3(10f, 1f, 0f));
             trap.player = new GameObject("Player");
             Host.Frame();
             Assert.False(trap.arrowMesh.gameObject.activeSelf);
@@ -268,7 +261,7 @@ public class LevelTests
         using (new Closing())
         {
             var character = SpawnCharacter(Vector3.zero);
-            var platform = Make<PhysPlatformFollow>("Platform");
+            var platform = UnityScope.Make<PhysPlatformFollow>("Platform");
             Host.Frame();
             Assert.Same(character.gameObject, platform.character);
 
@@ -288,7 +281,7 @@ public class LevelTests
         using (new UnityScope())
         using (new Closing())
         {
-            var system = Make<CheckpointSystem>("Checkpoints");
+            var system = UnityScope.Make<CheckpointSystem>("Checkpoints");
             var points = new[] { 1, 2, 3 }.Select(id => MakeCheckpoint(null, id)).ToArray();
             var errors = new List<string>();
             Application.LogCallback onLog = (message, trace, type) => { if (type == LogType.Error) errors.Add(message); };

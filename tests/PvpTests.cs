@@ -30,13 +30,6 @@ using Object = UnityEngine.Object;
 [Collection("Unity")]
 public class PvpTests
 {
-    static T Make<T>(string name, Vector3 position = default(Vector3)) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.position = position;
-        return go.AddComponent<T>();
-    }
-
     static void RunUntil(Func<bool> done, float seconds)
     {
         for (var frame = 0; frame < seconds * 60f && !done(); frame++) Host.Frame();
@@ -88,10 +81,10 @@ public class PvpTests
                 PhotonNetwork.IsMessageQueueRunning = true;
 
                 // The level's root objects; GameControl spawns the player.
-                var start = Make<StartPoint>("StartPoint");
-                var finish = Make<FinishPoint>("FinishPoint", new Vector3(40f, 10f, 0f));
-                var game = Make<GameControl>("GameControl");
-                game.m_chestSystem = Make<ChestSystem>("ChestSystem");
+                var start = UnityScope.Make<StartPoint>("StartPoint");
+                var finish = UnityScope.Make<FinishPoint>("FinishPoint", new Vector3(40f, 10f, 0f));
+                var game = UnityScope.Make<GameControl>("GameControl");
+                game.m_chestSystem = UnityScope.Make<ChestSystem>("ChestSystem");
                 RunUntil(() => game.ready, 1f);
 
                 // 38: the race, built the way PvpGameSceneView builds it.
@@ -157,19 +150,19 @@ public class PvpTests
             Application.logMessageReceived += onLog;
             try
             {
-                Make<Tests.PhotonLoadTest.PhotonTest>("PhotonTest");
+                UnityScope.Make<Tests.PhotonLoadTest.PhotonTest>("PhotonTest");
                 RunUntil(() => log.Contains("CONNECTED to ROOM"), 1f);
                 Assert.Equal(SystemInfo.deviceUniqueIdentifier, PhotonNetwork.CurrentRoom.Name);
                 Assert.Equal(8, PhotonNetwork.CurrentRoom.MaxPlayers);
 
-                var checker = Make<ChatAppIdCheckerUI>("Checker");
-                checker.Description = Make<Text>("Description");
+                var checker = UnityScope.Make<ChatAppIdCheckerUI>("Checker");
+                checker.Description = UnityScope.Make<Text>("Description");
                 Host.Frame();
                 Assert.StartsWith("<Color=Red>WARNING:</Color>", checker.Description.text);
 
-                var chat = Make<ChatGui>("Chat");
-                var selector = Make<ChannelSelector>("Channel");
-                Make<Text>("Label").transform.SetParent(selector.transform, false);
+                var chat = UnityScope.Make<ChatGui>("Chat");
+                var selector = UnityScope.Make<ChannelSelector>("Channel");
+                UnityScope.Make<Text>("Label").transform.SetParent(selector.transform, false);
                 selector.SetChannel("region");
                 selector.OnPointerClick(null);
                 Assert.Equal("region", chat.selectedChannelName);
