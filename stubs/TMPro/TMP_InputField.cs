@@ -23,7 +23,6 @@ namespace TMPro
 
         private bool m_Focused;
 
-        public SubmitEvent onEndEdit { get { return m_OnEndEdit; } }
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } }
 
         public string text
