@@ -179,6 +179,8 @@ public class AppTests
             Assert.Equal("MainScrollScene", boot.sceneName);
             Back();
             Assert.Equal("AlertBoxScene", boot.sceneName);
+            boot.Run(0.5f);
+            Assert.Contains("Do you really want to quit?", boot.Show());
             boot.Tap("Positive");
             Assert.Equal("MainScrollScene", boot.sceneName);
             Assert.False(Host.quitRequested);

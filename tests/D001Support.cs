@@ -26,6 +26,8 @@ namespace D001Tests
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
             Host.Reset();
+            // The game's app-wide PvpManager went with the earlier world.
+            typeof(PvpManager).GetField("m_instantiated", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
         }
 
         public void Dispose()

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using _GetOverIt.Content._Programmers.Scripts.Character;
 using Assets.game;
 using Assets.game.logic.account;
@@ -26,20 +25,6 @@ using Object = UnityEngine.Object;
 [Collection("Unity")]
 public class GameScenesTests
 {
-    /// <summary>
-    /// Each test is a fresh start of the game: no recent click for the buttons' shared throttle
-    /// (a static holding the real time of the last click, which a fresh frame clock would put in
-    /// the future), no PvpManager and no characters yet (those of earlier worlds are gone).
-    /// </summary>
-    public GameScenesTests()
-    {
-        SetStatic(typeof(PvpManager), "m_instantiated", false);
-        ((System.Collections.IList)Static(typeof(CharacterView), "s_views").GetValue(null)).Clear();
-    }
-
-    static FieldInfo Static(Type type, string field) { return type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic); }
-
-    static void SetStatic(Type type, string field, object value) { Static(type, field).SetValue(null, value); }
 
     static LevelDef Level(AppBoot app, int index) { return app.Get<LevelsRepo>().GetChapters()[0].levels[index]; }
 

@@ -43,8 +43,6 @@ public class LevelTests
     /// </summary>
     static GameControl OpenLevel()
     {
-        // The app-wide PvpManager of an earlier world went with that world.
-        typeof(PvpManager).GetField("m_instantiated", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         UnityScope.Make<StartPoint>("StartPoint", new Vector3(1f, 2f, 0f));
         var game = UnityScope.Make<GameControl>("GameControl");
         game.m_chestSystem = UnityScope.Make<ChestSystem>("ChestSystem");

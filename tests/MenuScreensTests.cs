@@ -82,7 +82,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void Job7_FooterTabsTurnThePagesTheCameraFocusesOnTheCollectionAndBackAsksBeforeQuitting()
+    public void Job7_FooterTabsTurnThePagesAndTheCameraFocusesOnTheCollection()
     {
         using (var scene = new MenuScene())
         using (var app = new AppBoot())
@@ -105,12 +105,6 @@ public class MenuScreensTests
 
             app.Tap("TicketAdd");
             Assert.Equal(ScreenType.Store, menu.activeScreen);
-
-            ((IAppScene)app.scene).Back();
-            app.Run(0.5f);
-            Assert.Contains("Do you really want to quit?", app.Show());
-            app.Tap("Positive");
-            Assert.Equal("MainScrollScene", app.sceneName);
         }
     }
 

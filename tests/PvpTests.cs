@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using _GetOverIt.Content._Programmers.Scripts.Character;
 using Assets._GetOverIt.Content._Programmers.Scripts.Character;
 using Assets.game;
@@ -46,13 +45,6 @@ public class PvpTests
         Host.Frame();
     }
 
-    /// <summary>The app-wide PvpManager singleton of an earlier world is gone with that world.</summary>
-    static PvpManager FreshPvpManager()
-    {
-        typeof(PvpManager).GetField("m_instantiated", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        return PvpManager.instance;
-    }
-
     [Fact]
     public void Job36_40_RaceAgainstBotsFromMatchmakingToThePlace()
     {
@@ -61,7 +53,7 @@ public class PvpTests
             try
             {
                 // 36/37: connect, matchmake in the mode's lobby and load its level, as PvpGameScene does.
-                var pvp = FreshPvpManager();
+                var pvp = PvpManager.instance;
                 var db = LevelsDb.Load();
                 var mode = db.GameModes.First(x => x.GameType == GameType.Race);
                 var bundle = new PvpGameBundle(world.account, db.Pvp, mode, db.BotConfiguration, GameType.Race);
