@@ -114,7 +114,7 @@ sealed class AppBoot : IDisposable
             Engine.applicationQuit.Disconnect(Handler<Action<object[]>>(app, "OnApplicationQuit"));
         }
         // Views left alive would go on reacting to the next test's data.
-        foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>()) if (t && t.parent == null) UnityEngine.Object.DestroyImmediate(t.gameObject);
+        foreach (var root in UnityEngine.SceneManagement.SceneManager.AllRoots()) if (root) UnityEngine.Object.DestroyImmediate(root);
         Application.logMessageReceived -= OnLog;
         Advertisement.SetPreInterstitialHook(null);
         Advertisement.SetPostInterstitialHook(null);
