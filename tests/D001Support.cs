@@ -75,6 +75,16 @@ namespace D001Tests
         }
 
         /// <summary>
+        /// Destroys every scene object through Unity's callbacks (OnDisable, OnDestroy), so the
+        /// game's static registries let go of them before the next world.
+        /// </summary>
+        public static void DestroyAll()
+        {
+            foreach (var root in UnityEngine.SceneManagement.SceneManager.AllRoots()) UnityEngine.Object.Destroy(root);
+            Host.Frame();
+        }
+
+        /// <summary>
         /// A new root object at the position carrying one new component, as a scene would hold it.
         /// </summary>
         public static T Make<T>(string name, Vector3 position = default(Vector3)) where T : Component

@@ -53,8 +53,7 @@ public class GameScenesTests
         public void Dispose()
         {
             SceneManager.sceneLoaded -= OnLoaded;
-            foreach (var root in SceneManager.AllRoots().ToList()) Object.Destroy(root);
-            Host.Frame();
+            D001Tests.UnityScope.DestroyAll();
         }
     }
 

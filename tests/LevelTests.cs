@@ -32,8 +32,7 @@ public class LevelTests
     {
         public void Dispose()
         {
-            foreach (var root in UnityEngine.SceneManagement.SceneManager.AllRoots().ToList()) Object.Destroy(root);
-            Host.Frame();
+            UnityScope.DestroyAll();
         }
     }
 

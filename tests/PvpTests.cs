@@ -35,15 +35,6 @@ public class PvpTests
         Assert.True(done());
     }
 
-    /// <summary>
-    /// Destroys everything through Unity's callbacks, so characters leave the shared registry and
-    /// callback targets go before the world is reset.
-    /// </summary>
-    static void Close()
-    {
-        foreach (var root in SceneManager.AllRoots().ToList()) Object.Destroy(root);
-        Host.Frame();
-    }
 
     [Fact]
     public void Job36_40_RaceAgainstBotsFromMatchmakingToThePlace()
@@ -127,7 +118,7 @@ public class PvpTests
             }
             finally
             {
-                Close();
+                UnityScope.DestroyAll();
             }
         }
     }
