@@ -39,11 +39,10 @@ public class GameScenesTests
         void OnLoaded(Scene scene, LoadSceneMode mode)
         {
             if (!scene.name.StartsWith("Level_") && !scene.name.StartsWith("PvP_")) return;
-            new GameObject("StartPoint").AddComponent<StartPoint>();
-            finish = new GameObject("FinishPoint").AddComponent<FinishPoint>();
-            finish.transform.position = new Vector3(40f, 10f, 0f);
-            game = new GameObject("GameControl").AddComponent<GameControl>();
-            game.m_chestSystem = new GameObject("ChestSystem").AddComponent<ChestSystem>();
+            D001Tests.UnityScope.Make<StartPoint>("StartPoint");
+            finish = D001Tests.UnityScope.Make<FinishPoint>("FinishPoint", new Vector3(40f, 10f, 0f));
+            game = D001Tests.UnityScope.Make<GameControl>("GameControl");
+            game.m_chestSystem = D001Tests.UnityScope.Make<ChestSystem>("ChestSystem");
         }
 
         /// <summary>
