@@ -22,7 +22,7 @@ using UnityEngine;
 /// </summary>
 sealed class AppBoot : IDisposable
 {
-    readonly UnityScope m_scope = new UnityScope();
+    readonly UnityScope m_scope = new UnityScope(false);
 
     /// <summary>Log lines since the boot, errors prefixed with their type, exceptions followed by their stack.</summary>
     public readonly List<string> log = new List<string>();
@@ -73,18 +73,18 @@ sealed class AppBoot : IDisposable
         if (!done()) throw new InvalidOperationException("still on " + sceneName + "\n" + Show() + string.Join("\n", log));
     }
 
-    /// <summary>The host's tap, then half a second of frames; throws if no such button shows.</summary>
+    /// <summary>The host's tap, then a second of frames; throws if no such button shows.</summary>
     public void Tap(string objectName)
     {
         if (!HostShell.Tap(objectName)) throw new InvalidOperationException("no button " + objectName + " on\n" + Show());
-        Run(0.5f);
+        Run(1f);
     }
 
-    /// <summary>The host's type: fills the input field and ends the edit, then half a second of frames.</summary>
+    /// <summary>The host's type: fills the input field and ends the edit, then a second of frames.</summary>
     public void Type(string objectName, string text)
     {
         if (!HostShell.Type(objectName + " " + text)) throw new InvalidOperationException("no input " + objectName + " on\n" + Show());
-        Run(0.5f);
+        Run(1f);
     }
 
     /// <summary>The host's `show`: the active views with their texts and buttons.</summary>

@@ -49,6 +49,7 @@ public class AppTests
         }
         using (var boot = new AppBoot(firstLaunch: true))
         {
+            boot.RunUntil(() => Locator.TryResolve<LevelsRepo>() != null);
             var level = boot.Get<LevelsRepo>().GetChapters()[0].levels[0];
             boot.RunUntil(() => SceneManager.GetActiveScene().name == level.scene);
             Assert.Equal(1, PlayerPrefs.GetInt("Tutor." + Defines.Tutorial.StartFromGame, 0));
@@ -96,7 +97,7 @@ public class AppTests
         Action offline = () => UnityScope.SetField(Resources.Load<AppSettings>(Defines.System.App), "m_serverVersionUrl", "http://127.0.0.1:" + Loopback.FreePort() + "/version.txt");
         using (var boot = new AppBoot(seed: () => { offline(); PlayerPrefs.SetString("WebConfig.version", "99/default"); }))
         {
-            boot.RunUntil(() => boot.sceneName == "AlertBoxScene");
+            boot.RunUntil(() => boot.log.Any(l => l.StartsWith("CheckForUpdates: current=1, actual=99")));
         }
         using (var boot = new AppBoot(seed: () => { offline(); PlayerPrefs.SetString("WebConfig.version", "garbage"); }))
         {

@@ -11,13 +11,13 @@ public class AsyncTests
 {
     public AsyncTests()
     {
-        Host.Reset();
+        D001Tests.UnityScope.NewWorld(true);
     }
 
     // --- Future chains
 
     [Fact]
-    public void ChainRunsInOrderInTheCall()
+    public void ChainRunsFromTheEngineLoopAfterTheCallInTheOrderAttached()
     {
         var log = new List<string>();
         Future.Value()
@@ -25,9 +25,17 @@ public class AsyncTests
             .Then(() => Future.Value(2))
             .Then(x => log.Add("b" + x))
             .WhenComplete(() => log.Add("c"));
+        var completer = new Completer();
+        completer.future.Then(() => log.Add("1"));
+        completer.future.Then(() => log.Add("2"));
+        completer.Complete();
         log.Add("after");
+        Assert.Equal(new[] { "after" }, log);
 
-        Assert.Equal(new[] { "a", "b2", "c", "after" }, log);
+        Host.Frame();
+        Assert.Equal(new[] { "after", "a", "1", "2" }, log);
+        Host.Run(0.1f);
+        Assert.Equal(new[] { "after", "a", "1", "2", "b2", "c" }, log);
     }
 
     [Fact]
@@ -38,6 +46,7 @@ public class AsyncTests
             .Then(() => log.Add("skipped"))
             .Catch(ex => log.Add("caught " + ex.Message))
             .Then(() => log.Add("after catch"));
+        Host.Run(0.1f);
 
         Assert.Equal(new[] { "caught boom", "after catch" }, log);
         Assert.True(result.isDone && !result.isFailed);
@@ -51,11 +60,11 @@ public class AsyncTests
         Future.Error(new InvalidOperationException())
             .Catch<OperationCanceledException>(ex => typedCalled = true)
             .Catch(ex => reached = ex);
+        var recovered = Future.Error<int>(new OperationCanceledException()).Catch<OperationCanceledException>(ex => 5);
+        Host.Run(0.1f);
 
         Assert.False(typedCalled);
         Assert.IsType<InvalidOperationException>(reached);
-
-        var recovered = Future.Error<int>(new OperationCanceledException()).Catch<OperationCanceledException>(ex => 5);
         Assert.Equal(5, recovered.value);
     }
 
@@ -66,6 +75,7 @@ public class AsyncTests
         var ok = Future.Value(3).WhenComplete(() => runs++);
         var failed = Future.Error(new TimeoutException()).WhenComplete(() => runs++);
         failed.Catch(ex => { });
+        Host.Run(0.1f);
 
         Assert.Equal(2, runs);
         Assert.Equal(3, ok.value);
@@ -73,8 +83,10 @@ public class AsyncTests
 
         var navigation = new Completer();
         var waiting = Future.Value(4).WhenComplete(() => navigation.future);
+        Host.Run(0.1f);
         Assert.False(waiting.isDone);
         navigation.Complete();
+        Host.Run(0.1f);
         Assert.Equal(4, waiting.value);
     }
 
@@ -83,9 +95,11 @@ public class AsyncTests
     {
         var completer = new Completer<string>();
         var result = Future.Run(() => completer.future).Then(s => s + "!");
+        Host.Run(0.1f);
         Assert.False(result.isDone);
 
         completer.Complete("done");
+        Host.Run(0.1f);
         Assert.Equal("done!", result.value);
         Assert.Throws<InvalidOperationException>(() => completer.Complete("again"));
     }

@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using DraneTro.Async;
 using DraneTro.Security.Crypt;
+using OEPFramework;
 using UnityEngine;
 using Xunit;
 
@@ -20,14 +21,33 @@ namespace D001Tests
     {
         public readonly string dir;
 
-        public UnityScope()
+        /// <summary>
+        /// engineLoop: a world without the app's GameLoop gets an object that executes the
+        /// update loop each frame as GameLoop does, so futures go on.
+        /// </summary>
+        public UnityScope(bool engineLoop = true)
         {
             dir = Path.Combine(Path.GetTempPath(), "d001-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
-            Host.Reset();
+            NewWorld(engineLoop);
             // The game's app-wide PvpManager went with the earlier world.
             typeof(PvpManager).GetField("m_instantiated", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
+        }
+
+        /// <summary>
+        /// No objects and nothing posted to the engine loops of an earlier world.
+        /// </summary>
+        public static void NewWorld(bool engineLoop)
+        {
+            Host.Reset();
+            ((System.Collections.IDictionary)GetStatic(typeof(EngineLoopManager), "s_posted")).Clear();
+            if (engineLoop) UnityEngine.Object.DontDestroyOnLoad(Make<EngineLoop>("EngineLoop").gameObject);
+        }
+
+        sealed class EngineLoop : MonoBehaviour
+        {
+            void Update() { EngineLoopManager.Execute(Loops.UPDATE); }
         }
 
         public void Dispose()
@@ -57,9 +77,8 @@ namespace D001Tests
         public static Exception ErrorOf(Future future)
         {
             Await(future);
-            Exception error = null;
-            future.Catch(e => error = e);
-            return error;
+            future.Catch(e => { });
+            return future.error;
         }
 
         /// <summary>

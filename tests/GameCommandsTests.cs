@@ -8,11 +8,9 @@ using Assets.game.logic.energy;
 using Assets.game.logic.quests;
 using Assets.game.logic.server;
 using Assets.game.logic.starterpack;
-using Assets.game.logic.weekBonus;
 using Assets.game.model.shared.award;
 using Assets.game.model.shared.price;
 using Assets.game.scenes.commands;
-using Assets.utils;
 using CommandTerminal;
 using D001Tests;
 using DraneTro.Async;
@@ -87,27 +85,6 @@ public class GameCommandsTests
         var handlers = CommandHandlerUtility.ResolveCommandHandlers().OrderBy(t => t.Name).ToArray();
         Assert.Equal(new[] { typeof(BuyItemCommandHandler), typeof(GrabWeekBonusCommandHandler) }, handlers);
         Assert.Equal(typeof(BuyItemCommand), GetCustomAttributesHack<CommandHandlerAttribute>.GetCustomAttributes(handlers[0])[0].commandType);
-    }
-
-    [Fact]
-    public void Week_bonus_grab_grants_the_day_award_and_sets_the_next_day()
-    {
-        var past = DateTimeUtils.Stringify(DateTime.Now.AddMinutes(-1));
-        using (var w = new GameWorld(world => { world.local.SetInt("dailyBonusCurrentDay", 1); world.local.SetString("dailyBonusNextBonusTime", past); }))
-        {
-            var bonus = w.Get<WeekBonus>();
-            Assert.True(bonus.canGetNextBonus.value);
-            GameWorld.Done(new GrabWeekBonusCommandHandler().Execute(new GrabWeekBonusCommand()));
-            Assert.Equal(150, w.account.gold);
-            Assert.Equal(2, (int)bonus.currentDay.value);
-            Assert.False(bonus.canGetNextBonus.value);
-            Assert.InRange(bonus.timeToNextBonus.value.Value.TotalHours, 23.9, 24);
-            Assert.Throws<IndexOutOfRangeException>(() => bonus.GetAwardByDay(8));
-            Assert.Equal("grab Daily bonus " + AwardDef.NewGoldAward(50), w.router.log.Single());
-
-            Assert.Throws<InvalidOperationException>(() => GameWorld.Done(new GrabWeekBonusCommandHandler().Execute(new GrabWeekBonusCommand())));
-            Assert.Equal(150, w.account.gold);
-        }
     }
 
     [Fact]

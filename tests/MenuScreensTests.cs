@@ -52,7 +52,7 @@ public class MenuScreensTests
     static void TapItem(AppBoot app, string key)
     {
         Item(key).m_button.onClick.Invoke();
-        app.Run(0.5f);
+        app.Run(1f);
     }
 
     /// <summary>The menu scene's root objects (camera rig and MenuControl), created as the scene loads.</summary>
@@ -270,7 +270,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void WithoutGoldTheRouletteOffersAnAdSpinThatRaisesNoFeeAndWithoutTicketsItOnlyAlerts()
+    public void WithoutGoldTheRouletteOffersAnAdSpinThatRaisesNoFeeAndWithoutTicketsItAlertsAndOffersTheStore()
     {
         using (var app = new AppBoot())
         {
@@ -287,8 +287,9 @@ public class MenuScreensTests
 
             app.Tap("PlayTicket");
             Assert.Contains("Not enough tickets", app.Show());
-            app.Tap("Negative");
+            app.Tap("Positive");
             Assert.Equal(1, (int)Account(app).rouletteSpined.value);
+            Assert.Equal(ScreenType.Store, Menu(app).activeScreen);
         }
     }
 

@@ -81,16 +81,15 @@ namespace ServicesTests
             Advertisement.SetPostRewardedHook(() => { calls.Add("post"); return Future.Value(); });
             Advertisement.SetNoFillRewardedHook(() => { calls.Add("nofill"); return Future.Value(); });
             Advertisement.AdRequestProcessed += onStats;
+            var scope = new UnityScope();
             try
             {
-                Assert.False(Advertisement.ShowRewarded("chest").isFailed);
+                UnityScope.Await(Advertisement.ShowRewarded("chest"));
                 Assert.Equal(new[] { AdNotAvailableReason.NoFills, AdNotAvailableReason.None }, stats[0].Requests.Select(r => r.Result));
                 Assert.Same(served, stats[0].Requests[1].Provider);
 
                 Advertisement.Initialize(new IAdvertisementProvider[] { empty });
-                Exception error = null;
-                Advertisement.ShowRewarded("chest").Catch(ex => { error = ex; });
-                Assert.IsType<AdCanceledException>(error);
+                Assert.IsType<AdCanceledException>(UnityScope.ErrorOf(Advertisement.ShowRewarded("chest")));
                 Assert.Equal(new[] { "pre", "post", "pre", "post", "nofill" }, calls);
             }
             finally
@@ -100,6 +99,7 @@ namespace ServicesTests
                 Advertisement.SetPostRewardedHook(null);
                 Advertisement.SetNoFillRewardedHook(null);
                 Advertisement.Initialize(new IAdvertisementProvider[0]);
+                scope.Dispose();
             }
         }
 

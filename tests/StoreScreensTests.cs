@@ -14,6 +14,7 @@ using Assets.game.model.shared.award;
 using Assets.game.scenes.commands;
 using Assets.game.views.store.items;
 using Assets.utils;
+using D001Tests;
 using DraneTro.Storage;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -119,7 +120,7 @@ public class StoreScreensTests
     }
 
     [Fact]
-    public void Week_bonus_screen_grants_the_due_day()
+    public void Week_bonus_opens_on_the_main_menu_when_due_and_grants_the_day_once()
     {
         Action seed = () =>
         {
@@ -129,16 +130,22 @@ public class StoreScreensTests
         };
         using (var app = new AppBoot(seed: seed))
         {
-            GameWorld.Done(app.router.OpenWeekBonus());
             app.RunUntil(() => app.sceneName == "WeekBonusScene");
             Assert.Contains("\"Day 7\"", app.Show());
 
             app.Tap("Grab");
             Assert.Contains("\"Daily bonus\"", app.Show());
             GrabAll(app);
+            var bonus = app.Get<WeekBonus>();
             Assert.Equal(200, Account(app).gold);
-            Assert.Equal(3, (int)app.Get<WeekBonus>().currentDay.value);
+            Assert.Equal(3, (int)bonus.currentDay.value);
+            Assert.False(bonus.canGetNextBonus.value);
+            Assert.InRange(bonus.timeToNextBonus.value.Value.TotalHours, 23.9, 24);
+            Assert.Throws<IndexOutOfRangeException>(() => bonus.GetAwardByDay(8));
             Assert.NotEqual("WeekBonusScene", app.sceneName);
+
+            Assert.IsType<InvalidOperationException>(UnityScope.ErrorOf(new GrabWeekBonusCommandHandler().Execute(new GrabWeekBonusCommand())));
+            Assert.Equal(200, Account(app).gold);
         }
     }
 
@@ -336,6 +343,7 @@ public class StoreScreensTests
         {
             GameWorld.Done(app.router.OpenPvpChooseMode());
             app.RunUntil(() => app.sceneName == "PvpChooseModeScene");
+            app.Run(0.5f);
             var modes = app.Show();
             Assert.Contains("\"Levels 0/3\"", modes);
             Assert.Contains("\"Sets 0/3\"", modes);
@@ -347,6 +355,7 @@ public class StoreScreensTests
                 Account(app).SaveDataForLevel(level.key, new LevelData { stars = 3, seconds = 30 });
             GameWorld.Done(app.router.OpenPvpChooseMode());
             app.RunUntil(() => app.sceneName == "PvpChooseModeScene");
+            app.Run(0.5f);
             app.Tap("Race");
             app.RunUntil(() => app.sceneName == "PvpGameScene");
         }

@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
 using DraneTro.Unity;
+using OEPFramework;
 using UnityEngine;
 
 namespace DraneTro.Async {
     /// <summary>
     /// The outcome of work that ends later: it succeeds or fails once. Steps chained with Then,
-    /// Catch and WhenComplete run synchronously when it ends, or at once when attached to a
-    /// future that has already ended, so Future.Value().Then(a).Then(b) runs a, then b, in the
-    /// call. A throw inside a step fails the future that step returns.
+    /// Catch and WhenComplete run from the engine loop (Loops.UPDATE, which GameLoop executes
+    /// each frame), in the order they were attached, after the code that ended the future or
+    /// attached the step has returned; a step attached to an ended future runs on the next
+    /// frame, so Future.Value().Then(a).Then(b) runs a on the next frame and b on a later one.
+    /// A throw inside a step fails the future that step returns.
     /// </summary>
     public class Future {
 
@@ -315,12 +318,13 @@ namespace DraneTro.Async {
         }
 
         /// <summary>
-        /// Runs the callback when this future ends (at once if it has); marks it observed.
+        /// When this future ends (now, if it has ended), posts the callback to the engine loop;
+        /// marks it observed.
         /// </summary>
         internal void Subscribe(Action callback) {
             m_observed = true;
             if(isDone) {
-                callback();
+                EngineLoopManager.Post(Loops.UPDATE, callback);
                 return;
             }
 
@@ -362,7 +366,7 @@ namespace DraneTro.Async {
 
             if(callbacks != null) {
                 foreach(var callback in callbacks) {
-                    callback();
+                    EngineLoopManager.Post(Loops.UPDATE, callback);
                 }
             }
 

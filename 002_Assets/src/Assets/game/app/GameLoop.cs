@@ -24,18 +24,16 @@ namespace Assets.game.app
             m_router = new AppRouter();
             Locator.Register<IAppRouter>(m_router);
 
-            // The preloader is the first scene, so App's setup (which runs on in this call) finds
-            // an active scene to replace.
-            m_router.SetScene<PreloaderScene>(() => {
-                return new PreloaderScene();
-            }, null);
-
             m_app = new App(m_router);
             
             // Installed after the router and app are built, so any logging they do in their
             // constructors does not use this factory.
             UnityLoggerFactory loggerFactory = new UnityLoggerFactory();
             LogManager.factory = loggerFactory;
+
+            m_router.SetScene<PreloaderScene>(() => {
+                return new PreloaderScene();
+            }, null);
         }
 
         private class PreloaderScene : DroppableBase, IAppScene
