@@ -133,6 +133,7 @@ public class AppTests
             boot.Run(0.5f);
             Assert.Equal("MainScrollScene", boot.sceneName);
             Assert.Contains(boot.log, l => l.StartsWith("Exception: InvalidOperationException: busy"));
+            Assert.Contains("\"Operation not available\"", boot.Show());
 
             Future.Error(new NoEnoughtGoldException());
             boot.Run(0.5f);

@@ -227,7 +227,7 @@ public class GameScenesTests
     }
 
     [Fact]
-    public void LevelWaitsForTheFirstControlChoiceStarsDropAtEachStarTimeAndLeavingWithABackpackAsksFirst()
+    public void LevelWaitsForTheFirstControlChoiceStarsDropAtEachStarTimeCoinsFlyToTheGoldCounterAndLeavingWithABackpackAsksFirst()
     {
         using (var app = new AppBoot())
         using (var level = new LevelScene())
@@ -253,6 +253,9 @@ public class GameScenesTests
             game.SetPaused(GameControl.PauseMask.Death, false);
 
             game.AddCoin(5, Vector3.zero);
+            Assert.Equal("0", hud.m_goldView.m_amount.text);
+            app.Run(1f);
+            Assert.Equal("5", hud.m_goldView.m_amount.text);
             app.Tap("Settings");
             app.Tap("Exit");
             Assert.Contains("Everything in your backpack will be lost.", app.Show());

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Events.UnityEvent (no arguments): code-added listeners, called in order.
+// Stand-in for Unity's UnityEngine.Events.UnityEvent (no arguments): persistent listeners, then code-added ones, called in order.
 using System;
 
 namespace UnityEngine.Events
@@ -11,6 +11,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent(Type.EmptyTypes);
             foreach (var d in Snapshot())
                 ((UnityAction)d)();
         }

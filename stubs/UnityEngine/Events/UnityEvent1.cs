@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Events.UnityEvent<T0>: code-added listeners, called in order.
+// Stand-in for Unity's UnityEngine.Events.UnityEvent<T0>: persistent listeners, then code-added ones, called in order.
 using System;
 
 namespace UnityEngine.Events
@@ -10,6 +10,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(new[] { typeof(T0) }, arg0);
             foreach (var d in Snapshot())
                 ((UnityAction<T0>)d)(arg0);
         }

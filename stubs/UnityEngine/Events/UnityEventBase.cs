@@ -1,5 +1,4 @@
-// Stand-in for Unity's UnityEngine.Events.UnityEventBase: keeps the listeners added from code.
-// Nothing is wired in an inspector here, so there are no persistent listeners.
+// Stand-in for Unity's UnityEngine.Events.UnityEventBase: keeps the persistent listeners read from a prefab and the listeners added from code.
 using System;
 using System.Collections.Generic;
 
@@ -8,12 +7,23 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract partial class UnityEventBase
     {
-        // Not serialized: a copied event starts with no listeners.
+        [SerializeField] private PersistentCall[] m_PersistentCalls;
+
+        // Not serialized: a copied event keeps only its persistent listeners.
         [NonSerialized] private List<Delegate> m_listeners;
 
         public int GetPersistentEventCount()
         {
-            return 0;
+            return m_PersistentCalls == null ? 0 : m_PersistentCalls.Length;
+        }
+
+        /// <summary>
+        /// Calls the persistent listeners, which Invoke runs before the ones added from code.
+        /// </summary>
+        protected void InvokePersistent(Type[] types, params object[] args)
+        {
+            if (m_PersistentCalls != null)
+                foreach (var call in m_PersistentCalls) call.Invoke(types, args);
         }
 
         protected void AddDelegate(Delegate listener)
