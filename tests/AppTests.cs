@@ -267,6 +267,7 @@ public class AppTests
             var name = boot.Get<IAccount>().userName.value;
             var named = boot.router.NameInputAlert();
             boot.Run(0.5f);
+            Assert.Contains("\"Player name\"", boot.Show());
             boot.Tap("Negative");
             Assert.True(named.isDone);
             Assert.Equal(name, boot.Get<IAccount>().userName.value);

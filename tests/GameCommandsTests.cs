@@ -140,12 +140,12 @@ public class GameCommandsTests
         {
             var quests = w.Get<Quests>();
             GameWorld.Done(new CompleteQuestCommand(w.router).SetTryBuyCompletion(true).Execute());
-            Assert.Equal("gold_200", quests.currentQuest.settings.ID);
+            Assert.Equal("1", quests.currentQuest.settings.ID);
             Assert.Equal(100, w.account.gold);
 
             w.account.AddAward(AwardDef.NewGoldAward(100));
             GameWorld.Done(new CompleteQuestCommand(w.router).SetTryBuyCompletion(true).Execute());
-            Assert.Equal("gold_1000", quests.currentQuest.settings.ID);
+            Assert.Equal("2", quests.currentQuest.settings.ID);
             Assert.Equal(0, w.account.gold);
             Assert.Equal(250, quests.skipQuestGold);
             Assert.Equal("questNext", w.router.log.Last());

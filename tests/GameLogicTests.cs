@@ -227,7 +227,7 @@ public class GameLogicTests
         using (var w = new GameWorld())
         {
             var quests = w.Get<Quests>();
-            Assert.Equal("gold_200", quests.currentQuest.settings.ID);
+            Assert.Equal("1", quests.currentQuest.settings.ID);
             Assert.Equal(1, quests.currentQuestNum);
             Assert.Throws<InvalidOperationException>(() => quests.NextQuest());
 
@@ -237,18 +237,16 @@ public class GameLogicTests
             Assert.True(quests.currentQuest.unlocked);
 
             quests.NextQuest();
-            Assert.Equal("gold_1000", quests.currentQuest.settings.ID);
+            Assert.Equal("2", quests.currentQuest.settings.ID);
             Assert.True(quests.currentHasExtraAward);
             string questId;
             Assert.True(quests.IsQuestExtraAward(AwardDef.NewKnifeAward("knife_quest"), out questId));
-            Assert.Equal("gold_1000", questId);
+            Assert.Equal("2", questId);
 
             new GrantAwardCommand(AwardDef.NewGoldAward(1000)).ExecuteImmediate();
 
-            // The last quest's total is the best score plus one.
             quests.NextQuest();
-            w.account.GiveFlipReward(0, 7);
-            Assert.Equal(8, quests.currentQuestTotal);
+            Assert.Null(quests.currentQuest);
         }
     }
 

@@ -184,6 +184,9 @@ public class LevelTests
             var controls = UnityScope.Make<CharacterControls>("CharacterControls");
             controls.Create(camera, character);
             Host.Frame();
+            var ik = character.GetComponentInChildren<CorrectedIKforDistance>();
+            Assert.InRange(ik.lookAtHead.solver.bodyWeight, 0f, 1f);
+            Assert.InRange(ik.lookAtNeck.solver.bodyWeight, 0f, 1f);
 
             controls.SetPositionJoystick(new Vector3(0.5f, 0.5f, 0f));
             Assert.True((character.hammer.Target - new Vector3(6.3f, 3.3f, 0f)).magnitude < 1e-3f);
@@ -195,6 +198,8 @@ public class LevelTests
             Host.Run(0.5f);
             Assert.True((character.hammer.Position - new Vector3(2.9f, 2f, 0f)).magnitude < 1e-3f);
             Assert.Equal(2.1f, character.hammer.curDistance, 3);
+            Assert.Equal(0f, ik.lookAtHead.solver.bodyWeight, 3);
+            Assert.Equal(1f, ik.lookAtNeck.solver.bodyWeight, 3);
         }
     }
 

@@ -118,11 +118,15 @@ public class MenuScreensTests
             var home = Object.FindObjectOfType<MainMenuView>();
             Assert.Equal("2", home.pveCounterText.text);
             Assert.Equal("2/" + app.Get<GameSettings>().PvpLevelsRequired, home.pvpLockText.text);
+            Assert.True(home.pvpLockText.gameObject.activeInHierarchy);
+            Account(app).AddLevel("level_0_2");
+            app.Run(0.5f);
+            Assert.False(home.pvpLockText.gameObject.activeInHierarchy);
 
             app.Tap("PlayLevel");
             app.RunUntil(() => app.sceneName == "SingleGameScene");
             app.Run(1f);
-            Assert.Equal("Level_0_1", SceneManager.GetActiveScene().name);
+            Assert.Equal("Level_0_2", SceneManager.GetActiveScene().name);
         }
     }
 
@@ -159,6 +163,7 @@ public class MenuScreensTests
             Assert.Equal(KnifeState.Active, Item("knife_default").model.state.value);
             Assert.Equal(KnifeState.LockedAdsBuy, Item("knife_ads").model.state.value);
             Assert.Equal(KnifeState.LockedRequirement, Item("knife_quest").model.state.value);
+            Assert.Equal("Complete quest 2", Item("knife_quest").m_requirementText.text);
             Assert.Contains("300", Item("knife_gold").m_price.text);
 
             TapItem(app, "knife_gold");
@@ -182,11 +187,12 @@ public class MenuScreensTests
         using (var app = new AppBoot())
         {
             Account(app).AddAward(AwardDef.NewKnifeAward("knife_gold"));
+            Account(app).AddAward(AwardDef.NewKnifeAward("knife_ads"));
             var sets = app.Get<SetsInteractor>();
             Assert.Equal(1, sets.newItemSets.value);
             Open(app, app.router.OpenSets());
             var panels = app.Show();
-            Assert.Contains("\"Knives\"\n  \"2/2\"", panels);
+            Assert.Contains("\"Knives\"\n  \"3/3\"", panels);
             Assert.True(panels.IndexOf("\"Knives\"") < panels.IndexOf("\"Characters\""));
 
             app.Tap("GrabReward");
@@ -195,6 +201,7 @@ public class MenuScreensTests
             Assert.Equal(new[] { "set_knives" }, Account(app).grabbedSets.value);
             Assert.Equal(0, sets.newItemSets.value);
             Assert.False(GameHost.HostShell.Tap("GrabReward"));
+            Assert.All(Object.FindObjectsOfType<CollectionKnifeView>(), v => Assert.NotEqual("rewardParent", v.transform.parent.name));
         }
     }
 

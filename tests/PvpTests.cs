@@ -102,6 +102,10 @@ public class PvpTests
                 Assert.Contains("Start in 1", states);
                 Assert.Equal(5, canvas.GetComponentsInChildren<MessageView>(true).Length);
                 Assert.False(block.gameObject.activeSelf);
+                // Each bot's tool follows the points its AI picks.
+                var hammers = room.Bots.Select(b => b.CharacterController.hammer).ToArray();
+                var before = hammers.Select(h => h.Position).ToArray();
+                RunUntil(() => hammers.Select((h, i) => (h.Position - before[i]).magnitude > 0.1f).All(moved => moved), 4f);
 
                 // Progress runs along X from start to finish; a bot reaches the finish first, then the player.
                 room.Bots[0].transform.position = finish.transform.position;

@@ -185,6 +185,7 @@ public class StoreScreensTests
             app.router.OpenSettings();
             app.Run(0.5f);
             Assert.Contains("\"v.1.0 (1.0/0)\"", app.Show());
+            Assert.DoesNotContain("home", app.Show(), StringComparison.OrdinalIgnoreCase);
 
             app.Tap("Sound");
             app.Tap("Effects");
@@ -207,6 +208,7 @@ public class StoreScreensTests
             new GrantAwardCommand(AwardDef.NewGoldAward(200)).ExecuteImmediate();
             app.router.OpenSettings();
             app.Run(0.5f);
+            Assert.Contains("\"Collect 200 gold\"", app.Show());
 
             app.Tap("SkipQuest");
             Assert.Equal("QuestCompletedScene", app.sceneName);

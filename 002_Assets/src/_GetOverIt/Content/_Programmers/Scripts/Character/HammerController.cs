@@ -34,7 +34,7 @@ namespace _GetOverIt.Content._Programmers.Scripts.Character
         /// </summary>
         public float curDistance;
 
-        private bool _controlled;
+        private bool _controlled = true;
 
         private Rigidbody _body;
 
