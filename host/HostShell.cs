@@ -17,7 +17,7 @@ namespace GameHost
 {
     /// <summary>
     /// Unity's part of the start: the first scene's root objects, and the player's typed lines
-    /// (tap, type, wait, show, quit; anything else is a terminal command).
+    /// (tap, type, back, pause, resume, wait, show, quit; anything else is a terminal command).
     /// </summary>
     public static class HostShell
     {
@@ -96,6 +96,15 @@ namespace GameHost
                     break;
                 case "type":
                     if (!Type(rest)) output.WriteLine("no active input field for '" + rest + "' (type <object name> <text>)");
+                    break;
+                case "back":
+                    Input.SetKey(KeyCode.Escape, true);
+                    Host.Frame();
+                    Input.SetKey(KeyCode.Escape, false);
+                    break;
+                case "pause":
+                case "resume":
+                    Host.Pause(verb == "pause");
                     break;
                 default:
                     Terminal.Shell.RunCommand(line);
@@ -201,14 +210,15 @@ namespace GameHost
 
         /// <summary>
         /// Runs frames (each about a millisecond of real time, for web requests) until the active
-        /// objects stop changing for the given game seconds, for at most ten game seconds.
+        /// objects stop changing for the given game seconds, for at most ten game seconds, or until
+        /// the game quits.
         /// </summary>
         public static void Settle(float quietSeconds = AfterLine)
         {
             var quietFrames = (int)Math.Ceiling(quietSeconds * 60f);
             var last = string.Empty;
             var same = 0;
-            for (var frame = 0; frame < 600 && same < quietFrames; frame++)
+            for (var frame = 0; frame < 600 && same < quietFrames && !Host.quitRequested; frame++)
             {
                 Host.Frame();
                 Thread.Sleep(1);

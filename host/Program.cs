@@ -8,7 +8,8 @@ namespace GameHost
 {
     /// <summary>
     /// `dotnet run --project host`: loads the first scene, then runs frames in about real time and
-    /// takes the player's typed lines from standard input until `quit` or the end of the input.
+    /// takes the player's typed lines from standard input until `quit`, the end of the input or the
+    /// game's own Application.Quit().
     /// </summary>
     public static class Program
     {
@@ -29,7 +30,7 @@ namespace GameHost
             reader.IsBackground = true;
             reader.Start();
 
-            while (true)
+            while (!Host.quitRequested)
             {
                 string line;
                 if (lines.TryTake(out line, 16))
@@ -46,6 +47,8 @@ namespace GameHost
                     Host.Frame();
                 }
             }
+            Console.WriteLine("[host] The game called Application.Quit(); the host stops.");
+            return 0;
         }
     }
 }
