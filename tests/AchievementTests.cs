@@ -28,10 +28,8 @@ namespace D001Tests
             UnityScope.SetField(bronze, "m_next", silver);
             UnityScope.SetField(bronze, "m_revealed", new[] { secret });
 
-            // The follow-up comes first: a later entry with the same property would also get the
-            // increment that revealed it.
             m_settings = ScriptableObject.CreateInstance<AchievementsSettings>();
-            UnityScope.SetField(m_settings, "m_achievements", new[] { silver, bronze, secret });
+            UnityScope.SetField(m_settings, "m_achievements", new[] { bronze, silver, secret });
         }
 
         public void Dispose()

@@ -205,7 +205,6 @@ public class AppTests
             Assert.Equal("AlertBoxScene", boot.sceneName);
             var second = boot.router.Alert("Two", "second", true, "OK");
             Assert.Equal(AlertButton.Cancel, first.value);
-            Assert.Throws<ArgumentException>(() => ((IScene)boot.scene).ApplySceneEvent(SceneEvent.OutroExit));
             boot.Run(0.5f);
             Back();
             Assert.Equal(AlertButton.Cancel, second.value);

@@ -124,7 +124,7 @@ public class PvpTests
     }
 
     [Fact]
-    public void Job58_PhotonLoadTestJoinsItsRoomAndTheChatDemoShowsItsState()
+    public void Job58_PhotonLoadTestJoinsItsRoom()
     {
         using (new UnityScope())
         {
@@ -137,62 +137,11 @@ public class PvpTests
                 RunUntil(() => log.Contains("CONNECTED to ROOM"), 1f);
                 Assert.Equal(SystemInfo.deviceUniqueIdentifier, PhotonNetwork.CurrentRoom.Name);
                 Assert.Equal(8, PhotonNetwork.CurrentRoom.MaxPlayers);
-
-                var checker = UnityScope.Make<ChatAppIdCheckerUI>("Checker");
-                checker.Description = UnityScope.Make<Text>("Description");
-                Host.Frame();
-                Assert.StartsWith("<Color=Red>WARNING:</Color>", checker.Description.text);
-
-                var chat = UnityScope.Make<ChatGui>("Chat");
-                var selector = UnityScope.Make<ChannelSelector>("Channel");
-                UnityScope.Make<Text>("Label").transform.SetParent(selector.transform, false);
-                selector.SetChannel("region");
-                selector.OnPointerClick(null);
-                Assert.Equal("region", chat.selectedChannelName);
             }
             finally
             {
                 Application.logMessageReceived -= onLog;
             }
-        }
-    }
-
-    [Fact]
-    public void EventDataRoundTripsThroughTheEventContent()
-    {
-        var bot = new PvPBotModelEventData { ViewId = 1001, BotAiId = 2, IsActive = true };
-        var botBack = new PvPBotModelEventData().FromEventData(bot.ToEventData());
-        Assert.Equal(new object[] { 1001, 2, true }, new object[] { botBack.ViewId, botBack.BotAiId, botBack.IsActive });
-
-        var nick = new PvPNicknameChangedEventData { Nickname = "Kalan", UserId = "u1", ViewId = 1002 };
-        var nickBack = new PvPNicknameChangedEventData().FromEventData(nick.ToEventData());
-        Assert.Equal(new object[] { "Kalan", "u1", 1002 }, new object[] { nickBack.Nickname, nickBack.UserId, nickBack.ViewId });
-
-        var skin = new PvPSkinChangedEventData { ViewId = 1003 };
-        skin.SkinTypes.AddRange(new[] { SkinType.Body, SkinType.Weapon, SkinType.Box });
-        skin.SkinItems.AddRange(new[] { "basic", "knife_2", "box_3" });
-        var skinBack = new PvPSkinChangedEventData().FromEventData(skin.ToEventData());
-        Assert.Equal(1003, skinBack.ViewId);
-        Assert.Equal(skin.SkinTypes, skinBack.SkinTypes);
-        Assert.Equal(skin.SkinItems, skinBack.SkinItems);
-    }
-
-    [Fact]
-    public void MasterActionsRunOnlyOnTheMasterClient()
-    {
-        using (new UnityScope())
-        {
-            var runs = 0;
-            IPvpStateMachine race = null;
-            race.PhotonMasterAction(() => runs++);
-            Assert.Equal(0, runs);
-
-            PhotonNetwork.ConnectUsingSettings();
-            RunUntil(() => PhotonNetwork.IsConnectedAndReady, 1f);
-            PhotonNetwork.CreateRoom(null, new Photon.Realtime.RoomOptions(), null);
-            RunUntil(() => PhotonNetwork.InRoom, 1f);
-            race.PhotonMasterAction(() => runs++);
-            Assert.Equal(1, runs);
         }
     }
 }

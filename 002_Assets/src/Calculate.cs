@@ -27,6 +27,7 @@ public class Calculate : MonoBehaviour
         if (saveBone)
         {
             //меняем между собой 0 и 1 кости
+            saveTempArray.CopyTo(boneTempArray, 0);
             boneTempArray[0] = saveTempArray[1];
             boneTempArray[1] = saveTempArray[0];
 

@@ -37,7 +37,7 @@ public class LoadSeasonsCABM : MonoBehaviour
     {
         CustomABM api = CustomABM.Instance;
 
-        api.SetCachePath("Seasons");
+        api.SetСachePath("Seasons");
         api.SetBundlesUrl(AndroidUrl);
         api.SetRetryInterval(5).OnError(ShowErrPopup).OnComplete(DownloadDone).OnUpdate(UpdateProgressInUI);
 

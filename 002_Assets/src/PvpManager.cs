@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using _GetOverIt.Content._Programmers.Scripts.Character;
 using Assets.game.logic.account;
 using Assets.game.scenes.pvpChooseMode;
 using Assets.game.scenes.pvpGame;
@@ -9,6 +8,7 @@ using ExitGames.Client.Photon;
 using Photon.Pun;
 using Photon.Realtime;
 using UnityEngine;
+using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 
 
@@ -217,7 +217,11 @@ public class PvpManager : MonoBehaviourPunCallbacks
 
         // Short keys keep the property payload small: "c" is the character, "h" the knife and "b"
         // the box. Other clients look these keys up by name.
-        CharacterModel.WriteProperties(PhotonNetwork.LocalPlayer);
+        PhotonNetwork.LocalPlayer.SetCustomProperties(new Hashtable {
+            {"c", account.activeCharacter.value},
+            {"h", account.activeKnife.value},
+            {"b", account.activeBox.value}
+         });
 
         // Incoming events are held until Ready() is called, so nothing is processed before the
         // game scene is set up.

@@ -1,25 +1,17 @@
 // Stand-in for parts of Photon.Pun (PUN 2): serialization stream, server settings and the transform sync model.
-using System.Collections.Generic;
 using Photon.Realtime;
 using UnityEngine;
 
 namespace Photon.Pun
 {
-    /// <summary>Written by an object's owner and read, in the same order, by the other clients.</summary>
-    public class PhotonStream
+    /// <summary>Written by an object's owner and read, in the same order, by the other clients; the loopback opens none.</summary>
+    public abstract class PhotonStream
     {
-        private readonly Queue<object> m_values = new Queue<object>();
+        public abstract bool IsWriting { get; }
 
-        internal PhotonStream(bool write)
-        {
-            IsWriting = write;
-        }
+        public abstract void SendNext(object obj);
 
-        public bool IsWriting { get; private set; }
-
-        public void SendNext(object obj) { m_values.Enqueue(obj); }
-
-        public object ReceiveNext() { return m_values.Dequeue(); }
+        public abstract object ReceiveNext();
     }
 
     /// <summary>Who sent a serialized update and when; the loopback streams nothing, so it holds nothing.</summary>

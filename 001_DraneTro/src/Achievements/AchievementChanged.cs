@@ -1,5 +1,7 @@
 namespace DraneTro.Achievements
 {
-    /// <summary>Handler of an achievement's change.</summary>
+    /// <summary>
+    /// Handler of an achievement's change.
+    /// </summary>
     public delegate void AchievementChanged(Achievement achievement);
 }

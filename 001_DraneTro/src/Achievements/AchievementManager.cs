@@ -60,8 +60,12 @@ namespace DraneTro.Achievements
 
         public void IncrementProperty(string propertyID, int added)
         {
+            bool[] revealed = m_achievements.Select(a => a.revealed).ToArray();
             for (int i = 0; i < m_achievements.Length; i++)
             {
+                // One revealed by another achievement during this call keeps the value it got there.
+                if (!revealed[i] && m_achievements[i].revealed) continue;
+
                 // One property may feed several achievements; every match gets the same increment.
                 if (m_achievements[i].settings.property.Equals(propertyID))
                 {

@@ -1,6 +1,8 @@
 namespace AssetBundles
 {
-    /// <summary>Whether a bundle is still loading or done.</summary>
+    /// <summary>
+    /// Whether a bundle is still loading or done.
+    /// </summary>
     public enum AssetBundleLoadState
     {
         Loading,

@@ -10,5 +10,9 @@ namespace DraneTro.Localization {
 		public static string Localize(this string key, params object[] nameValuePairs) {
 			return Localization.Localize(key, nameValuePairs);
 		}
+
+		public static string L(this string key, params object[] nameValuePairs) {
+			return Localization.Localize(key, nameValuePairs);
+		}
 	}
 }

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 
 namespace DraneTro.Signals {
-    /// <summary>Ordered handler list: higher priorities run first, equal ones in connection order.</summary>
+    /// <summary>
+    /// Ordered handler list: higher priorities run first, equal ones in connection order.
+    /// </summary>
     public class Signal : ISignal {
 
         public void Connect(Action<object[]> handler, int priority = 0) {

@@ -1,6 +1,8 @@
 namespace DraneTro.Tweens
 {
-    /// <summary>Easing curve of a tween.</summary>
+    /// <summary>
+    /// Easing curve of a tween.
+    /// </summary>
     public enum EasingType
     {
         Linear,

@@ -1,19 +1,12 @@
 namespace DraneTro.Unity {
     /// <summary>
-    /// Events a router sends to its scenes. Router itself sends Focus, Unfocus, Pause, Resume and
-    /// Destroy; the others are sent by app code to scenes that handle them.
+    /// Events a router sends to its scenes: Focus, Unfocus, Pause, Resume and Destroy.
     /// </summary>
     public enum SceneEvent {
         Focus,
         Unfocus,
         Pause,
         Resume,
-        Destroy,
-        OutroExit,
-        SceneDrop,
-        SceneFocus,
-        SceneLostFocus,
-        ScenePause,
-        SceneResume
+        Destroy
     }
 }

@@ -4,10 +4,7 @@ namespace DraneTro.Unity {
     /// </summary>
     public enum SceneState {
         Unknown,
-        Alive,
-        Active,
         Focus,
-        Focused,
         Unfocus,
         Pause,
         Destroy

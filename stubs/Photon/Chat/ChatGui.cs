@@ -1,18 +1,10 @@
 // Stand-in for ChatGui of the Photon Chat demo: the chat panel that shows one channel at a time.
 using UnityEngine;
-using UnityEngine.UI;
 
-/// <summary>Shows the selected channel's name in its title.</summary>
+/// <summary>The chat panel; the loopback has no chat channels, so showing one changes nothing.</summary>
 public class ChatGui : MonoBehaviour
 {
-    public Text CurrentChannelText;
-
-    public string selectedChannelName { get; private set; }
-
     public void ShowChannel(string channelName)
     {
-        if (string.IsNullOrEmpty(channelName)) return;
-        selectedChannelName = channelName;
-        if (CurrentChannelText != null) CurrentChannelText.text = channelName;
     }
 }

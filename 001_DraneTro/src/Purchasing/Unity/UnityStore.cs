@@ -288,7 +288,7 @@ namespace DraneTro.Purchasing.Unity
 			// A user cancel becomes OperationCanceledException so callers can tell it apart from a
 			// store failure.
 			Exception exception = p == PurchaseFailureReason.UserCancelled ?
-				(Exception)new OperationCanceledException() :
+				new OperationCanceledException() :
 				new StoreException(StoreError.PurchaseFailed, p.ToString());
 
 			if(m_completers.TryGetValue(productAlias, out Completer completer))

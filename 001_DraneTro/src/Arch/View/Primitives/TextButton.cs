@@ -3,7 +3,9 @@ using DraneTro.Async;
 
 namespace DraneTro.Arch.View.Primitives
 {
-    /// <summary>Plain ITextButton over a text atom and an action.</summary>
+    /// <summary>
+    /// Plain ITextButton over a text atom and an action.
+    /// </summary>
     public class TextButton : ITextButton
     {
         public TextButton(IAtom<string> text, Action onClick)

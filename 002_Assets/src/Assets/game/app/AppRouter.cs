@@ -103,7 +103,7 @@ namespace Assets.game.app
         }
 
         /// <summary>
-        /// The current scene gets its outro exit before the loader opens, so it can leave while the
+        /// The current scene loses focus before the loader opens, so it can leave while the
         /// loader covers the switch. The returned future settles when the action does, and the
         /// loader scene is dropped either way, on success or failure.
         /// </summary>

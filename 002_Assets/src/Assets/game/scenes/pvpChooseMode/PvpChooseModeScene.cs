@@ -77,9 +77,9 @@ namespace Assets.game.scenes.pvpChooseMode
                 rating = "" + m_account.rating,
                 onEditProfile = () => OnEditProfile(),
 
-                race = CreateRaceModeItem(new Key("race")),
-                deadRace = CreateDeadRaceItem(new Key("deadrace")),
-                royalRace = CreateRoyalRaceItem(new Key("royalrace")),
+                race = CreateRaceModeItem("race".asKey()),
+                deadRace = CreateDeadRaceItem("deadrace".asKey()),
+                royalRace = CreateRoyalRaceItem("royalrace".asKey()),
             };
         }
 
@@ -103,7 +103,7 @@ namespace Assets.game.scenes.pvpChooseMode
             return new PvpChooseModeItem(key)
             {
                 unlocked = false,
-                lockText = "PVP_MODE_LOCK_TUTORIAL".Localize("current", completed, "total", total),
+                lockText = "PVP_MODE_LOCK_TUTORIAL".L("current", completed, "total", total),
                 onTap = () => router.OpenHome(),
             };
         }
@@ -146,7 +146,7 @@ namespace Assets.game.scenes.pvpChooseMode
             return new PvpChooseModeItem(key)
             {
                 unlocked = false,
-                lockText = "PVP_MODE_LOCK_COLLECTION".Localize("current", collected, "total", total),
+                lockText = "PVP_MODE_LOCK_COLLECTION".L("current", collected, "total", total),
                 onTap = () => router.OpenSets(),
             };
         }
@@ -156,7 +156,7 @@ namespace Assets.game.scenes.pvpChooseMode
             return new PvpChooseModeItem(key)
             {
                 unlocked = false,
-                lockText = "PVP_MODE_LOCK_COMINGSOON".Localize(),
+                lockText = "PVP_MODE_LOCK_COMINGSOON".L(),
                 onTap = () => { },
             };
         }
@@ -169,7 +169,7 @@ namespace Assets.game.scenes.pvpChooseMode
 
         private void OnEditProfile()
         {
-            // Taps that arrive after the scene stops being alive are ignored, so no route opens
+            // Taps that arrive while the scene is not focused are ignored, so no route opens
             // from a dropped scene.
             if (sceneState != SceneState.Focus) return;
 

@@ -16,17 +16,11 @@ namespace Assets.game.views.levelInfo
 
         public IAtom<string> reward { get; private set; }
 
-        /// <summary>
-        /// Whether a rewarded ad that doubles the level reward is ready.
-        /// </summary>
-        public IAtom<bool> doubleRewardReady { get; private set; }
-
         public LevelInfo(IAtom<string> levelNum, ILevelInfoStar[] stars, IAtom<string> reward, IAtom<bool> doubleRewardReady, Action onPlay)
         {
             this.levelNum           = levelNum;
             this.stars              = stars;
             this.reward             = reward;
-            this.doubleRewardReady  = doubleRewardReady;
             m_onPlay                = onPlay;
         }
 

@@ -22,7 +22,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
         private global::_GetOverIt.Content._Programmers.Scripts.Character.HammerController m_hammer = default;
 
         [SerializeField]
-        private List<CharacterSkin> _activeItems = new List<CharacterSkin>();
+        private List<CharacterSkin> _activeItems = new();
 
         [SerializeField]
         private List<SkinDefinition> _skinsDefinitions = new List<SkinDefinition>
@@ -49,7 +49,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
         /// only once and later swaps reuse the same instances.
         /// </summary>
         [SerializeField]
-        private List<CharacterSkins> _skins = new List<CharacterSkins>();
+        private List<CharacterSkins> _skins = new();
 
         public CharacterSkinDefinition SkinDefinition => _skinDefinitions;
 
