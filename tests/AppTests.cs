@@ -8,8 +8,11 @@ using Assets.game;
 using Assets.game.app;
 using Assets.game.logic;
 using Assets.game.logic.account;
+using Assets.game.logic.energy;
+using Assets.game.logic.itemRepo;
 using Assets.game.logic.levelsRepo;
 using Assets.game.scenes;
+using CommandTerminal;
 using D001Tests;
 using DraneTro.Async;
 using DraneTro.Localization;
@@ -234,14 +237,34 @@ public class AppTests
     }
 
     [Fact]
-    public void Job41_ATypedTerminalCommandAddsGold()
+    public void Job41_TypedTerminalCommandsChangeGoldItemsAndEnergy()
     {
         using (var boot = new AppBoot())
         {
-            var gold = boot.Get<IAccount>().gold;
+            var account = boot.Get<IAccount>();
+            var gold = account.gold;
             boot.Line("profile.gold 250");
-            Assert.Equal(gold + 250, boot.Get<IAccount>().gold);
+            boot.Line("profile.gold -5");
+            Assert.Equal(gold + 250, account.gold);
             Assert.Contains("Add 250 gold", boot.log);
+
+            boot.Line("profile.items all");
+            var items = boot.Get<ItemRepo>();
+            Assert.All(items.GetKnives(), k => Assert.True(account.HasKnife(k)));
+            Assert.All(items.GetBoxes(), b => Assert.True(account.HasBox(b)));
+
+            var energy = boot.Get<EnergyLogic>();
+            boot.Line("profile.energy zero");
+            Assert.Equal(0, energy.energy);
+            boot.Line("profile.energy 5");
+            boot.Line("profile.energy -2");
+            boot.Line("profile.energy -9");
+            Assert.Equal(3, energy.energy);
+            boot.Line("profile.energy max");
+            Assert.Equal(100, energy.energy);
+
+            boot.Line("profile.gold");
+            Assert.NotNull(Terminal.Shell.IssuedErrorMessage);
         }
     }
 

@@ -1,25 +1,19 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Assets.game;
 using Assets.game.logic.account;
 using Assets.game.logic.adsTimeBonus;
-using Assets.game.logic.energy;
 using Assets.game.logic.quests;
 using Assets.game.logic.server;
-using Assets.game.logic.starterpack;
 using Assets.game.logic.weekBonus;
 using Assets.game.model.shared.award;
 using Assets.game.model.shared.price;
 using Assets.game.scenes.commands;
 using Assets.utils;
-using CommandTerminal;
 using D001Tests;
 using DraneTro.Async;
-using DraneTro.Purchasing;
 using DraneTro.Serialization.Json;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using Xunit;
 
 [Collection("Unity")]
@@ -52,32 +46,6 @@ public class GameCommandsTests
             Assert.True(w.account.HasKnife("knife_gold"));
             Assert.Equal("alert Confirm: Buy for 300 gold?", w.router.log[1]);
             Assert.Equal("grab Great purchase! " + knife, w.router.log.Last());
-        }
-    }
-
-    [Fact]
-    public void Buying_for_ads_counts_each_ad_and_real_money_needs_a_paid_purchase()
-    {
-        using (var w = new GameWorld())
-        {
-            var box = AwardDef.NewBoxAward("box_ads");
-            Assert.Equal(BuyItemCommandResult.Partial, GameWorld.Done(Buy("box_ads", new PriceDef { type = PriceType.Ads, amount = 2 }, box)));
-            Assert.False(w.account.HasBox("box_ads"));
-            Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(Buy("box_ads", new PriceDef { type = PriceType.Ads, amount = 2 }, box)));
-            Assert.True(w.account.HasBox("box_ads"));
-            Assert.Equal(2, w.ads.shown.Count(s => s == "rewarded " + Defines.AdPlacement.Collection));
-
-            var pack = w.Get<Starterpack>().currentItem;
-            Assert.Equal(StoreError.PurchaseFailed, Assert.Throws<StoreException>(() => GameWorld.Done(Buy(pack.key, PriceDef.NewReal(), pack.awards))).error);
-            Assert.False(w.account.HasCharacter("character_pirate"));
-            StandInPurchasing.SucceedNextPurchaseForTest("starterpack");
-            Assert.Equal(BuyItemCommandResult.Full, GameWorld.Done(Buy(pack.key, PriceDef.NewReal(), pack.awards)));
-            Assert.True(w.account.HasCharacter("character_pirate") && w.account.HasKnife("knife_pirate") && w.account.HasBox("box_pirate"));
-            Assert.True((bool)w.account.adsDisabled.value);
-
-            Assert.Throws<OperationCanceledException>(() => GameWorld.Done(Buy("knife_facebook", new PriceDef { type = PriceType.FacebookConnect }, AwardDef.NewKnifeAward("knife_facebook"))));
-            Assert.Contains("facebookPromo", w.router.log);
-            Assert.False(w.account.HasKnife("knife_facebook"));
         }
     }
 
@@ -149,35 +117,6 @@ public class GameCommandsTests
             Assert.Equal(0, w.account.gold);
             Assert.Equal(250, quests.skipQuestGold);
             Assert.Equal("questNext", w.router.log.Last());
-        }
-    }
-
-    [Fact]
-    public void Terminal_commands_change_gold_items_and_energy()
-    {
-        using (var w = new GameWorld())
-        {
-            Terminal.Shell.RunCommand("profile.gold 250");
-            Terminal.Shell.RunCommand("profile.gold -5");
-            Assert.Equal(350, w.account.gold);
-
-            Terminal.Shell.RunCommand("profile.items all");
-            var items = w.Get<Assets.game.logic.itemRepo.ItemRepo>();
-            Assert.All(items.GetKnives(), k => Assert.True(w.account.HasKnife(k)));
-            Assert.All(items.GetBoxes(), b => Assert.True(w.account.HasBox(b)));
-
-            var energy = w.Get<EnergyLogic>();
-            Terminal.Shell.RunCommand("profile.energy zero");
-            Assert.Equal(0, energy.energy);
-            Terminal.Shell.RunCommand("profile.energy 5");
-            Terminal.Shell.RunCommand("profile.energy -2");
-            Terminal.Shell.RunCommand("profile.energy -9");
-            Assert.Equal(3, energy.energy);
-            Terminal.Shell.RunCommand("profile.energy max");
-            Assert.Equal(100, energy.energy);
-
-            Terminal.Shell.RunCommand("profile.gold");
-            Assert.NotNull(Terminal.Shell.IssuedErrorMessage);
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using _GetOverIt.Content._Programmers.Scripts.Character;
 using Assets.game;
@@ -9,18 +10,23 @@ using Assets.game.model.levels;
 using Assets.game.model.shared.award;
 using Assets.game.scenes.game;
 using Assets.game.scenes.pvpChooseMode;
+using Assets.game.scenes.pvpGame;
 using Assets.game.views.game;
+using Assets.game.views.pvpGame;
+using DraneTro.Localization;
 using game.scenes.pvpGame;
+using GetOverIt.Character;
 using Photon.Pun;
+using RootMotion.FinalIK;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The level scene, the level result and the PvP result screens, opened from the booted app the
-/// way the game opens them. A level is a Unity scene and is not written: when the router loads
-/// it, the test creates the root objects such a scene holds (as LevelTests does).
+/// The level scene, the level result, the PvP race and its result screens, opened from the
+/// booted app the way the game opens them. A level is a Unity scene and is not written: when the
+/// router loads it, the test creates the root objects such a scene holds (as LevelTests does).
 /// </summary>
 [Collection("Unity")]
 public class GameScenesTests
@@ -39,7 +45,7 @@ public class GameScenesTests
         void OnLoaded(Scene scene, LoadSceneMode mode)
         {
             if (!scene.name.StartsWith("Level_") && !scene.name.StartsWith("PvP_")) return;
-            D001Tests.UnityScope.Make<StartPoint>("StartPoint");
+            D001Tests.UnityScope.Make<StartPoint>("StartPoint", new Vector3(0f, 2f, 0f));
             finish = D001Tests.UnityScope.Make<FinishPoint>("FinishPoint", new Vector3(40f, 10f, 0f));
             game = D001Tests.UnityScope.Make<GameControl>("GameControl");
             game.m_chestSystem = D001Tests.UnityScope.Make<ChestSystem>("ChestSystem");
@@ -81,22 +87,35 @@ public class GameScenesTests
             var account = app.Get<IAccount>();
             account.SaveDataForLevel("level_0_0", new LevelData { stars = 1, seconds = 500 });
             var game = Play(app, level);
+            var player = game.Character;
+            Assert.Equal(new Vector3(0f, 2f, 0f), player.transform.position);
+            Assert.True(player.GetComponent<CharacterView>().IsMyPlayer);
             var hud = Object.FindObjectOfType<GameView>();
             Assert.Equal("SingleGameScene", app.scene.GetType().Name);
             Assert.Equal("3", hud.m_stars.text);
             Assert.True(hud.m_joystickView.gameObject.activeSelf);
             Assert.InRange(hud.m_timeSlider.value, 0.9f, 1f);
 
+            // Paused time is not counted, and a gameplay pause stops the hammer.
             app.Tap("Settings");
             Assert.True(game.IsPaused(GameControl.PauseMask.Gameplay));
             Assert.Contains("[GamePause", app.Show());
+            var time = game.time;
+            app.Run(1f);
+            Assert.Equal(time, game.time);
+            Assert.False(player.hammer.enabled);
             app.Tap("Resume");
             Assert.False(game.IsPaused());
 
             var door = new GameObject("Door").AddComponent<Door>();
             door.firework = new GameObject("Firework");
-            door.gameObject.SendMessage("OnTriggerEnter", game.Character.GetComponent<Collider>());
+            door.firework.SetActive(false);
+            door.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
             app.RunUntil(() => app.sceneName == "GameResultScene");
+            Assert.True(door.firework.activeSelf);
+            Assert.False(player.hammer.enabled);
+            Assert.False(player.GetComponentInChildren<FullBodyBipedIK>().enabled);
+            Assert.Equal(1f, player.GetComponentInChildren<Animator>().speed);
             var saved = account.GetDataForLevel("level_0_0");
             Assert.Equal(3, saved.stars);
             Assert.InRange(saved.seconds, 0, 10);
@@ -130,60 +149,96 @@ public class GameScenesTests
     }
 
     [Fact]
-    public void Job28_DeathShowsTheLoseScreenAndReliveResumesAtTheSpawn()
+    public void Job28_TheTrapKillsOnceTheLoseScreenShowsAndReliveResumesAtTheSavedCheckpoint()
     {
         using (var app = Boot())
         using (var level = new LevelScene())
         {
             var game = Play(app, level);
             var player = game.Character;
+            var body = player.GetComponent<Collider>();
+            var checkpoint = LevelTests.MakeCheckpoint(game, 2);
+            var saved = new List<int>();
+            game.checkpointSaved += saved.Add;
+            checkpoint.gameObject.SendMessage("OnTriggerEnter", body);
+            Assert.Equal(new[] { 2 }, saved);
+
             var trap = new GameObject("Trap").AddComponent<Trap>();
-            trap.spawn = new GameObject("Spawn");
-            trap.spawn.transform.position = new Vector3(5f, 1f, 0f);
-            trap.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+            trap.spawn = checkpoint.m_spawnPoint;
+            var dead = 0;
+            game.characterDead += () => dead++;
+            trap.gameObject.SendMessage("OnTriggerEnter", body);
+            trap.gameObject.SendMessage("OnTriggerEnter", body);
+            Assert.Equal(1, dead);
             Assert.True(game.IsPaused(GameControl.PauseMask.Death));
+            Assert.False(game.CharacterControls.enabled || body.enabled);
+            Assert.False(player.GetComponentInChildren<FullBodyBipedIK>().enabled);
             app.Run(1f);
             Assert.DoesNotContain("[GameLose", app.Show());
             app.Run(1.5f);
             Assert.Contains("\"Level 1\"", app.Show());
 
+            player.transform.position = new Vector3(40f, -10f, 0f);
             app.Tap("Relive");
             Assert.False(game.IsPaused());
-            Assert.True(game.CharacterControls.enabled);
-            Assert.Equal(new Vector3(5f, 1f, 0f), player.transform.position);
+            Assert.True(game.CharacterControls.enabled && body.enabled);
+            Assert.Equal(new Vector3(20f, 1f, 0f), player.transform.position);
             Assert.DoesNotContain("[GameLose", app.Show());
         }
     }
 
     [Fact]
-    public void Job29_ChestPausesThePlayAndItsAdPutsTheAwardInTheBackpack()
+    public void Job29_CoinsChestsAndHintsPauseThePlayAndFillTheBackpack()
     {
         using (var app = Boot())
         using (var level = new LevelScene())
         {
             var game = Play(app, level);
+            var body = game.Character.GetComponent<Collider>();
+            var coin = new GameObject("Coin").AddComponent<Coin>();
+            coin.gameObject.SendMessage("OnTriggerEnter", body);
+            Host.Frame();
+            Assert.True(coin == null);
+
+            // A chest or a hint pauses the play and shows while the player is in it, and closes a
+            // second after the player leaves.
+            Action<Component, GameControl.PauseMask, string> enterAndLeave = (trigger, mask, text) =>
+            {
+                trigger.gameObject.SendMessage("OnTriggerEnter", body);
+                Assert.True(game.IsPaused(mask));
+                Assert.Contains(text, app.Show());
+                trigger.gameObject.SendMessage("OnTriggerExit", body);
+                app.Run(1.5f);
+                Assert.False(game.IsPaused());
+                Assert.DoesNotContain(text, app.Show());
+            };
             var chest = new GameObject("Chest").AddComponent<Chest>();
             chest.gameControl = game;
             chest.id = 4;
             chest.cheastType = Chest.Kind.Golden;
             chest.body = chest.GetComponent<Rigidbody>();
             chest.m_root = new GameObject("ChestRoot");
-            chest.gameObject.SendMessage("OnTriggerEnter", game.Character.GetComponent<Collider>());
-            Assert.True(game.IsPaused(GameControl.PauseMask.Chest));
-            Assert.Contains("\"Golden chest\"", app.Show());
+            enterAndLeave(chest, GameControl.PauseMask.Chest, "\"Golden chest\"");
+            var query = new GameObject("Query").AddComponent<Query>();
+            query.gameControl = game;
+            query.id = 2;
+            enterAndLeave(query, GameControl.PauseMask.Query, "\"Jump when you stand on the ground.\"");
 
+            chest.gameObject.SendMessage("OnTriggerEnter", body);
             app.Tap("Unlock");
             Assert.False(chest.m_root.activeSelf);
             app.Tap("Grab");
             Assert.False(game.IsPaused());
             Assert.DoesNotContain("[Chest", app.Show());
+
+            // The backpack holds the coin's gold and the chest's award.
             app.Tap("Backpack");
-            Assert.Single(Object.FindObjectOfType<GamePauseView>().m_backpackView.scroll.content.Cast<Transform>(), t => t.gameObject.activeSelf);
+            Assert.Equal(2, Object.FindObjectOfType<GamePauseView>().m_backpackView.scroll.content.Cast<Transform>().Count(t => t.gameObject.activeSelf));
         }
     }
 
     [Fact]
-    public void Job37_39_PvpPlaygroundPaysTheFeeJoinsARoomRacesAndShowsThePlace()
+    public void Job37_40_PvpPlaygroundPaysTheFeeFillsTheRoomWithBotsRacesAndShowsThePlace()
     {
         using (var app = Boot())
         using (var level = new LevelScene())
@@ -194,13 +249,43 @@ public class GameScenesTests
             var opened = app.router.OpenPvpPlayground(new PvpGameBundle(app.Get<IAccount>(), db.Pvp, mode, db.BotConfiguration, GameType.Race));
             app.RunUntil(() => opened.isDone);
             Assert.Equal("PvpGameSceneView", app.sceneName);
-            Assert.True(PhotonNetwork.InRoom && PhotonNetwork.IsMasterClient);
+            // No room to join at random: the fallback room for 4, entered as master with the account's name.
+            Assert.True(PhotonNetwork.InRoom && PhotonNetwork.IsMasterClient && PhotonNetwork.IsMessageQueueRunning);
+            Assert.Equal(4, PhotonNetwork.CurrentRoom.MaxPlayers);
+            Assert.Equal(app.Get<IAccount>().userName.value, PhotonNetwork.LocalPlayer.NickName);
+            Assert.Equal("PvP_Race_0", SceneManager.GetActiveScene().name);
             Assert.Equal(energy - mode.EnergyFee, app.Get<EnergyLogic>().energy);
+            var race = Object.FindObjectOfType<PvpGameView>().model;
+            Assert.Equal(Localization.Localize("PVP_PREPARE_WAITPLAYERS"), race.status.value);
+            var block = Object.FindObjectOfType<PvpBlock>();
+            Assert.True(block.gameObject.activeSelf);
 
-            app.RunUntil(() => PvPSyncObject.Instance && PvPSyncObject.Instance.State == PvPState.Playing, 60f);
-            level.game.Character.transform.position = level.finish.transform.position;
-            app.RunUntil(() => app.sceneName == "PvpGameResultScene", 30f);
-            Assert.Contains("\"1st place!\"", app.Show());
+            // 40: bots join while the room waits, until it is full, and run their AI.
+            var states = new List<string>();
+            app.RunUntil(() => { states.Add(race.status.value); return PvPSyncObject.Instance && PvPSyncObject.Instance.State == PvPState.Playing; }, 60f);
+            Host.Frame();
+            var bots = CharacterView.CharacterViews.Where(x => x.IsBot).ToList();
+            Assert.Equal(4, CharacterView.CharacterViews.Count);
+            Assert.Equal(3, bots.Count);
+            Assert.All(bots, b => Assert.True(b.CharacterBotControls.IsActive && b.IsMine && b.Model.BotAiModel != null && b.Nickname.Length > 0));
+            Assert.Contains("Start in 1", states);
+            Assert.Equal(5, Object.FindObjectOfType<PvPGameCanvas>().GetComponentsInChildren<MessageView>(true).Length);
+            Assert.False(block.gameObject.activeSelf);
+
+            // Progress runs along X from start to finish; a bot reaches the finish first, then the player.
+            var player = level.game.Character.GetComponent<CharacterView>();
+            bots[0].transform.position = level.finish.transform.position;
+            player.transform.position = new Vector3(20f, 0f, 0f);
+            Host.Frame();
+            Assert.Equal(0.5f, race.MyProgress.value);
+            Assert.Contains(1f, race.Progress.value);
+            player.transform.position = level.finish.transform.position;
+            app.RunUntil(() => { states.Add(race.status.value); return PvPSyncObject.Instance.FinishedPlayers.Count == 2; });
+            Assert.Equal(new[] { bots[0].PhotonView.ViewID, player.PhotonView.ViewID }, PvPSyncObject.Instance.FinishedPlayers);
+            app.RunUntil(() => { states.Add(race.status.value); return app.sceneName == "PvpGameResultScene"; }, 30f);
+            Assert.Contains(Localization.Localize("PVP_GAMEACTIVE_END"), states);
+            Assert.Equal(PvPState.Stop, PvPSyncObject.Instance.State);
+            Assert.Contains("\"2nd place\"", app.Show());
         }
     }
 

@@ -5,7 +5,6 @@ using _GetOverIt.Content._Programmers.Scripts.Character;
 using Assets._GetOverIt.Content._Programmers.Scripts.Character;
 using D001Tests;
 using GetOverIt.Character;
-using RootMotion.FinalIK;
 using UnityEngine;
 using Xunit;
 using CharacterController = Assets._GetOverIt.Content._Programmers.Scripts.Character.CharacterController;
@@ -36,21 +35,7 @@ public class LevelTests
         }
     }
 
-    /// <summary>
-    /// The root objects a level scene holds: a start point, the game control and its chest system.
-    /// Runs frames until the player is spawned.
-    /// </summary>
-    static GameControl OpenLevel()
-    {
-        UnityScope.Make<StartPoint>("StartPoint", new Vector3(1f, 2f, 0f));
-        var game = UnityScope.Make<GameControl>("GameControl");
-        game.m_chestSystem = UnityScope.Make<ChestSystem>("ChestSystem");
-        for (var i = 0; i < 30 && !game.ready; i++) Host.Frame();
-        Assert.True(game.ready);
-        return game;
-    }
-
-    static Checkpoint MakeCheckpoint(GameControl game, int id)
+    internal static Checkpoint MakeCheckpoint(GameControl game, int id)
     {
         var checkpoint = UnityScope.Make<Checkpoint>("Checkpoint" + id, new Vector3(10f * id, 0f, 0f));
         checkpoint.gc = game;
@@ -63,114 +48,6 @@ public class LevelTests
         }
         checkpoint.m_spawnPoint.transform.localPosition = Vector3.up;
         return checkpoint;
-    }
-
-    [Fact]
-    public void Job26_27_LevelSpawnsThePlayerAndTheDoorFinishesIt()
-    {
-        using (new GameWorld())
-        using (new Closing())
-        {
-            var game = OpenLevel();
-            var player = game.Character;
-            Assert.Equal(new Vector3(1f, 2f, 0f), player.transform.position);
-            Assert.True(player.GetComponent<CharacterView>().IsMyPlayer);
-
-            // Paused time is not counted, and a gameplay pause stops the hammer.
-            Host.Run(1f);
-            game.SetPaused(GameControl.PauseMask.Gameplay, true);
-            var time = game.time;
-            Host.Run(1f);
-            Assert.Equal(time, game.time);
-            Assert.False(player.hammer.enabled);
-            game.SetPaused(GameControl.PauseMask.Gameplay, false);
-
-            var door = UnityScope.Make<Door>("Door");
-            door.firework = new GameObject("Firework");
-            door.firework.SetActive(false);
-            var opened = 0;
-            game.doorOpened += () => opened++;
-            door.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
-            Assert.Equal(1, opened);
-            Host.Run(1.5f);
-            Assert.True(door.firework.activeSelf);
-            Assert.False(player.hammer.enabled);
-            Assert.False(player.GetComponentInChildren<FullBodyBipedIK>().enabled);
-            Assert.Equal(1f, player.GetComponentInChildren<Animator>().speed);
-        }
-    }
-
-    [Fact]
-    public void Job28_TrapKillsAndRevivePutsThePlayerAtTheSavedCheckpoint()
-    {
-        using (new GameWorld())
-        using (new Closing())
-        {
-            var game = OpenLevel();
-            var player = game.Character;
-            var body = player.GetComponent<Collider>();
-            var checkpoint = MakeCheckpoint(game, 2);
-            var saved = new List<int>();
-            game.checkpointSaved += saved.Add;
-            checkpoint.gameObject.SendMessage("OnTriggerEnter", body);
-            Assert.Equal(new[] { 2 }, saved);
-
-            var trap = UnityScope.Make<Trap>("Trap");
-            trap.spawn = checkpoint.m_spawnPoint;
-            var dead = 0;
-            game.characterDead += () => dead++;
-            trap.gameObject.SendMessage("OnTriggerEnter", body);
-            trap.gameObject.SendMessage("OnTriggerEnter", body);
-            Assert.Equal(1, dead);
-            Assert.False(game.CharacterControls.enabled || body.enabled);
-            Assert.False(player.GetComponentInChildren<FullBodyBipedIK>().enabled);
-
-            player.transform.position = new Vector3(40f, -10f, 0f);
-            game.Revive();
-            Assert.Equal(new Vector3(20f, 1f, 0f), player.transform.position);
-            Assert.True(game.CharacterControls.enabled && body.enabled);
-        }
-    }
-
-    [Fact]
-    public void Job29_CoinChestAndQueryReportToTheGame()
-    {
-        using (new GameWorld())
-        using (new Closing())
-        {
-            var game = OpenLevel();
-            var body = game.Character.GetComponent<Collider>();
-            var log = new List<string>();
-            game.coinsAdded += (count, at) => log.Add("coin " + count);
-            game.chestOpened += (id, kind) => log.Add("chest " + id + " " + kind);
-            game.chestClosed += (id, kind) => log.Add("chest closed " + id);
-            game.queryOpened += id => log.Add("query " + id);
-            game.queryClosed += id => log.Add("query closed " + id);
-
-            var coin = UnityScope.Make<Coin>("Coin");
-            coin.gameObject.SendMessage("OnTriggerEnter", body);
-
-            var chest = UnityScope.Make<Chest>("Chest");
-            chest.gameControl = game;
-            chest.id = 4;
-            chest.cheastType = Chest.Kind.Golden;
-            chest.body = chest.GetComponent<Rigidbody>();
-            chest.m_root = new GameObject("ChestRoot");
-            chest.gameObject.SendMessage("OnTriggerEnter", body);
-            chest.gameObject.SendMessage("OnTriggerExit", body);
-            game.UnlockChest(4);
-
-            var query = UnityScope.Make<Query>("Query");
-            query.gameControl = game;
-            query.id = 7;
-            query.gameObject.SendMessage("OnTriggerEnter", body);
-            query.gameObject.SendMessage("OnTriggerExit", body);
-            Host.Frame();
-
-            Assert.Equal(new[] { "coin 1", "chest 4 Golden", "chest closed 4", "query 7", "query closed 7" }, log);
-            Assert.True(coin == null);
-            Assert.False(chest.m_root.activeSelf);
-        }
     }
 
     [Fact]

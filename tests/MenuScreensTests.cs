@@ -293,7 +293,7 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void AnAdPricedKnifeCountsDownItsAdsAndIsGrantedOnTheLastOne()
+    public void AnAdPricedKnifeCountsDownItsAdsAndIsGrantedOnTheLastOneAndAFacebookOneOpensThePromo()
     {
         using (var app = new AppBoot())
         {
@@ -307,6 +307,12 @@ public class MenuScreensTests
             app.Tap("Grab");
             Assert.Contains("knife_ads", Account(app).knives.value);
             Assert.Equal(KnifeState.Revealed, Item("knife_ads").model.state.value);
+            Assert.Equal(3, app.log.Count(l => l == "[Ads] ShowCollectionRewarded"));
+
+            // A knife priced in a Facebook connection opens the promo instead.
+            TapItem(app, "knife_facebook");
+            Assert.Equal("FacebookPromoScene", app.sceneName);
+            Assert.DoesNotContain("knife_facebook", Account(app).knives.value);
         }
     }
 }

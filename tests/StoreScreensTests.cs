@@ -152,10 +152,17 @@ public class StoreScreensTests
             app.Tap("BuyStarterpack");
             Assert.Equal("StarterpackScene", app.sceneName);
 
+            app.Tap("Buy");
+            Assert.Contains("\"PurchaseFailed: PaymentDeclined\"", app.Show());
+            app.Tap("Close");
+            Assert.False(Account(app).HasCharacter("character_pirate"));
+
             StandInPurchasing.SucceedNextPurchaseForTest("starterpack");
+            app.Tap("BuyStarterpack");
             app.Tap("Buy");
             GrabAll(app);
             Assert.True(Account(app).HasCharacter("character_pirate") && Account(app).HasKnife("knife_pirate") && Account(app).HasBox("box_pirate"));
+            Assert.True((bool)Account(app).adsDisabled.value);
             Assert.DoesNotContain("BuyStarterpack", app.Show());
         }
     }
