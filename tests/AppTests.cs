@@ -67,14 +67,21 @@ public class AppTests
         var url = "http://127.0.0.1:" + Loopback.FreePort() + "/";
         listener.Prefixes.Add(url);
         listener.Start();
-        listener.BeginGetContext(result =>
+        // Its own thread, as a pool thread held waiting could starve the game's request of threads.
+        var server = new Thread(() =>
         {
-            var context = listener.EndGetContext(result);
-            menuShown.Wait(10000);
-            var body = Encoding.UTF8.GetBytes("99/default");
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
-        }, null);
+            try
+            {
+                var context = listener.GetContext();
+                menuShown.Wait(10000);
+                var body = Encoding.UTF8.GetBytes("99/default");
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+            catch (HttpListenerException) { }
+        });
+        server.IsBackground = true;
+        server.Start();
         try
         {
             using (var boot = new AppBoot(seed: () => UnityScope.SetField(Resources.Load<AppSettings>(Defines.System.App), "m_serverVersionUrl", url + "version.txt")))
