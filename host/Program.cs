@@ -18,7 +18,8 @@ namespace GameHost
             if (Environment.GetEnvironmentVariable("HOST_TRACE") != null) Application.logMessageReceived += (c, st, t) => { if (t == LogType.Exception) Console.WriteLine(st); };
             SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("[host] Unity scene '" + scene.name + "' is not written here and loaded empty (no level, race or menu backdrop objects).");
             HostShell.LoadFirstScene();
-            HostShell.Settle();
+            // The preloader shows unchanged while the app sets up over about a second of frames.
+            HostShell.Settle(2f);
 
             var lines = new BlockingCollection<string>();
             var reader = new Thread(() =>
