@@ -137,6 +137,18 @@ public class GameCommandsTests
         }
     }
 
+    [Fact]
+    public void Offline_server_sign_in_that_gets_no_answer_in_time_fails()
+    {
+        var never = new System.Threading.ManualResetEventSlim();
+        using (var api = new FakeApiServer("server-test-key", (method, request) => { never.Wait(); return ServerAnswer(method, request); }))
+        using (var w = new GameWorld())
+        {
+            var server = new OfflineServer(api.url, "server-test-key", 1);
+            Assert.Throws<ServerException>(() => GameWorld.Done(server.AuthGooglePlay("google-token")));
+        }
+    }
+
     static string ServerAnswer(string method, string request)
     {
         var response = JSONObject.CreateObject();

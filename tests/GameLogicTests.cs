@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Assets.game;
 using Assets.game.commands;
 using Assets.game.logic;
@@ -13,6 +14,7 @@ using Assets.game.logic.energy;
 using Assets.game.logic.quests;
 using Assets.game.logic.roulette;
 using Assets.game.logic.starterpack;
+using Assets.game.logic.tutorial;
 using Assets.game.logic.tutorialChapter;
 using Assets.game.logic.weekBonus;
 using Assets.game.model.ads;
@@ -23,6 +25,7 @@ using Assets.utils;
 using DraneTro.Config;
 using DraneTro.DropSystem;
 using DraneTro.Quests;
+using Klak.Wiring;
 using OEPFramework;
 using UnityEngine;
 using Xunit;
@@ -150,7 +153,7 @@ public class GameLogicTests
     }
 
     [Fact]
-    public void Energy_is_spent_and_refills_one_point_per_step_up_to_the_maximum()
+    public void Energy_is_spent_and_refills_by_the_configured_step_up_to_the_maximum()
     {
         using (var w = new GameWorld())
         {
@@ -170,6 +173,10 @@ public class GameLogicTests
             Assert.Equal(72, energy.energy);
             Assert.InRange(energy.timeToNext.Value.TotalSeconds, 230, 240);
             Assert.InRange(energy.timeToMax.Value.TotalSeconds, 27 * 300 + 230, 27 * 300 + 240);
+            // With two energy per step the same 11 minutes give 4, and 26 missing take 13 steps.
+            var doubled = new EnergyLogic(new EnergyDef(RawNodeUtils.FromJSON("{\"auto_step_sec\":300,\"auto_step_energy\":2,\"max_energy\":100}")));
+            Assert.Equal(74, doubled.energy);
+            Assert.InRange(doubled.timeToMax.Value.TotalSeconds, 12 * 300 + 230, 12 * 300 + 240);
             energy.AddMaxEnergy();
             Assert.True(energy.isMaxEnergy);
         }
@@ -285,6 +292,11 @@ public class GameLogicTests
             vars["roulette_gold_fee"] = 900;
             Assert.False(engine.CheckActions("roulette"));
             Assert.Throws<ArgumentOutOfRangeException>(() => engine.CheckActions("banner"));
+
+            // An interval rule with a count of zero holds one use per interval.
+            engine.RegisterActions("zero", new AdsItemDef(RawNodeUtils.FromJSON("{\"actions\":[{\"type\":\"interval_minutes\",\"value\":3,\"count_per_interval\":0}]}")));
+            engine.UseActions("zero");
+            Assert.False(engine.CheckActions("zero"));
         }
     }
 
@@ -321,7 +333,8 @@ public class GameLogicTests
             multi.LevelStart("level_0_0");
             multi.GrabWeekBonus(3);
             multi.SpinRouletteGold(100, 7);
-            Assert.Equal(new[] { "level start level_0_0", "GrabWeekBonus day 3", "SpinRoulette gold 100" }, first.events);
+            multi.SpinRouletteTicket(3);
+            Assert.Equal(new[] { "level start level_0_0", "GrabWeekBonus day 3", "SpinRoulette gold 100 7", "SpinRoulette ticket 3" }, first.events);
             Assert.Equal(first.events, last.events);
             Assert.Contains("GameAnalytics progression: Start level_0_0", lines);
             Assert.Contains("GameAnalytics design: GrabWeekBonus:day = 3", lines);
@@ -338,6 +351,26 @@ public class GameLogicTests
         }
     }
 
+    [Fact]
+    public void Tutorial_node_reports_completion_only_while_enabled()
+    {
+        using (var w = new GameWorld())
+        {
+            var go = new GameObject("step");
+            go.SetActive(false);
+            var node = go.AddComponent<TutorialNode>();
+            JsonUtility.FromJsonOverwrite("{\"type\":\"" + Defines.Tutorial.ConnectFacebook + "\",\"completed\":{\"m_PersistentCalls\":[{\"m_TargetAssemblyTypeName\":\"UnityEngine.GameObject\",\"m_MethodName\":\"SetActive\"}]}}", node);
+            var seen = new List<bool>();
+            ((BoolEvent)typeof(TutorialNode).GetField("completed", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(node)).AddListener(seen.Add);
+
+            go.SetActive(true);
+            go.SetActive(false);
+            go.SetActive(true);
+            w.Get<Tutorial>().Get(Defines.Tutorial.ConnectFacebook).Complete();
+            Assert.Equal(new[] { false, false, true }, seen);
+        }
+    }
+
     /// <summary>Writes each report as one line of its parts.</summary>
     class RecordingAnalytics : BaseAnalytics
     {
@@ -345,6 +378,8 @@ public class GameLogicTests
         public bool fail;
         void Add(params object[] parts) { if (fail) throw new InvalidOperationException("reporter down"); events.Add(string.Join(" ", parts.Select(p => p is AnalyticArg ? ((AnalyticArg)p).GetValue() : p))); }
         protected override void Report(string evt) { Add(evt); }
+        public override void SpinRouletteGold(int gold, int num = 0) { Add(EVENT_SPINROULETTE, "gold", gold, num); }
+        public override void SpinRouletteTicket(int num = 0) { Add(EVENT_SPINROULETTE, "ticket", num); }
         protected override void Report(string evt, AnalyticArg arg1, AnalyticArg arg2) { Add(evt, arg1, arg2); }
         protected override void Report(string evt, AnalyticArg arg1, AnalyticArg arg2, AnalyticArg arg3) { Add(evt, arg1, arg2, arg3); }
         protected override void Report(string evt, string p1, string p2) { Add(evt, p1, p2); }

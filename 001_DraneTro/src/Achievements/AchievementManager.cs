@@ -147,13 +147,13 @@ namespace DraneTro.Achievements
 
         private void CheckRevealed(Achievement sender , AchievementSettings achSettings, int initialValue)
         {
-            // An id in next or revealed that matches no loaded achievement gives null here, and
-            // reading revealed on it then throws.
+            // An id in next or revealed that matches no loaded achievement gives null here and is
+            // skipped.
             Achievement ach = GetAchievement(achSettings.id);
 
             // Already revealed achievements keep their progress; revealing again would overwrite
             // it with initialValue.
-            if (!ach.revealed)
+            if (ach != null && !ach.revealed)
             {
                 ach.Reveal(initialValue);
             }

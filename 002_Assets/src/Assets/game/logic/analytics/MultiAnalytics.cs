@@ -105,21 +105,14 @@ namespace Assets.game.logic.analytics
             foreach (var analytic in _analytics) analytic.RateUsSetRate(rate);
         }
 
-        /// <summary>
-        /// The num argument is not passed on, so each reporter sees its own default of 0 rather
-        /// than the caller's value.
-        /// </summary>
         public void SpinRouletteGold(int gold, int num = 0)
         {
-            foreach (var analytic in _analytics) analytic.SpinRouletteGold(gold);
+            foreach (var analytic in _analytics) analytic.SpinRouletteGold(gold, num);
         }
 
-        /// <summary>
-        /// As with the gold spin, num is dropped here and reporters always receive their default.
-        /// </summary>
         public void SpinRouletteTicket(int num = 0)
         {
-            foreach (var analytic in _analytics) analytic.SpinRouletteTicket();
+            foreach (var analytic in _analytics) analytic.SpinRouletteTicket(num);
         }
 
         public void WatchCollectionRewardedAd(string key, Assets.game.model.item.ItemRarity rarity)

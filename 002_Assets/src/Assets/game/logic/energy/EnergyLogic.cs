@@ -21,10 +21,10 @@ namespace Assets.game.logic.energy
                 if (m_lastSaveEnergy.value < m_def.maxEnergy)
                 {
                     int seconds = elapsedSeconds;
-                    // Each full step adds one energy; autofillStepEnergy is not read here. For
-                    // example, 125 seconds with 60 second steps gives 2.
+                    // Each full step adds autofillStepEnergy. For example, 125 seconds with 60
+                    // second steps of one energy gives 2.
                     int steps = seconds / m_def.autofillStepSeconds;
-                    return Math.Min(m_lastSaveEnergy.value + steps, m_def.maxEnergy);
+                    return Math.Min(m_lastSaveEnergy.value + steps * m_def.autofillStepEnergy, m_def.maxEnergy);
                 }
                 else return m_lastSaveEnergy.value;
             });
@@ -50,9 +50,10 @@ namespace Assets.game.logic.energy
 
                 int elapsed = elapsedSeconds;
                 int spentFraction = elapsed % m_def.autofillStepSeconds;
-                // For example, 3 missing with 60 second steps and 20 seconds into the current step
-                // gives 160 seconds.
-                return TimeSpan.FromSeconds(delta * m_def.autofillStepSeconds - spentFraction);
+                // Steps needed are rounded up. For example, 3 missing with 60 second steps of one
+                // energy and 20 seconds into the current step gives 160 seconds.
+                int steps = (delta + m_def.autofillStepEnergy - 1) / m_def.autofillStepEnergy;
+                return TimeSpan.FromSeconds(steps * m_def.autofillStepSeconds - spentFraction);
             });
         }
 

@@ -20,6 +20,7 @@ namespace Assets.game.logic.server
             var md5 = System.Security.Cryptography.MD5.Create();
             var inputBytes = Encoding.UTF8.GetBytes(input);
             var hashBytes = md5.ComputeHash(inputBytes);
+            md5.Dispose();
 
             // Convert the byte array to hexadecimal string
             var sb = new StringBuilder();

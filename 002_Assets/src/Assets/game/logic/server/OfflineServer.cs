@@ -101,7 +101,7 @@ namespace Assets.game.logic.server
 					.Timeout(m_timeout, () => 
 					{
 						m_log.Warn("AuthGooglePlay failed: timeout exceed");
-						return Future.Value(JSONObject.CreateObject());
+						throw new ServerException("timeout exceed");
 					})
 					.Catch((Func<ServerConnectionException, JSONObject>)(ex => { throw new ServerException(ex.Message); }));
 			});
@@ -130,7 +130,7 @@ namespace Assets.game.logic.server
 					.Timeout(m_timeout, () => 
 				{
 					m_log.Warn("AuthGameCenter failed: timeout exceed");
-					return Future.Value(JSONObject.CreateObject());
+					throw new ServerException("timeout exceed");
 				})
 					.Catch((Func<ServerConnectionException, JSONObject>)(ex => { throw new ServerException(ex.Message); }));
 			});
@@ -156,7 +156,7 @@ namespace Assets.game.logic.server
 					.Timeout(m_timeout, () => 
 					{
 						m_log.Warn("LinkVK failed: timeout exceed");
-						return Future.Value(JSONObject.CreateObject());
+						throw new ServerException("timeout exceed");
 					})
 					.Catch((Func<ServerConnectionException, JSONObject>)(ex => { throw new ServerException(ex.Message); }));
 			});
@@ -205,7 +205,7 @@ namespace Assets.game.logic.server
 					.Timeout(m_timeout, () =>
 					{
 						m_log.Warn("DownloadUserData failed: timeout exceed");
-						return Future.Value(default(JSONObject));
+						throw new ServerException("timeout exceed");
 					})
 					.Catch((Func<ServerConnectionException, JSONObject>)(ex => { throw new ServerException(ex.Message); }));
 			});
@@ -251,7 +251,7 @@ namespace Assets.game.logic.server
 					.Timeout(m_timeout, () =>
 					{
 						m_log.Warn("UploadUserData failed: timeout exceed");
-						return Future.Value(default(JSONObject));
+						throw new ServerException("timeout exceed");
 					})
 					.Catch((Func<ServerConnectionException, JSONObject>)(ex => { throw new ServerException(ex.Message); }));
 			});

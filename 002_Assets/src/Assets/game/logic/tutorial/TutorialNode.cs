@@ -24,7 +24,7 @@ namespace Assets.game.logic.tutorial {
 
 			// The reaction is set up only when listeners exist. It fires with the current state
 			// and again each time completion changes.
-			if (completed.GetPersistentEventCount() > 0) Atom.RunReaction(() => completed.Invoke(tutorial.Get(type).completed));
+			if (completed.GetPersistentEventCount() > 0) Atom.RunReaction(() => completed.Invoke(tutorial.Get(type).completed)).AddTo(disposable);
 		}
 	}
 }

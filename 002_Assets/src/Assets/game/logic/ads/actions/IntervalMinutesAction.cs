@@ -58,8 +58,8 @@ namespace Assets.game.logic.ads.actions {
 
 		private void SetDefeatAdsLastWatchTime(DateTime dt) {
 			// Resizing adds new MinValue slots or trims the newest ones; a countPerInterval of 0
-			// leaves no slot, so the index is -1.
-			Array.Resize(ref m_times, m_def.countPerInterval);
+			// still keeps one slot, so there is always one to overwrite.
+			Array.Resize(ref m_times, Math.Max(1, m_def.countPerInterval));
 			var i = GetMinDateIndex(m_times);
 			// Overwrites the oldest slot. Example: count 3 and value 60 allow 3 uses in any 60
 			// minutes.
