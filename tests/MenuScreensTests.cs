@@ -196,6 +196,8 @@ public class MenuScreensTests
             Assert.True(panels.IndexOf("\"Knives\"") < panels.IndexOf("\"Characters\""));
 
             app.Tap("GrabReward");
+            // The set counts as grabbed only once its reward is taken.
+            Assert.Empty(Account(app).grabbedSets.value);
             app.Tap("Grab");
             Assert.Equal(30, Account(app).tickets);
             Assert.Equal(new[] { "set_knives" }, Account(app).grabbedSets.value);

@@ -183,15 +183,15 @@ namespace Assets.game.scenes.collection
 						string grab = Localization.Localize("YOUR_AWARD");
 						return router.OpenGrab(grab, def.reward);
 					};
-					// Future.Value() starts an already-finished chain, so every step below runs in
-					// order off one root.
+					// Future.Value() starts an already-finished chain; each step is chained onto the
+					// last, so they run in order.
 					Future future = Future.Value();
 					// Item rewards are added to the account before the grab screen opens; for gold
 					// or tickets the screen opens first and the award is added when it completes.
 					if (def.reward.type == AwardType.Box || def.reward.type == AwardType.Character || def.reward.type == AwardType.Knife) {
-						future.Then(addAward).Then(openGrab);
+						future = future.Then(addAward).Then(openGrab);
 					} else {
-						future.Then(openGrab).WhenComplete(addAward);
+						future = future.Then(openGrab).WhenComplete(addAward);
 					}
 					// Marking the set grabbed after the reward steps means the locked bonus is
 					// swapped for the unlocked award model only once the reward is given.
