@@ -13,6 +13,8 @@ using Assets.game.scenes.pvpChooseMode;
 using Assets.game.scenes.pvpGame;
 using Assets.game.views.game;
 using Assets.game.views.pvpGame;
+using DraneTro.Advertisements;
+using DraneTro.Async;
 using DraneTro.Localization;
 using game.scenes.pvpGame;
 using GetOverIt.Character;
@@ -230,10 +232,28 @@ public class GameScenesTests
             app.Tap("Grab");
             Assert.False(game.IsPaused());
             Assert.DoesNotContain("[Chest", app.Show());
+            // A cancelled ad ends the chest's pause too, and pays nothing.
+            Advertisement.SetPreRewardedHook(() => Future.Error(new AdCanceledException()));
+            chest.gameObject.SendMessage("OnTriggerEnter", body);
+            app.Tap("Unlock");
+            Assert.False(game.IsPaused());
 
             // The backpack holds the coin's gold and the chest's award.
             app.Tap("Backpack");
             Assert.Equal(2, Object.FindObjectOfType<GamePauseView>().m_backpackView.scroll.content.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+        }
+    }
+
+    [Fact]
+    public void ALevelWithoutItsGameControlLogsItAndEndsItsLoad()
+    {
+        using (var app = Boot())
+        {
+            var opened = app.router.OpenPlayground(new SingleGameBundle(Level(app, 0), 1));
+            app.RunUntil(() => opened.isDone);
+            Assert.False(opened.isFailed);
+            Assert.Contains("Error: GameControl FindObjectOfType is NULL", app.log);
+            Assert.DoesNotContain(app.log, l => l.StartsWith("Exception:"));
         }
     }
 
@@ -308,8 +328,13 @@ public class GameScenesTests
             Assert.Contains("\"+15\"", shown);
             Assert.Contains("\"+50\"", shown);
 
+            // A quit tapped while the double's ad (2 s here) still shows changes nothing.
+            Advertisement.SetPreRewardedHook(() => Future.Delayed(2f));
             app.Tap("Double");
+            app.Tap("Quit");
             app.RunUntil(() => app.sceneName == "PvpChooseModeScene");
+            app.Run(1f);
+            Assert.Single(app.log, l => l == "GameAnalytics design: screen_open:PreRacePvPScreen");
             Assert.Equal(gold + 100, account.gold);
             Assert.Equal(rating + 15, account.rating);
         }

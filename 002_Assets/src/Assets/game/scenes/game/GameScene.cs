@@ -100,7 +100,7 @@ namespace Assets.game.scenes.game
 
         /// <summary>
         /// Waits until GameControl reports ready before assigning m_game. If no GameControl is
-        /// found the error is logged, but the WaitUntil lambda still dereferences game.
+        /// found the error is logged and loading ends with m_game left null.
         /// </summary>
         protected virtual IEnumerator LoadInternal(ProgressHandler progress, SceneLoadToken token)
         {
@@ -108,6 +108,7 @@ namespace Assets.game.scenes.game
             if (game == null)
             {
                 Debug.LogError("GameControl FindObjectOfType is NULL");
+                yield break;
             }
 
             // m_game stays null until readiness, so OnDrop during loading skips unregistering

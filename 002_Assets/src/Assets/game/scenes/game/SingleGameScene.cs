@@ -105,6 +105,7 @@ namespace Assets.game.scenes.game
 			yield return LoadLevel(progress, m_bundle.levelDef.scene);
 
 			yield return base.LoadInternal(progress, token);
+			if (m_game == null) yield break;
 
 			RegisterGameCallbacks();
 			SetCharacterProfile();
@@ -315,8 +316,8 @@ namespace Assets.game.scenes.game
 					            m_chestView = UIViews.Resolve<ChestView, IChestModel>(Defines.UI.Chest, new ChestModel(new CollectionViewModel(() => new IHasKey[] {CreateItem(award)}, CollectionItemViewResolver.Instance), () =>
 					            {
 						            // The null check makes the close callback run at most once;
-						            // only that callback lifts the Chest pause flag set in
-						            // OnGameChestOpened.
+						            // it lifts the Chest pause flag set in OnGameChestOpened, as
+						            // the Catch below does when the ad is cancelled.
 						            if (m_chestView != null)
 						            {
 							            m_gameView.gold.Simulate(award.amount, m_chestView.grabPoint, CurrencyPositionType.Legacy);
@@ -329,7 +330,7 @@ namespace Assets.game.scenes.game
 					            }));
 					            Locator.Resolve<IAnalytics>().TrackScreenOpen("RewardInRaceScreen");
 					            m_chestView.Show();
-				            }).Catch<OperationCanceledException>((ex) => { });
+				            }).Catch<OperationCanceledException>((ex) => m_game.SetPaused(GameControl.PauseMask.Chest, false));
 			}
 		}
 
