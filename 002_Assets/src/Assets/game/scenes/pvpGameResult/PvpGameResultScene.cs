@@ -125,11 +125,11 @@ namespace Assets.game.scenes.pvpGameResult
 
         Future Take (bool doubleReward, string place)
         {
-            // A second call fails with a cancellation, which the callers catch, so their
-            // navigation is not run twice.
+            // A second call never ends, so the callers' navigation, which runs however Take
+            // ends, is not run twice.
             if (m_taked)
             {
-                return Future.Error (new OperationCanceledException ());
+                return Future.Infitite ();
             }
             m_taked = true;
             return Future.Value ()
