@@ -94,14 +94,15 @@ namespace Assets.game.scenes.roulette
 			int maxIterations = 0;
 			while (true)
 			{
-				// Categories whose item kind has nothing left to show are dropped, so a category
-				// is only picked if it can yield an item. If every category is dropped the array
-				// is empty and indexing it throws.
-				RouletteCategory[] categories = (from c in m_roulette.GetCategories() where (c.type == "knife" ? m_visibleKnives.value.Any() : (c.type == "character" ? m_visibleCharacters.value.Any() : (c.type == "box" ? m_visibleBoxes.value.Any() : true))) select c).ToArray();
-				RouletteCategory category = categories[Random.Range(0, categories.Length)];
 				// Rarity keys on roulette items must match keys built from
 				// ItemUtils.AllItemRarities, or the dictionary lookup throws.
-				RouletteItem[] items = (from o in m_roulette.GetItems(category) where (o.type == "knife" ? m_visibleKnivesByRarity[o.rarity].value.Any() : (o.type == "character" ? m_visibleCharactersByRarity[o.rarity].value.Any() : (o.type == "box" ? m_visibleBoxesByRarity[o.rarity].value.Any() : true))) select o).ToArray();
+				Func<RouletteItem, bool> canShow = o => (o.type == "knife" ? m_visibleKnivesByRarity[o.rarity].value.Any() : (o.type == "character" ? m_visibleCharactersByRarity[o.rarity].value.Any() : (o.type == "box" ? m_visibleBoxesByRarity[o.rarity].value.Any() : true)));
+				// Categories with no item left to show are dropped, so a category is only picked
+				// if it can yield an item. If every category is dropped the array is empty and
+				// indexing it throws.
+				RouletteCategory[] categories = (from c in m_roulette.GetCategories() where m_roulette.GetItems(c).Any(canShow) select c).ToArray();
+				RouletteCategory category = categories[Random.Range(0, categories.Length)];
+				RouletteItem[] items = (from o in m_roulette.GetItems(category) where canShow(o) select o).ToArray();
 				RouletteItem item = items[Random.Range(0, items.Length)];
 				reward = GetRandomElement(item);
 
