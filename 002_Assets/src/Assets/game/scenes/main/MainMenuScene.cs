@@ -88,7 +88,7 @@ namespace Assets.game.scenes.main
             {
                 m_analytics.FirstInteraction("play_single");
 
-                if (nextLevel != null)
+                if (nextLevel.value != null)
                 {
                     router.OpenPlayground(new SingleGameBundle(nextLevel.value, nextLevelNum.value));
                 }
