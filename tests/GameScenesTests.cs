@@ -196,9 +196,13 @@ public class GameScenesTests
             var game = Play(app, level);
             var body = game.Character.GetComponent<Collider>();
             var coin = new GameObject("Coin").AddComponent<Coin>();
+            // The body and the hammer reach the coin in the same step: it counts once.
             coin.gameObject.SendMessage("OnTriggerEnter", body);
+            coin.gameObject.SendMessage("OnTriggerEnter", game.Character.GetComponentInChildren<HammerController>().GetComponent<Collider>());
             Host.Frame();
             Assert.True(coin == null);
+            app.Run(1f);
+            Assert.Equal("1", Object.FindObjectOfType<GameView>().m_goldView.m_amount.text);
 
             // A chest or a hint pauses the play and shows while the player is in it, and closes a
             // second after the player leaves.

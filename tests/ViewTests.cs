@@ -3,6 +3,7 @@ using DraneTro.Arch.View.Mappers;
 using DraneTro.Async;
 using DraneTro.Pools;
 using DraneTro.Tweens;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -88,6 +89,18 @@ public class ViewTests
         jumped.Complete();
         Assert.Equal(4, b);
         Assert.Equal(1, completed);
+    }
+
+    [Fact]
+    public void ContrastEffectBlitsThroughAMaterialFromItsShaderWithTheContrastSet()
+    {
+        Host.Reset();
+        var effect = new GameObject("camera").AddComponent<ContrastEffect>();
+        D001Tests.UnityScope.SetField(effect, "m_contrastShader", Resources.Load<Shader>("Contrast"));
+        var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+        typeof(ContrastEffect).GetMethod("OnRenderImage", flags).Invoke(effect, new object[] { null, null });
+        var material = (Material)typeof(ContrastEffect).GetField("m_contrastMaterial", flags).GetValue(effect);
+        Assert.Equal(1.5f, material.GetFloat("_Contrast"));
     }
 
     [Fact]

@@ -25,7 +25,7 @@ public class Coin : MonoComponent<Coin>
 	{
 		// Destroy is deferred to the end of the frame, so the lines below still run and
 		// transform.position stays valid.
-		if(other.transform.tag == "Player" || other.transform.tag == "Hammer")
+		if(!destroyed && (other.transform.tag == "Player" || other.transform.tag == "Hammer"))
 		{
 			destroyed = true;
 			Destroy(gameObject);

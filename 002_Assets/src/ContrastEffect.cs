@@ -14,10 +14,13 @@ public class ContrastEffect : MonoBehaviour
  
     /// <summary>
     /// Unity calls this after the camera renders; the blit draws src into dst through the contrast
-    /// material.
+    /// material, made from the shader when none is assigned, with the current contrast.
     /// </summary>
     private void OnRenderImage(RenderTexture src, RenderTexture dst)
     {
+        if (m_contrastMaterial == null)
+            m_contrastMaterial = new Material(m_contrastShader);
+        m_contrastMaterial.SetFloat("_Contrast", m_contrast);
         Graphics.Blit(src, dst, m_contrastMaterial);
     }
 }

@@ -35,7 +35,8 @@ public class ControlPanelBoost : MonoBehaviour
 
     /// <summary>
     /// active is set true in Start, so the first call shows the panel and dims to 0.4. The next
-    /// call hides it and restores full alpha. Needs a CanvasGroup on this object.
+    /// call hides it and restores full alpha; after ChangeBoost hid it, the next call shows it
+    /// again. Needs a CanvasGroup on this object.
     /// </summary>
     public void OnOffPanel()
     {
@@ -76,6 +77,7 @@ public class ControlPanelBoost : MonoBehaviour
         }
         this.GetComponent<CanvasGroup>().alpha = 1f;
         panel.SetActive(false);
+        active = true;
     }
 
     void ClearPanelBoost()

@@ -29,7 +29,7 @@ public class CorrectedIKforDistance : MonoBehaviour
         float hands = Mathf.Lerp(0.5f, 1, factor);
         float leg = Mathf.Lerp(0.75f, 1f, factor);
         fbbik.solver.leftHandEffector.positionWeight = hands;
-        fbbik.solver.rightHandEffector.positionWeight = leg;
+        fbbik.solver.rightHandEffector.positionWeight = hands;
 
         // The head and neck weights always sum to 1.
         lookAtHead.solver.bodyWeight = 1.0f - factor;

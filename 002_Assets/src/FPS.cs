@@ -50,7 +50,7 @@ public class FPS : MonoBehaviour
         while (isActiveAndEnabled)
         {
             _text.text = string.Format("{0:f2}", fps);
-            yield return new WaitForSeconds(updateInterval);
+            yield return new WaitForSecondsRealtime(updateInterval);
             yield return new WaitForEndOfFrame();
         }
     }

@@ -46,6 +46,7 @@ namespace UnityEngine
         }
 
         public void SetFloat(string name, float value) { m_values[name] = value; }
+        public float GetFloat(string name) { object v; return m_values.TryGetValue(name, out v) ? (float)v : 0f; }
         public void SetTexture(string name, Texture value) { m_values[name] = value; }
         public void SetTextureOffset(string name, Vector2 value) { m_values[name + " offset"] = value; }
     }

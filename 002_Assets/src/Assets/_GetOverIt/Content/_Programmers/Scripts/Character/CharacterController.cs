@@ -277,6 +277,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
             if (!skinResource)
             {
                 Debug.LogErrorFormat("Skin {0} loading error", skinName);
+                return new SkinItem() { name = skinId };
             }
 
             var skinBehaviour = skinResource.GetComponent<SkinBehaviour>();
@@ -332,6 +333,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
             if (m_hammer == null)
             {
                 Debug.LogErrorFormat("Null hammer at " + SceneManager.GetActiveScene().name);
+                return;
             }
 
             m_hammer.enabled = true;
@@ -342,6 +344,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
             if (m_hammer == null)
             {
                 Debug.LogErrorFormat("Null hammer at " + SceneManager.GetActiveScene().name);
+                return;
             }
 
             m_hammer.enabled = false;
