@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using _GetOverIt.Content._Programmers.Scripts.Character;
 using Assets.game;
 using Assets.game.logic.account;
@@ -17,6 +18,7 @@ using DraneTro.Localization;
 using game.scenes.pvpGame;
 using GetOverIt.Character;
 using Photon.Pun;
+using UniRx;
 using RootMotion.FinalIK;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -246,9 +248,12 @@ public class GameScenesTests
             var energy = app.Get<EnergyLogic>().energy;
             var db = LevelsDb.Load();
             var mode = db.GameModes.First(x => x.GameType == GameType.Race);
+            var joins = 0;
+            PvpManager.instance.onJoinRoom += () => joins++;
             var opened = app.router.OpenPvpPlayground(new PvpGameBundle(app.Get<IAccount>(), db.Pvp, mode, db.BotConfiguration, GameType.Race));
             app.RunUntil(() => opened.isDone);
             Assert.Equal("PvpGameSceneView", app.sceneName);
+            Assert.Equal(1, joins);
             // No room to join at random: the fallback room for 4, entered as master with the account's name.
             Assert.True(PhotonNetwork.InRoom && PhotonNetwork.IsMasterClient && PhotonNetwork.IsMessageQueueRunning);
             Assert.Equal(4, PhotonNetwork.CurrentRoom.MaxPlayers);
@@ -271,7 +276,10 @@ public class GameScenesTests
             Assert.Contains("Start in 1", states);
             Assert.Equal(5, Object.FindObjectOfType<PvPGameCanvas>().GetComponentsInChildren<MessageView>(true).Length);
             Assert.False(block.gameObject.activeSelf);
-            // Each bot's tool follows the points its AI picks.
+            // A timeline pauses the bots until it ends; then each bot's tool follows the points its AI picks.
+            MessageBroker.Default.Publish(new TimeLineActivatedMessage());
+            Assert.All(bots, b => Assert.True(b.CharacterBotControls.IsPaused));
+            MessageBroker.Default.Publish(new TimeLineDeactivatedMessage());
             var hammers = bots.Select(b => b.CharacterController.hammer).ToArray();
             var before = hammers.Select(h => h.Position).ToArray();
             app.RunUntil(() => hammers.Select((h, i) => (h.Position - before[i]).magnitude > 0.1f).All(moved => moved), 4f);
@@ -290,6 +298,27 @@ public class GameScenesTests
             Assert.Contains(Localization.Localize("PVP_GAMEACTIVE_END"), states);
             Assert.Equal(PvPState.Stop, PvPSyncObject.Instance.State);
             Assert.Contains("\"2nd place\"", app.Show());
+        }
+    }
+
+    [Fact]
+    public void Job38_PvpRaceStoppedWhileCountingDownNeverBegins()
+    {
+        using (var app = Boot())
+        using (var level = new LevelScene())
+        {
+            var db = LevelsDb.Load();
+            var mode = db.GameModes.First(x => x.GameType == GameType.Race);
+            var opened = app.router.OpenPvpPlayground(new PvpGameBundle(app.Get<IAccount>(), db.Pvp, mode, db.BotConfiguration, GameType.Race));
+            app.RunUntil(() => opened.isDone);
+            app.RunUntil(() => PvPSyncObject.Instance && PvPSyncObject.Instance.State == PvPState.WaitForStart, 60f);
+            app.Run(1f);
+
+            var race = (IPvpStateMachine)typeof(PvpGameSceneView).GetField("_stateMachine", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(app.scene);
+            race.Stop();
+            app.Run(15f);
+            Assert.Equal(PvPState.WaitForStart, PvPSyncObject.Instance.State);
+            Assert.True(Object.FindObjectOfType<PvpBlock>().gameObject.activeSelf);
         }
     }
 

@@ -182,7 +182,7 @@ public class PvpManager : MonoBehaviourPunCallbacks
 
     public override void OnCreatedRoom()
     {
-        onJoinRoom?.Invoke();
+        base.OnCreatedRoom();
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for UniRx's MessageBroker: in-process subscriptions by message type through Receive<T>();
-// nothing in the game publishes, so no handler is ever called.
+// Publish<T> calls the handlers of that type (nothing in the game publishes; the timeline messages
+// come from scenes that are not written here).
 using System;
 using System.Collections.Generic;
 
@@ -14,6 +15,11 @@ namespace UniRx
         public MessageStream<T> Receive<T>()
         {
             return new MessageStream<T>(Handlers<T>());
+        }
+
+        public void Publish<T>(T message)
+        {
+            foreach (var handler in Handlers<T>().ToArray()) handler(message);
         }
 
         List<Action<T>> Handlers<T>()

@@ -48,12 +48,12 @@ namespace GetOverIt.Character
             // object.
             MessageBroker.Default
                 .Receive<TimeLineActivatedMessage>()
-                .Subscribe(x => IsPaused = false)
+                .Subscribe(x => IsPaused = true)
                 .AddTo(gameObject);
 
             MessageBroker.Default
                 .Receive<TimeLineDeactivatedMessage>()
-                .Subscribe(x => IsPaused = true)
+                .Subscribe(x => IsPaused = false)
                 .AddTo(gameObject);
         }
 

@@ -48,7 +48,7 @@ namespace GetOverIt.Character
 
         private bool _receivedNetworkUpdate;
 
-        private bool _firstTake;
+        private bool _firstTake = true;
 
         private bool _skinInitialized;
 

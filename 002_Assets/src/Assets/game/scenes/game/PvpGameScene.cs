@@ -150,9 +150,10 @@ namespace Assets.game.scenes.game
                 // synced scene has loaded. It is resumed below on both paths.
                 PhotonNetwork.IsMessageQueueRunning = false;
                 Scene loadedScene = default(Scene);
-                // This handler is never removed and stays subscribed after the load.
-                SceneManager.sceneLoaded += (x, mode) => loadedScene = x;
+                UnityEngine.Events.UnityAction<Scene, LoadSceneMode> onLoaded = (x, mode) => loadedScene = x;
+                SceneManager.sceneLoaded += onLoaded;
 				yield return new WaitUntil(() => loadedScene.isLoaded);
+                SceneManager.sceneLoaded -= onLoaded;
             }
             PhotonNetwork.IsMessageQueueRunning = true;
         }

@@ -178,11 +178,12 @@ namespace Assets.game.scenes.pvpGame
 		private IEnumerator WaitForPlayers()
 		{
 			// Bots are also refreshed here, on the master, while waiting.
-			while (_pvpRoomData.AllPlayersCount < _settings.MinPlayersCount)
+			while (_running && _pvpRoomData.AllPlayersCount < _settings.MinPlayersCount)
 			{
 				UpdatePlayers(); 
 				yield return null;
 			}
+			if (!_running) yield break;
 
 			Send(1);
 			
@@ -205,6 +206,7 @@ namespace Assets.game.scenes.pvpGame
 			while (_pvpSyncObject.State == PvPState.WaitForStart)
 			{
 				yield return null;
+				if (!_running) yield break;
 
 				// Once the room has been up longer than TimeToCloseRoom, the master closes it to
 				// new players.
@@ -320,7 +322,7 @@ namespace Assets.game.scenes.pvpGame
 			_pvpBlock.Open();
 			_setState("");
 			
-			while (IsGameInProgress())
+			while (_running && IsGameInProgress())
 			{
 				UpdateGameState();
 				yield return null;
@@ -336,10 +338,11 @@ namespace Assets.game.scenes.pvpGame
 			var player = _pvpRoomData.Player;
 			player.SetState(false);
 			
-			while (!_timer.Complete)
+			while (_running && !_timer.Complete)
 			{
 				yield return null;
 			}
+			if (!_running) yield break;
 			Unlisten();
 
 			var endPoint = _pvpRoomData.EndPoint;
