@@ -18,8 +18,8 @@ using DraneTro.Localization;
 using game.scenes.pvpGame;
 using GetOverIt.Character;
 using Photon.Pun;
-using UniRx;
 using RootMotion.FinalIK;
+using UniRx;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -314,6 +314,7 @@ public class GameScenesTests
             app.RunUntil(() => PvPSyncObject.Instance && PvPSyncObject.Instance.State == PvPState.WaitForStart, 60f);
             app.Run(1f);
 
+            // The Stop that leaving the scene calls; the stand-in's scene load drops the race objects in the same frame.
             var race = (IPvpStateMachine)typeof(PvpGameSceneView).GetField("_stateMachine", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(app.scene);
             race.Stop();
             app.Run(15f);
