@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using D001Tests;
 using DraneTro.Advertisements;
+using DraneTro.Advertisements.Providers;
 using DraneTro.Async;
 using DraneTro.Quests;
 using DraneTro.Security;
@@ -100,6 +101,26 @@ namespace ServicesTests
                 Advertisement.SetNoFillRewardedHook(null);
                 Advertisement.Initialize(new IAdvertisementProvider[0]);
                 scope.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AdmobAskedAgainWhileAnAdIsOnTheWayFailsTheSecondRequestAndStillEndsTheFirst()
+        {
+            using (new UnityScope())
+            {
+                var admob = new AdmobAdvertisementProviderV2("app", new AdMobSettings { BannerUnitId = "banner", InterstitialUnitId = "interstitial", RewardedUnitIds = new[] { "rewarded" } });
+                UnityScope.Await(admob.Initialize());
+
+                var first = admob.ShowRewarded("chest");
+                Assert.IsType<AdNotAvailableException>(UnityScope.ErrorOf(admob.ShowRewarded("chest")));
+                UnityScope.Await(first);
+                Assert.Null(first.error);
+
+                first = admob.ShowInterstitial("level");
+                Assert.IsType<AdNotAvailableException>(UnityScope.ErrorOf(admob.ShowInterstitial("level")));
+                UnityScope.Await(first);
+                Assert.Null(first.error);
             }
         }
 

@@ -1,9 +1,20 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets.game;
+using Assets.game.views.game;
+using Assets.game.views.levelsMap;
+using Assets.game.views.levelsMap.chapters;
+using D001Tests;
 using DraneTro.Arch.View;
 using DraneTro.Arch.View.Mappers;
 using DraneTro.Async;
 using DraneTro.Pools;
 using DraneTro.Tweens;
+using GetOverIt.Character;
+using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 [Collection("Unity")]
@@ -116,5 +127,75 @@ public class ViewTests
         // The view of the dropped key "a" went back to the pool and came out again for "c".
         Assert.Same(a, c);
         Assert.Equal(2, parent.childCount);
+    }
+
+    [Fact]
+    public void JoystickReleaseCentresTheStickAndReportsAZeroMove()
+    {
+        Host.Reset();
+        var go = new GameObject("joystick");
+        go.SetActive(false);
+        var view = go.AddComponent<GameJoystickView>();
+        UnityScope.SetField(view, "joystickArea", new GameObject("area").AddComponent<RectTransform>());
+        UnityScope.SetField(view, "joystickBG", new GameObject("bg").AddComponent<Image>());
+        var stick = new GameObject("stick").AddComponent<Image>();
+        UnityScope.SetField(view, "joystick", stick);
+        go.SetActive(true);
+        var moves = new List<Vector2>();
+        view.model = new GameJoystickViewModel(moves.Add);
+
+        view.OnPointerDown(new PointerEventData(null));
+        view.OnDrag(new PointerEventData(null) { position = new Vector2(30f, 0f) });
+        Assert.NotEqual(Vector2.zero, moves.Last());
+        view.OnPointerUp(new PointerEventData(null));
+        Assert.Equal(Vector2.zero, moves.Last());
+        Assert.Equal(Vector2.zero, stick.rectTransform.anchoredPosition);
+    }
+
+    [Fact]
+    public void AChapterNumberEndingInZeroShowsTheLastTipSprite()
+    {
+        Host.Reset();
+        var view = Object.Instantiate(Resources.Load<GameObject>(Defines.UI.LevelsMap_RevealedChapter)).GetComponent<LM_RevealedChapterView>();
+        view.model = new LMRevealedChapter(Key.Of("chapter_10"), new LMChapterHeader(Atom.Value("10"), Atom.Value("Ten")), new CollectionViewModel(() => new IHasKey[0]), true);
+        Assert.Same(view.iconForTips.Last(), view.icon_tip.sprite);
+    }
+
+    [Fact]
+    public void APvpGameViewWithoutAModelRunsItsFramesWithoutErrors()
+    {
+        Host.Reset();
+        var errors = new List<string>();
+        Application.LogCallback onLog = (condition, stack, type) => { if (type == LogType.Exception) errors.Add(condition); };
+        Application.logMessageReceived += onLog;
+        try
+        {
+            Object.Instantiate(Resources.Load<GameObject>(Defines.UI.PvpGame));
+            Host.Frame();
+        }
+        finally
+        {
+            Application.logMessageReceived -= onLog;
+        }
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void ANickNameLabelComesBackWhenItsTargetIsActiveAgain()
+    {
+        Host.Reset();
+        var view = new GameObject("message").AddComponent<MessageView>();
+        var label = new GameObject("label").AddComponent<TextMeshProUGUI>();
+        label.transform.SetParent(view.transform);
+        UnityScope.SetField(view, "_label", label);
+        var target = new GameObject("player");
+        view.UpdateView(target.transform, "Bob");
+
+        target.SetActive(false);
+        Host.Frame();
+        Assert.False(label.gameObject.activeSelf);
+        target.SetActive(true);
+        Host.Frame();
+        Assert.True(label.gameObject.activeSelf);
     }
 }

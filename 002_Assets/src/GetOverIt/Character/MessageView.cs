@@ -54,7 +54,7 @@ namespace GetOverIt.Character
         }
 
         /// <summary>
-        /// Hides the label when the target is missing or inactive, and nothing here shows it again.
+        /// Hides the label while the target is missing or inactive and shows it again otherwise.
         /// It is repositioned only on frames where Target.hasChanged is set.
         /// </summary>
         private void Update()
@@ -62,6 +62,10 @@ namespace GetOverIt.Character
             if (!Target || !Target.gameObject.activeInHierarchy)
             {
                 _label.gameObject.SetActive(false);
+            }
+            else
+            {
+                _label.gameObject.SetActive(true);
             }
             
             if (!_canvas || !Target || !Target.hasChanged)

@@ -87,6 +87,8 @@ namespace Assets.common.ui
         [ContextMenu("Play")]
         public void Play()
         {
+            // Without a built sequence (no group, or before Awake) there is nothing to play.
+            if (m_tween == null) return;
             // Stops any run in progress before the same sequence restarts from its first step.
             m_tween.Cancel();
             gameObject.StartTween(m_tween, TweenStartMode.CANCEL_AND_RESTART);

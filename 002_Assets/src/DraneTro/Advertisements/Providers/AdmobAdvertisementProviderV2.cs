@@ -213,6 +213,8 @@ namespace DraneTro.Advertisements.Providers
 			{
 				return Future.Run(() =>
 				{
+					if (!CanTrigger(AdTrigger.ShowRequested))
+						throw new AdNotAvailableException("Rewarded", placement, AdNotAvailableReason.Initialization);
 					_placement = placement;
 					_completer = new Completer();
 
@@ -340,6 +342,8 @@ namespace DraneTro.Advertisements.Providers
 			{
 				return Future.Run(() =>
 				{
+					if (!CanTrigger(AdTrigger.ShowRequested))
+						throw new AdNotAvailableException("Interstitial", placement, AdNotAvailableReason.Initialization);
 					_placement = placement;
 					_completer = new Completer();
 

@@ -99,6 +99,8 @@ namespace Assets.game.views.game
         {
             if(isActiveAndEnabled == false || model == null) return;
             m_joystickRect.anchoredPosition = m_joystickInitialPoint;
+            m_stickRect.anchoredPosition = Vector2.zero;
+            model.onMove?.Invoke(Vector2.zero);
         }
 
         public void OnDrag(PointerEventData eventData)
@@ -117,7 +119,7 @@ namespace Assets.game.views.game
 
                 m_stickRect.anchoredPosition = UnityEngine.Vector2.Scale(position, m_stickAreaSize) * 0.5f;
 
-                // The stick's position is not reset on release; only the background is moved back.
+                // On release the stick is centred again and a zero move is reported.
                 model.onMove?.Invoke(new Vector3(position.x, position.y));
             }
         }

@@ -64,9 +64,9 @@ namespace Assets.game.views.levelsMap
 
             var scrollHeight = scroll.content.rect.height;
             var scrollRect = (RectTransform)scroll.transform;
-            // The target is the chapter's y minus the top padding, clamped to the content height;
-            // for y 900 and top 50 it is 850.
-            var realContentPosition = Mathf.Clamp(m_lastUnlockedLevelPos - offset.top, 0,scrollHeight);
+            // The target is the chapter's y minus the top padding, clamped to the content height
+            // less the viewport's; for y 900 and top 50 it is 850.
+            var realContentPosition = Mathf.Clamp(m_lastUnlockedLevelPos - offset.top, 0, Mathf.Max(0, scrollHeight - scrollRect.rect.height));
             // When not starting from the current position, the scroll starts 250 units above the
             // target, clamped at 0, so a short glide is always shown.
             var from = fromCurrent ? scroll.content.anchoredPosition.y : Mathf.Clamp(realContentPosition - 250, 0, scrollHeight);

@@ -53,8 +53,8 @@ namespace Assets.game.views.pvpGame {
 		}
 
 		private void UpdateProgress() {
-			// Update runs every frame, so it returns early until the progress list exists.
-			if (model.Progress == null || model.Progress.value == null) return;
+			// Update runs every frame, so it returns early until a model and its progress list exist.
+			if (model == null || model.Progress == null || model.Progress.value == null) return;
 
 			List<float> currentProgress = model.Progress.value;
 
@@ -93,7 +93,7 @@ namespace Assets.game.views.pvpGame {
 		}
 
 		public void Progress(float progress) {
-			m_progressSlider.value = 0f;
+			m_progressSlider.value = progress;
 		}
 	}
 }

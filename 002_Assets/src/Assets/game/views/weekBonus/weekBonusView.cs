@@ -74,11 +74,12 @@ namespace Assets.game.views.weekBonus
                 var width = (int) view.rectTransform.sizeDelta.x;
                 var height = (int) view.rectTransform.sizeDelta.y;
 
-                // A cell that would pass the right edge starts a new row; the row height comes
-                // from that cell.
-                if (x + width > maxWidth)
+                // The first cell and a cell that would pass the right edge start a row; a new
+                // row's height comes from that cell.
+                if (count == 0 || x + width > maxWidth)
                 {
-                    y += height;
+                    if (count > 0)
+                        y += height;
 
                     var c = 0;
                     // Sums the widths of the cells that fit on the new row and centres them, e.g.

@@ -63,8 +63,9 @@ namespace Assets.game.views.levelsMap.chapters
             // gives 0.
             icon_number = icon_number.Substring(icon_number.Length - 1);
             int iconNumber = Convert.ToInt32(icon_number);
-            // A parsed digit d picks sprite d - 1, so chapter "3" shows the third tip sprite.
-            icon_tip.sprite = iconForTips[iconNumber - 1];
+            // A parsed digit d picks sprite d - 1, wrapping at the number of sprites, so chapter
+            // "3" shows the third tip sprite and "10" the last one.
+            icon_tip.sprite = iconForTips[(iconNumber + iconForTips.Length - 1) % iconForTips.Length];
         }
     }
 }
