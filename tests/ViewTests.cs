@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Assets.game;
 using Assets.game.views.game;
 using Assets.game.views.levelsMap;
@@ -10,7 +11,6 @@ using DraneTro.Arch.View.Mappers;
 using DraneTro.Async;
 using DraneTro.Pools;
 using DraneTro.Tweens;
-using System.Reflection;
 using GetOverIt.Character;
 using TMPro;
 using UnityEngine;

@@ -83,6 +83,7 @@ namespace Assets.game.scenes.game
 
             progress(0f, "PVP_LOADING_CREATEAREA");
             yield return base.LoadInternal(progress, token);
+            if (m_game == null) yield break;
 
 			// Callbacks and profile need m_game, which base.LoadInternal sets only after
 			// GameControl is ready.

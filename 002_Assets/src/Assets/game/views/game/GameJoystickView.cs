@@ -119,7 +119,6 @@ namespace Assets.game.views.game
 
                 m_stickRect.anchoredPosition = UnityEngine.Vector2.Scale(position, m_stickAreaSize) * 0.5f;
 
-                // On release the stick is centred again and a zero move is reported.
                 model.onMove?.Invoke(new Vector3(position.x, position.y));
             }
         }
