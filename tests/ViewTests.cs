@@ -107,7 +107,7 @@ public class ViewTests
     {
         Host.Reset();
         var effect = new GameObject("camera").AddComponent<ContrastEffect>();
-        D001Tests.UnityScope.SetField(effect, "m_contrastShader", Resources.Load<Shader>("Contrast"));
+        UnityScope.SetField(effect, "m_contrastShader", Resources.Load<Shader>("Contrast"));
         var flags = BindingFlags.Instance | BindingFlags.NonPublic;
         typeof(ContrastEffect).GetMethod("OnRenderImage", flags).Invoke(effect, new object[] { null, null });
         var material = (Material)typeof(ContrastEffect).GetField("m_contrastMaterial", flags).GetValue(effect);
