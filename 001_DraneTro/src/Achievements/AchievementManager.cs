@@ -49,7 +49,7 @@ namespace DraneTro.Achievements
         public Achievement GetAchievement(string achievementID)
         {
             int index;
-            if (!TryGetPropertyIndex(achievementID, out index))
+            if (!TryGetAchievementIndex(achievementID, out index))
             {
                 m_log.WarnFormat("Achievement {0} not exists", achievementID);
                 return null;
@@ -99,7 +99,7 @@ namespace DraneTro.Achievements
         /// <summary>
         /// Iterate over all achievements and update their state
         /// </summary>
-        public void CheckAchevements()
+        public void CheckAchievements()
         {
             for (int i = 0; i < m_achievements.Length; i++)
             {
@@ -159,11 +159,11 @@ namespace DraneTro.Achievements
             }
         }
 
-        private bool TryGetPropertyIndex(string propertyID, out int index)
+        private bool TryGetAchievementIndex(string achievementID, out int index)
         {
             for (int i = 0; i < m_achievements.Length; i++)
             {
-                if (m_achievements[i].settings.id.Equals(propertyID, StringComparison.Ordinal))
+                if (m_achievements[i].settings.id.Equals(achievementID, StringComparison.Ordinal))
                 {
                     index = i;
                     return true;
