@@ -37,7 +37,7 @@ public class LoadSeasonsCABM : MonoBehaviour
     {
         CustomABM api = CustomABM.Instance;
 
-        api.SetСachePath("Seasons");
+        api.SetCachePath("Seasons");
         api.SetBundlesUrl(AndroidUrl);
         api.SetRetryInterval(5).OnError(ShowErrPopup).OnComplete(DownloadDone).OnUpdate(UpdateProgressInUI);
 

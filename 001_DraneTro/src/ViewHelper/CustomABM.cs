@@ -37,7 +37,7 @@ namespace DraneTro.ViewHelper
 
         public CustomABM SetRetryInterval(int seconds) { m_retryInterval = seconds; return this; }
 
-        public CustomABM SetСachePath(string path) { m_cachePath = path; return this; }
+        public CustomABM SetCachePath(string path) { m_cachePath = path; return this; }
 
         public CustomABM OnError(Action<string> handler) { m_onError = handler; return this; }
 
