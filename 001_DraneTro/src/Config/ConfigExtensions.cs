@@ -13,8 +13,7 @@ namespace DraneTro.Config
 		public static RawNode GetRawNode(this IConfig config , string key)
 		{
 			string json = config.Get(key);
-			RawNode node = RawNodeUtils.FromJSON(json);
-			return node;
+			return RawNodeUtils.FromJSON(json);
 		}
 
 		public static T GetScriptableObject<T>(this IConfig config , string key) where T : ScriptableObject

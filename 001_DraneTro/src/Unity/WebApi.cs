@@ -21,8 +21,7 @@ namespace DraneTro.Unity {
                         // status code is kept.
                         completer.CompleteException(new HttpWebException(request.responseCode, url));
                     } else {
-                        var data = request.downloadHandler.text;
-                        completer.Complete(data);
+                        completer.Complete(request.downloadHandler.text);
                     }
 
                     request.Dispose();

@@ -19,8 +19,7 @@ namespace DraneTro.Timeline.ConditionActivation
 
         public override Playable CreatePlayable(PlayableGraph graph, GameObject owner)
         {
-            var playable = ScriptPlayable<ConditionActivationBehaviour>.Create(graph, template);
-            return playable;
+            return ScriptPlayable<ConditionActivationBehaviour>.Create(graph, template);
         }
     }
 }
