@@ -143,8 +143,8 @@ namespace DraneTro.Storage
 
         private byte[] Decrypt(byte[] buffer, byte[] vector)
         {
-            using (var encryptor = m_rm.CreateDecryptor(m_key, vector))
-                return Transform(buffer, encryptor);
+            using (var decryptor = m_rm.CreateDecryptor(m_key, vector))
+                return Transform(buffer, decryptor);
         }
 
         private byte[] Transform(byte[] buffer, ICryptoTransform transform)

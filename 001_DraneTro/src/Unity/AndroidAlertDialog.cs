@@ -25,9 +25,9 @@ namespace DraneTro.Unity {
         public static Future<NativeAlertDialogButton> Show(string title, string message, string positive, string negative, string neutral) {
             var completer = new Completer<NativeAlertDialogButton>();
 
-            var UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 
-            AndroidJavaObject activity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             // Android dialogs must be built on the UI thread, so the builder runs there and Show
             // returns before the dialog appears.
             activity.Call("runOnUiThread", new AndroidJavaRunnable(() => {

@@ -31,20 +31,20 @@ namespace DraneTro.resources
         {
             // A failed load is cached as null, so a missing path is never retried and each call
             // logs again.
-            if (!m_cache.TryGetValue(path, out Object obj))
+            if (!m_cache.TryGetValue(path, out Object asset))
             {
-                obj = Resources.Load<T>(path);
-                m_cache.Add(path, obj);
+                asset = Resources.Load<T>(path);
+                m_cache.Add(path, asset);
             }
 
             // One entry per path: a path first loaded as another type yields null here.
-            if (!(obj is T))
+            if (!(asset is T))
             {
                 Debug.LogErrorFormat("Resources: Loaded of of type {0} at path, but expected type is {1}", 
-                    obj == null ? "[null]" : obj.GetType().Name, typeof(T).Name);
+                    asset == null ? "[null]" : asset.GetType().Name, typeof(T).Name);
                 return null;
             }
-            return obj as T;
+            return asset as T;
         }
     }
 }
