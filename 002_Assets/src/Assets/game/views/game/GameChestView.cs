@@ -28,7 +28,7 @@ namespace Assets.game.views.game
             base.Awake();
 
             // Builds the action from the current model on each click.
-            m_unlockButton.Click(() => new System.Action(model.OnUnlockClick));
+            m_unlockButton.Click(() => model.OnUnlockClick);
         }
 
         protected override void Render()

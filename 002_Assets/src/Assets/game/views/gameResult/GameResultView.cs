@@ -78,9 +78,9 @@ namespace Assets.game.views.gameResult
             protected override void Awake()
             {
                   base.Awake();
-                  m_takeButtons.Click(() => new Action(model.OnTake));
-                  m_doubleTakeButtons.Click(() => new Action(model.OnDoubleTake));
-                  m_replayButtons.Click(() => new Action(model.OnReplay));
+                  m_takeButtons.Click(() => model.OnTake);
+                  m_doubleTakeButtons.Click(() => model.OnDoubleTake);
+                  m_replayButtons.Click(() => model.OnReplay);
             }
 
             /// <summary>

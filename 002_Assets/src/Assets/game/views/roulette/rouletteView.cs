@@ -23,8 +23,8 @@ namespace Assets.game.views.roulette
             base.Awake();
 
             // Wrapping in a new Action binds to the model present at click time.
-            m_playTicketButton.Click(() => new Action(model.OnTicketPlay));
-            m_playGoldButton.Click(() => new Action(model.OnGoldPlay));
+            m_playTicketButton.Click(() => model.OnTicketPlay);
+            m_playGoldButton.Click(() => model.OnGoldPlay);
         }
 
         protected override void Render()

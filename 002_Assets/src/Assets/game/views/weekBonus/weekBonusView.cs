@@ -50,7 +50,7 @@ namespace Assets.game.views.weekBonus
 
             // The mapper is created once and reused for later models, keeping its pooled views.
             if (m_itemViews == null)
-                m_itemViews = new PooledKeyedViewMapper(new Func<IHasKey, IView<IHasKey>>(GetPrefab), m_itemViewParent, false);
+                m_itemViews = new PooledKeyedViewMapper(GetPrefab, m_itemViewParent, false);
         }
 
         protected override void Render()

@@ -27,7 +27,7 @@ namespace Assets.game.views.store.items
         {
             base.Awake();
             // Every button in the array opens the bonus.
-            m_openButtons.Click(() => new Action(model.Open));
+            m_openButtons.Click(() => model.Open);
         }
 
         protected override void Render()

@@ -24,7 +24,7 @@ namespace Assets.game.views.store.items
         {
             base.Awake();
             // Each click calls Buy on the model bound at that moment.
-            m_buyButton.Click(() => new Action(model.Buy));
+            m_buyButton.Click(() => model.Buy);
         }
 
         protected override void Render()

@@ -23,7 +23,7 @@ namespace Assets.game.views.store.items
         protected override void Awake()
         {
             base.Awake();
-            m_buyButton.Click(() => new Action(model.Buy));
+            m_buyButton.Click(() => model.Buy);
         }
 
         protected override void Render()
