@@ -89,9 +89,9 @@ namespace Assets.game.views.alertBox {
 
 			// Writing only on a difference avoids raising onValueChanged and moving the caret when
 			// nothing has changed.
-			var str = model.input.value;
-			if(m_inputField.text != str)
-				m_inputField.text = str;
+			var input = model.input.value;
+			if(m_inputField.text != input)
+				m_inputField.text = input;
 		}
 	}
 }

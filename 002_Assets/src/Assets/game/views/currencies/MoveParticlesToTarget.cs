@@ -86,9 +86,9 @@ namespace Assets.game.views.currencies
                 // A non-positive dot product means the particle is now on the other side of the
                 // target from this object, so it counts as arrived and is killed with the
                 // destroyed event.
-                var angle = Vector3.Dot(prevDirection, newDirection);
+                var dot = Vector3.Dot(prevDirection, newDirection);
 
-                if (angle <= 0)
+                if (dot <= 0)
                 {
                     particle.remainingLifetime = 0.0f;
                     m_onParticleDestroyed.Invoke();

@@ -83,10 +83,10 @@ namespace Assets.game.views.preloader
         /// Switching between auth and loading always hides the ads lock; call SetAds after this to
         /// show it.
         /// </summary>
-        private void SetAuth(bool flag)
+        private void SetAuth(bool showAuth)
         {
-            m_authRoot.SetActive(flag);
-            m_loadingRoot.SetActive(!flag);
+            m_authRoot.SetActive(showAuth);
+            m_loadingRoot.SetActive(!showAuth);
             
             m_adsLock.SetActive(false);
         }

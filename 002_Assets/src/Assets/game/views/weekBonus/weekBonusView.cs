@@ -81,10 +81,10 @@ namespace Assets.game.views.weekBonus
                     if (count > 0)
                         y += height;
 
-                    var c = 0;
+                    var rowWidth = 0;
                     // Sums the widths of the cells that fit on the new row and centres them, e.g.
                     // width 600 with three 150-wide cells gives sum 450 and x = 75.
-                    var sum = items.Skip(count).TakeWhile(o => (c += GetSize(o)) <= maxWidth).Sum(o => GetSize(o));
+                    var sum = items.Skip(count).TakeWhile(o => (rowWidth += GetSize(o)) <= maxWidth).Sum(o => GetSize(o));
                     x = (maxWidth - sum) / 2;
                 }
 

@@ -58,11 +58,11 @@ namespace Assets.game.views.levelsMap.chapters
             sizeDelta.y              = m_levelsGridView.CalcSize(model.levels).y;
             rectTransform.sizeDelta  = sizeDelta;
 
-            var icon_number = model.header.num.value;
+            var numText = model.header.num.value;
             // Only the last character of the chapter number is used, so "12" gives 2 and "10"
             // gives 0.
-            icon_number = icon_number.Substring(icon_number.Length - 1);
-            int iconNumber = Convert.ToInt32(icon_number);
+            numText = numText.Substring(numText.Length - 1);
+            int iconNumber = Convert.ToInt32(numText);
             // A parsed digit d picks sprite d - 1, wrapping at the number of sprites, so chapter
             // "3" shows the third tip sprite and "10" the last one.
             icon_tip.sprite = iconForTips[(iconNumber + iconForTips.Length - 1) % iconForTips.Length];

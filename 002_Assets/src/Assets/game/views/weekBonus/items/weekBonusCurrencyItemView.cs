@@ -18,12 +18,12 @@ namespace Assets.game.views.weekBonus.items
             base.Render();
 
             m_amount.text = model.amount.value;
-            var value = model.type.value;
+            var type = model.type.value;
             foreach (var root in m_roots)
             {
                 // The match is an exact string compare, so a type with no matching root leaves
                 // every root hidden.
-                root.gameObject.SetActive(root.type == value);
+                root.gameObject.SetActive(root.type == type);
             }
         }
 
