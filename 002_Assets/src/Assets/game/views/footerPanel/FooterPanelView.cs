@@ -60,14 +60,14 @@ namespace Assets.game.views.footerPanel
         protected override void Start()
         {
             base.Start();
-            StartCoroutine(YieldWidthButtin());
+            StartCoroutine(YieldWidthButton());
         }
 
         /// <summary>
         /// Waits for end of frame so layout has sized the play button before the highlight copies
         /// its size.
         /// </summary>
-        IEnumerator YieldWidthButtin()
+        IEnumerator YieldWidthButton()
         {
             yield return new WaitForEndOfFrame();
             var rect = m_playButton.GetComponent<RectTransform>();

@@ -19,7 +19,7 @@ namespace Assets.game.views.levelsMap
         /// <summary>
         /// Tween of the scroll animation.
         /// </summary>
-        private TweenBase m_scrollToButtonTween;
+        private TweenBase m_scrollToBottomTween;
 
         /// <summary>
         /// Position of the last unlocked level.
@@ -59,8 +59,8 @@ namespace Assets.game.views.levelsMap
         {
             // A running scroll is cancelled so two tweens never write the content position at
             // once.
-            if (m_scrollToButtonTween != null)
-                m_scrollToButtonTween.Cancel();
+            if (m_scrollToBottomTween != null)
+                m_scrollToBottomTween.Cancel();
 
             var scrollHeight = scroll.content.rect.height;
             var scrollRect = (RectTransform)scroll.transform;
@@ -71,7 +71,7 @@ namespace Assets.game.views.levelsMap
             // target, clamped at 0, so a short glide is always shown.
             var from = fromCurrent ? scroll.content.anchoredPosition.y : Mathf.Clamp(realContentPosition - 250, 0, scrollHeight);
 
-            m_scrollToButtonTween = Tween.fromTo(from,
+            m_scrollToBottomTween = Tween.fromTo(from,
                                                  realContentPosition,
                                                  m_scrollToBottomDuration,
                                                  Easings.QuadEaseOut,
@@ -79,7 +79,7 @@ namespace Assets.game.views.levelsMap
 
             // The tween is tied to this game object, and the returned future completes when the
             // animation ends.
-            return gameObject.StartTweenAsFuture(m_scrollToButtonTween);
+            return gameObject.StartTweenAsFuture(m_scrollToBottomTween);
         }
 
         /// <summary>
@@ -89,21 +89,21 @@ namespace Assets.game.views.levelsMap
         /// <returns>Future that occurs when the animation ends.</returns>
         internal DraneTro.Async.Future ScrollToEnd(bool fromCurrent)
         {
-            if (m_scrollToButtonTween != null)
-                m_scrollToButtonTween.Cancel();
+            if (m_scrollToBottomTween != null)
+                m_scrollToBottomTween.Cancel();
 
             // Normalized positions run from 1 at the top to 0 at the bottom, so 0.2 starts near
             // the end and 0 is the bottom.
             var from   = fromCurrent ? scroll.verticalNormalizedPosition : 0.2f;
             const int to     = 0;
 
-            m_scrollToButtonTween = Tween.fromTo(from,
+            m_scrollToBottomTween = Tween.fromTo(from,
                                                  to,
                                                  m_scrollToBottomDuration,
                                                  Easings.QuadEaseOut,
                                                  v => scroll.verticalNormalizedPosition = v);
 
-            return gameObject.StartTweenAsFuture(m_scrollToButtonTween);
+            return gameObject.StartTweenAsFuture(m_scrollToBottomTween);
         }
 
         /// <summary>
@@ -114,8 +114,8 @@ namespace Assets.game.views.levelsMap
             base.WillModelReset();
             // Cancelling here stops a pending scroll from writing into content built for the next
             // model.
-            if (m_scrollToButtonTween != null)
-                m_scrollToButtonTween.Cancel();
+            if (m_scrollToBottomTween != null)
+                m_scrollToBottomTween.Cancel();
         }
     }
 }
