@@ -141,11 +141,11 @@ namespace Assets.game.views.roulette
 
         private void OnRoll()
         {
-            var position = m_itemHeight / 2;
+            var halfItemHeight = m_itemHeight / 2;
             // Shifts the stop point back by half an item and forward by a random fraction of one,
             // so the roll overshoots a random amount inside an item before rolling back; with
             // height 100 and range 0.2 to 0.8 the offset falls between -30 and 30.
-            var stopOffset = -position + m_itemHeight * UnityEngine.Random.Range(m_rollStopOffsetMin, m_rollStopOffsetMax);
+            var stopOffset = -halfItemHeight + m_itemHeight * UnityEngine.Random.Range(m_rollStopOffsetMin, m_rollStopOffsetMax);
 
             var distanceWithOffset = m_rollScrolledItemCount * m_itemHeight;
 
@@ -265,18 +265,18 @@ namespace Assets.game.views.roulette
 
                 // The won item is inserted when the counter reaches the scrolled count; every
                 // other slot gets a random item.
-                var model = ++m_itemsCount == m_rollScrolledItemCount
-                    ? this.model.GetLastWinnedItem()
-                    : this.model.GetRandomItem();
+                var itemModel = ++m_itemsCount == m_rollScrolledItemCount
+                    ? model.GetLastWinnedItem()
+                    : model.GetRandomItem();
 
                 var view = m_itemViews.Last();
 
                 // The outgoing model is given back to the roller model before the view takes its
                 // new one.
-                this.model.ReuseModel(view.model);
+                model.ReuseModel(view.model);
                 
                 view.model = null;
-                view.model = model;
+                view.model = itemModel;
                 view.GetComponent<RectTransform>().SetAsLastSibling();
 
                 addedItem = true;
