@@ -114,9 +114,7 @@ namespace Assets.game.views.currencies
         /// </summary>
         private static bool TryChangeProperty(ref bool? value, bool next)
         {
-            bool? currentValue = value;
-
-            if (currentValue != null && currentValue.Value == next) return false;
+            if (value != null && value.Value == next) return false;
 
             value = next;
 

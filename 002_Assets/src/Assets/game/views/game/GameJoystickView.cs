@@ -112,14 +112,14 @@ namespace Assets.game.views.game
             {
                 // Maps a point in the stick area to roughly -1..1 on each axis: with width 136, x
                 // = 68 becomes 1.
-                Vector2 position = UnityEngine.Vector2.Scale(localPos, m_inverseStickAreaSize) * 2.0f;
+                Vector2 position = Vector2.Scale(localPos, m_inverseStickAreaSize) * 2.0f;
                 // Clamps the length to 1 and keeps the direction; diagonals are not stretched past
                 // the unit circle.
                 position = position.normalized * Mathf.Clamp(position.magnitude, 0.0f, 1.0f);
 
-                m_stickRect.anchoredPosition = UnityEngine.Vector2.Scale(position, m_stickAreaSize) * 0.5f;
+                m_stickRect.anchoredPosition = Vector2.Scale(position, m_stickAreaSize) * 0.5f;
 
-                model.onMove?.Invoke(new Vector3(position.x, position.y));
+                model.onMove?.Invoke(position);
             }
         }
     }
