@@ -79,7 +79,7 @@ namespace Assets.game.scenes.settings
         /// Any group change refreshes both flags. This keeps the cache simple, and the cost is one
         /// extra mute lookup.
         /// </summary>
-        private void Audio_groupMutedChanged(string arg1, bool arg2)
+        private void Audio_groupMutedChanged(string group, bool muted)
         {
             Atom.ForceUpdate(() => isEffectsMuted);
             Atom.ForceUpdate(() => isMusicMuted);
@@ -129,7 +129,7 @@ namespace Assets.game.scenes.settings
         {
             var title = Localization.Localize("RESETACCOUNT_TITLE");
             var desc = Localization.Localize("RESETACCOUNT_DESC");
-            var @ok = Localization.Localize("RESETACCOUNT_OK");
+            var ok = Localization.Localize("RESETACCOUNT_OK");
             var no = Localization.Localize("RESETACCOUNT_NO");
 
             // Only the positive button wipes data. Dismissing the alert or choosing the other
