@@ -173,7 +173,7 @@ namespace Assets.game.scenes.commands
             var message = Localization.Localization.Localize("QUEST_SKIP_POPUP_NO_GOLD_DESC");
             var ok = Localization.Localization.Localize("QUEST_SKIP_POPUP_NO_GOLD_OK");
             // Null leaves out the negative button, so only OK is shown.
-            return (Future)m_router.Alert(title, message, true, ok, null);
+            return m_router.Alert(title, message, true, ok, null);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Assets.game.scenes.commands
         private readonly IAppRouter m_router;
         private readonly AppSettings m_appSettings = Locator.Resolve<AppSettings>();
         private readonly RateUs m_rateUs = Locator.Resolve<RateUs>();
-        private readonly IAnalytics m_analuytics = Locator.Resolve<IAnalytics>();
+        private readonly IAnalytics m_analytics = Locator.Resolve<IAnalytics>();
 
         public ShowRateUsCommand(IAppRouter router)
         {
@@ -24,12 +24,12 @@ namespace Assets.game.scenes.commands
         /// </summary>
         public Future Execute()
         {
-            return (Future)Future.Run(()=> {
+            return Future.Run(()=> {
                 return m_router.OpenRateUs().Then(rating => {
                     // A null rating means the dialog was dismissed.
                     if (rating.HasValue)
                     {
-                        m_analuytics.RateUsSetRate(rating.Value);
+                        m_analytics.RateUsSetRate(rating.Value);
                         // Only a five-star rating marks the prompt as done and opens the store
                         // page. Lower ratings are only logged.
                         if (rating.Value == 5)
@@ -40,7 +40,7 @@ namespace Assets.game.scenes.commands
                     }
                     else
                     {
-                        m_analuytics.RateUsCancelled();
+                        m_analytics.RateUsCancelled();
                         m_rateUs.OnRateUsCancel();
                     }
                 });
