@@ -41,8 +41,8 @@ namespace Assets.game.scenes.game
 		private readonly IAtom<string> m_chestTitle;
 		private readonly IAwardBuilder m_awardBuilder = Locator.Resolve<IAwardBuilder>();
 
-		private readonly AppSettings _appSettings  = Locator.Resolve<AppSettings>() as AppSettings;
-		private readonly GameSettings _gameSettings = Locator.Resolve<GameSettings>() as GameSettings;
+		private readonly AppSettings _appSettings  = Locator.Resolve<AppSettings>();
+		private readonly GameSettings _gameSettings = Locator.Resolve<GameSettings>();
 
 		private readonly SingleGameBundle m_bundle;
 
@@ -151,7 +151,7 @@ namespace Assets.game.scenes.game
 			// time 15 gives 45/60 = 0.75, and any time past 60 gives 0.
 			m_gameView.SetTime(()=>
 			{
-				var twoStarsTime = (float)m_bundle.levelDef.timeForTwoStars;
+				var twoStarsTime = m_bundle.levelDef.timeForTwoStars;
 				var passed = Math.Max(0, twoStarsTime - m_game.time);
 				return passed / twoStarsTime;
 			});
@@ -476,13 +476,12 @@ namespace Assets.game.scenes.game
 			};
 			var joystick = CreateJoystick();
 
-			var gameModel = new GameViewModel(chestModel,
+			return new GameViewModel(chestModel,
 											  gold,
 										      joystick,
 		                                      () => m_game.Character.Jump(),
 		                                      () => PauseGame(true),
 		                                      () => PauseGame(true));
-			return gameModel;
 		}
 
 		protected override void OnControlModeUpdated()
