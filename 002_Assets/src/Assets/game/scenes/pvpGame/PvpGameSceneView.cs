@@ -40,7 +40,7 @@ namespace Assets.game.scenes.pvpGame
         private GameControlMode gameControlMode
         {
             // With no saved preference, control mode 1 is used.
-            get { return (GameControlMode) PlayerPrefs.GetInt("game_control_type", 1); }
+            get { return (GameControlMode) PlayerPrefs.GetInt("game_control_type", (int) GameControlMode.Finger); }
             set
             {
                 PlayerPrefs.SetInt("game_control_type", (int) value);
