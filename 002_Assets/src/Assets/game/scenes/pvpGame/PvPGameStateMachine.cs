@@ -286,8 +286,7 @@ namespace Assets.game.scenes.pvpGame
 			// between the start and finish points.
 			var positionX = player == null ? 0 : player.transform.position.x;
 		
-			var progress = Mathf.InverseLerp(start.x, end.x, positionX);
-			return progress;
+			return Mathf.InverseLerp(start.x, end.x, positionX);
 		}
 
 		/// <summary>
@@ -347,10 +346,10 @@ namespace Assets.game.scenes.pvpGame
 
 			var endPoint = _pvpRoomData.EndPoint;
 			
-			var view = _pvpRoomData.Player.PhotonView.ViewID;
+			var viewId = _pvpRoomData.Player.PhotonView.ViewID;
 
 			// Place is 1-based; a player missing from the finished list gets IndexOf -1, so 0.
-			var localPlayerWinnerIndex = PvPSyncObject.Instance.FinishedPlayers.IndexOf(view)+1;
+			var localPlayerWinnerIndex = PvPSyncObject.Instance.FinishedPlayers.IndexOf(viewId)+1;
 			
 			D.LogFormat("Local player Winner Index : {0}", localPlayerWinnerIndex);
 			

@@ -18,9 +18,7 @@ namespace Assets.game.scenes.pvpGame
 			
 			var point = FindObjectOfType<StartPoint>();
 			var pvpBlock = Resources.Load<PvpBlock>("PvpBlock");
-			found = Instantiate(pvpBlock, point.transform.position, Quaternion.identity);
-			
-			return found;
+			return Instantiate(pvpBlock, point.transform.position, Quaternion.identity);
 		}
 
 		/// <summary>
