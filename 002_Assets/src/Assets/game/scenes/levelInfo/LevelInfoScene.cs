@@ -33,13 +33,13 @@ namespace Assets.game.scenes.levelInfo
         /// A star is active when the player's saved stars for the level are at least its number.
         /// Without saved data (null), no star is active.
         /// </summary>
-        ILevelInfoStar CreateStar(int num, LevelData data)
+        ILevelInfoStar CreateStar(int starNum, LevelData data)
         {
         	return new LevelInfoStar
         	(
-        		star: Atom.Func(() => num),
-        		unlocked : Atom.Func(() => data != null && data.stars >=num),
-        		reward :Atom.Func(() => Localization.Localize("GAMERESULT_REWARD_RIGHT", "gold", m_bundle.levelDef.GetAwardForStars(num)))
+        		star: Atom.Func(() => starNum),
+        		unlocked : Atom.Func(() => data != null && data.stars >=starNum),
+        		reward :Atom.Func(() => Localization.Localize("GAMERESULT_REWARD_RIGHT", "gold", m_bundle.levelDef.GetAwardForStars(starNum)))
         	);
         }
 
@@ -61,7 +61,7 @@ namespace Assets.game.scenes.levelInfo
                     Enumerable
                             .Range(1, 3)
                             .Reverse()
-                            .Select(num => CreateStar(num,data))
+                            .Select(starNum => CreateStar(starNum,data))
                             .ToArray(),
                     Atom.Func(() => Localization.Localize("GAMERESULT_REWARD", "gold", m_bundle.levelDef.reward)),
                     Atom.Func(() => m_ads.IsGameDoubleRewardedReady),

@@ -96,8 +96,7 @@ namespace Assets.game.scenes.missionMap
                             .Union(new IHasKey[] { new LMComingSoonChapter((Key)"comingsoon") })
                             .ToArray();
 
-                        items = InsertPvpPromo(items);
-                        return items;
+                        return InsertPvpPromo(items);
                     },
                     Atom.Func(() => 
                     {
@@ -151,22 +150,22 @@ namespace Assets.game.scenes.missionMap
             return items;
         }
 
-        private IHasKey CreateChapter(int num, ChapterDef chapterDef)
+        private IHasKey CreateChapter(int chapterNum, ChapterDef chapterDef)
         {
             return m_account.HasChapter(chapterDef.key) || _appSettings.missionMapUnlockMode.IsVisible()
-                ? CreateRevealedChapterViewModel(num, chapterDef)
-                : CreateLockedChapterViewModel(num, chapterDef);
+                ? CreateRevealedChapterViewModel(chapterNum, chapterDef)
+                : CreateLockedChapterViewModel(chapterNum, chapterDef);
         }
 
-        private IHasKey CreateRevealedChapterViewModel(int num, ChapterDef chapterDef)
+        private IHasKey CreateRevealedChapterViewModel(int chapterNum, ChapterDef chapterDef)
         {
             // Global level numbering: the level counts of all earlier chapters are added up.
             // Example: earlier chapters of 10 and 12 levels make this chapter start at level 23.
-            int levelsStartIndex = m_levelsRepo.GetChapters().Take(num - 1).Sum(def => def.levels.Length);
+            int levelsStartIndex = m_levelsRepo.GetChapters().Take(chapterNum - 1).Sum(def => def.levels.Length);
 
             return new LMRevealedChapter(
                 key: (Key)(chapterDef.key + " revealed"),
-                header: CreateChapterHeader(num, chapterDef),
+                header: CreateChapterHeader(chapterNum, chapterDef),
                 levels: new CollectionViewModel(
                     () => chapterDef.levels.Select(
                         (levelDef, index) => CreateLevel(levelsStartIndex + index + 1, levelDef)).ToArray(),
@@ -175,7 +174,7 @@ namespace Assets.game.scenes.missionMap
             );
         }
 
-        private IHasKey CreateLevel(int num, LevelDef levelDef)
+        private IHasKey CreateLevel(int levelNum, LevelDef levelDef)
         {
             var unlocked = Atom.Func(() => m_account.HasLevel(levelDef));
 
@@ -187,7 +186,7 @@ namespace Assets.game.scenes.missionMap
 
             return new LMLevel(
                 key: (Key)levelDef.key,
-                num: Atom.Func(() => num.ToString()),
+                num: Atom.Func(() => levelNum.ToString()),
                 time: Atom.Func(() => unlocked.value && data.value != null
                     ? StringifySeconds(data.value.seconds)
                     : string.Empty),
@@ -200,7 +199,7 @@ namespace Assets.game.scenes.missionMap
                     if (unlocked.value)
                     {
                         m_analytics.FirstInteraction("levelmap_info");
-                        LoadLevelInfo(num, levelDef);
+                        LoadLevelInfo(levelNum, levelDef);
                     }
                     else
                     {
@@ -214,7 +213,7 @@ namespace Assets.game.scenes.missionMap
             router.OpenPlayground(new SingleGameBundle(levelDef, levelNum));
         }
 
-        private IHasKey CreateLockedChapterViewModel(int num, ChapterDef chapterDef)
+        private IHasKey CreateLockedChapterViewModel(int chapterNum, ChapterDef chapterDef)
         {
             var prevChapter = m_levelsRepo.GetPrevChapter(chapterDef);
             // Every level of all earlier chapters has to be completed, not just the levels of the
@@ -251,7 +250,7 @@ namespace Assets.game.scenes.missionMap
 
             return new LMLockedChapter(
                 key: (Key)(chapterDef.key + " locked"),
-                header: CreateChapterHeader(num, chapterDef),
+                header: CreateChapterHeader(chapterNum, chapterDef),
                 completeLevels: new LMChapterLock(isLevelsCompleted, Atom.Func(() => string.Empty)),
                 collectStars: new LMChapterLock(isStarsCollected, Atom.Func(() =>
                     Localization.Localize("LEVELSMAP_CHAPTER_LOCK_STARS", "current", starsCollected.value,
@@ -320,9 +319,9 @@ namespace Assets.game.scenes.missionMap
                 if (button != AlertButton.Positive)
                     throw new OperationCanceledException();
                 
-                var buyLevel = new BuyItemCommand(chapterDef.key, chapterDef.price, Array.Empty<AwardDef>());
+                var buyCommand = new BuyItemCommand(chapterDef.key, chapterDef.price, Array.Empty<AwardDef>());
                 
-                return Future.Value().Then(() =>context.ExecuteCommand(buyLevel)
+                return Future.Value().Then(() =>context.ExecuteCommand(buyCommand)
                 ).Then(result =>
                 {
                     // The account only changes on a Full result. Other results still reach the
@@ -345,10 +344,10 @@ namespace Assets.game.scenes.missionMap
             ).Catch<OperationCanceledException>(ex => { });
         }
 
-        private ILMChapterHeader CreateChapterHeader(int num, ChapterDef chapterDef)
+        private ILMChapterHeader CreateChapterHeader(int chapterNum, ChapterDef chapterDef)
         {
             return new LMChapterHeader(
-                num: Atom.Func(() => Localization.Localize("LEVELSMAP_CHAPTER_NUM", "num", num)),
+                num: Atom.Func(() => Localization.Localize("LEVELSMAP_CHAPTER_NUM", "num", chapterNum)),
                 name: Atom.Func(() => Localization.Localize(chapterDef.name))
             );
         }
