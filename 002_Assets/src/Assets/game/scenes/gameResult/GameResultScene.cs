@@ -127,7 +127,7 @@ namespace Assets.game.scenes.gameResult  {
 			return Future.Run(() => {
 				var shouldShowStarterPack = m_bundle.oldStars == 0 
 					&& _starterpack.isCurrentActive 
-					&& !_isMissingCurrentStarterpackAwards() 
+					&& !HasCurrentStarterpackAwards() 
 					&& _gameSettings.StarterpackPromo.FitsCondition(m_bundle.levelNum);
 
 				if (shouldShowStarterPack) {
@@ -221,7 +221,7 @@ namespace Assets.game.scenes.gameResult  {
 		/// True when no pack is active, or when the player already has every character, or every
 		/// knife, from the current pack; either full set is enough.
 		/// </summary>
-		bool _isMissingCurrentStarterpackAwards() {
+		bool HasCurrentStarterpackAwards() {
 			bool hasCharacter(string key) {
 				return m_account.HasCharacter(key);
 			}
