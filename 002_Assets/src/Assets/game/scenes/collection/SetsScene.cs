@@ -37,7 +37,7 @@ namespace Assets.game.scenes.collection
 		{
 			this.onChoice = onChoice;
 
-			ISetsViewModel model = new SetsViewModel(CreatSetsListModel());
+			ISetsViewModel model = new SetsViewModel(CreateSetsListModel());
 
 			SetHeader(new AppSceneBase.HeaderState() {
 				back = false,
@@ -48,7 +48,7 @@ namespace Assets.game.scenes.collection
 			CreateView(Defines.UI.Sets, model, parent);
 		}
 
-		ICollectionViewModel CreatSetsListModel()
+		ICollectionViewModel CreateSetsListModel()
 		{
 			return Cached(
 				"SetsListModel", 
@@ -93,7 +93,7 @@ namespace Assets.game.scenes.collection
 				IAtom<int> revealedCount = Atom.Func<int>(() => def.items.Count(HasItemOfType));
 				IAtom<int> totalCount = Atom.Func<int>(() => def.items.Length);
 
-				SetsPanelViewModel set = new SetsPanelViewModel(new Key("KNIVES SET " + def.key)) {
+				return new SetsPanelViewModel(new Key("KNIVES SET " + def.key)) {
 					title = Atom.Func<string>(() => Localization.Localize(def.name)),
 					revealed = Atom.Func<bool>(() => m_SetsInteractor.IsGrabbed(def.key).value),
 					revealedTitle = Atom.Func<string>(() => {
@@ -118,12 +118,10 @@ namespace Assets.game.scenes.collection
 						})
 						.Select(o => CreateItemViewModel(o.Key, o.Value))
 						.Union(new [] {
-						(m_SetsInteractor.IsGrabbed(def.key).value ? CreateSetUnlockedAwardItemModel(def) : CreateSetLockedAwardItemModel(def))as IHasKey
+						m_SetsInteractor.IsGrabbed(def.key).value ? CreateSetUnlockedAwardItemModel(def) : CreateSetLockedAwardItemModel(def)
 					}).ToArray()
 					)
 				};
-
-				return set;
 			});
 		}
 

@@ -40,14 +40,14 @@ namespace Assets.game.scenes.mainScrollView {
 			m_startSceneIndex = (int)screenType;
 
 			// Create MainScrollView.
-			CreateView(Defines.UI.MainScrollView, CreateMainScollModel());
+			CreateView(Defines.UI.MainScrollView, CreateMainScrollModel());
 
 			// Create child scenes.
 			m_scenes = new ISceneWithView[5];
 			m_scenes[0] = new store.StoreScene();
-			m_scenes[1] = new collection.SetsScene(SetMenuControllActualProfile);
+			m_scenes[1] = new collection.SetsScene(SetMenuControlActualProfile);
 			m_scenes[2] = new main.MainMenuScene();
-			m_scenes[3] = new collection.CollectionScene(SetMenuControllActualProfile);
+			m_scenes[3] = new collection.CollectionScene(SetMenuControlActualProfile);
 			m_scenes[4] = new roulette.RouletteScene();
 			
 			m_sceneNames = new string[5];
@@ -105,7 +105,7 @@ namespace Assets.game.scenes.mainScrollView {
 
 			m_menuController = UnityEngine.Object.FindObjectOfType<MenuControl>();
 			// m_menuController is null until loading ends; the profile setter skips until then.
-			SetMenuControllActualProfile();
+			SetMenuControlActualProfile();
 
 			completer.Complete();
 		}
@@ -183,7 +183,7 @@ namespace Assets.game.scenes.mainScrollView {
 			foreach (var scene in m_scenes) {
 				scene.ApplySceneEvent(SceneEvent.Resume);
 			}
-			SetMenuControllActualProfile();
+			SetMenuControlActualProfile();
 		}
 
 		protected override void OnPause() {
@@ -202,13 +202,13 @@ namespace Assets.game.scenes.mainScrollView {
 			base.OnDrop();
 		}
 
-		void SetMenuControllActualProfile() {
+		void SetMenuControlActualProfile() {
 			if (m_menuController == null) return;
             var profile = new CharacterProfile(m_account.activeCharacter.value, m_account.activeKnife.value, m_account.activeBox.value);
             m_menuController.SetCharacterProfile(profile);
 		}
 		
-		IMainScrollModel CreateMainScollModel() {
+		IMainScrollModel CreateMainScrollModel() {
 			return new MainScrollModel();
 		}
 	}
