@@ -26,7 +26,7 @@ namespace Assets.game.scenes.facebookPromo
         /// The promo state is derived reactively. Once the tutorial step is done, the promo shows
         /// nothing, whatever the Facebook state.
         /// </summary>
-        private FacebookPromoViewModel CreateFacebookPromo(BuildContext arg)
+        private FacebookPromoViewModel CreateFacebookPromo(BuildContext context)
         {
             return new FacebookPromoViewModel(GlobalKey.Of<FacebookPromoViewModel>(),
                 Atom.Func(() =>

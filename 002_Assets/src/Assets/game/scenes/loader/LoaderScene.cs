@@ -62,13 +62,13 @@ namespace Assets.game.scenes.loader
                 .Then(() => view.HideAndDrop());
         }
 
-        private void HandleProgress(float p, string message)
+        private void HandleProgress(float progress, string message)
         {
-            m_progress.value = p;
+            m_progress.value = progress;
             // A null or empty message shows the fixed "LOADING" text without localizing it.
-            var m = string.IsNullOrEmpty(message) ? "LOADING" : Localization.Localization.Localize(message);
-            Debug.LogFormat("LOCALIZED MESSAGE {0}", m);
-            m_message.value = m;
+            var text = string.IsNullOrEmpty(message) ? "LOADING" : Localization.Localization.Localize(message);
+            Debug.LogFormat("LOCALIZED MESSAGE {0}", text);
+            m_message.value = text;
         }
 
         private LoaderViewModel CreateLoaderViewModel()

@@ -187,8 +187,8 @@ namespace Assets.game.scenes.pvpChooseMode
 
             // This is a global physics setting that persists after the race. Dead race turns
             // player-vs-player collisions on, and other modes turn them off.
-            var pl = LayerMask.NameToLayer("Player");
-            Physics.IgnoreLayerCollision(pl, pl, !usePlayerCollisions);
+            var playerLayer = LayerMask.NameToLayer("Player");
+            Physics.IgnoreLayerCollision(playerLayer, playerLayer, !usePlayerCollisions);
 
 
             // Throws if the levels database has no entry for this game type.

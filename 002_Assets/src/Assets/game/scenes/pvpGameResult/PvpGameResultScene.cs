@@ -172,8 +172,8 @@ namespace Assets.game.scenes.pvpGameResult
         {
             // The sign is written by hand over the absolute value, e.g. -12 shows "-12", 7 shows
             // "+7" and 0 shows "0".
-            string @ratingText = m_bundle.rating > 0 ? "+{0}" : m_bundle.rating < 0 ? "-{0}" : "{0}";
-            return Atom.Value (String.Format (@ratingText, Math.Abs (m_bundle.rating)));
+            string ratingText = m_bundle.rating > 0 ? "+{0}" : m_bundle.rating < 0 ? "-{0}" : "{0}";
+            return Atom.Value (String.Format (ratingText, Math.Abs (m_bundle.rating)));
         }
 
         ICollectionViewModel CreateBackpack ()

@@ -91,7 +91,7 @@ namespace Assets.game.scenes.roulette
 		public IRouletteRollerItemModel GetRandomItem()
 		{
 			AwardDef reward;
-			int maxIterations = 0;
+			int iterations = 0;
 			while (true)
 			{
 				// Rarity keys on roulette items must match keys built from
@@ -108,7 +108,7 @@ namespace Assets.game.scenes.roulette
 
 				// The post-increment lets six draws happen (counts 0 to 5) before the last reward
 				// is taken even if it repeats the winner or a recent reward.
-				if (maxIterations++ >= 5 || CanBeNextReward(reward))
+				if (iterations++ >= 5 || CanBeNextReward(reward))
 					break;
 			}
 
