@@ -205,13 +205,13 @@ namespace Assets.game.scenes.game
                 case AwardType.Box:
                 {
                     var def = m_itemRepo.GetItem(award);
-                    // Icon, knife state and ability text are fixed placeholders; only key, rarity
+                    // Price, knife state and requirement text are fixed placeholders; only key, rarity
                     // and sprite come from the item definition.
-                    var icon = Atom.Func(() => string.Empty);
+                    var price = Atom.Func(() => string.Empty);
                     var knifeState = Atom.Func(() => KnifeState.None);
-                    var fxAbilityDesc = Atom.Func(() => string.Empty);
+                    var requirement = Atom.Func(() => string.Empty);
 
-                    return new CollectionKnifeViewModel(def.key, knifeState, icon, Atom.Func(() => ItemUtils.GetRarityKey(def.rarity)), Atom.Func(() => m_resources.LoadSprite(def.icon)), fxAbilityDesc, () => { });
+                    return new CollectionKnifeViewModel(def.key, knifeState, price, Atom.Func(() => ItemUtils.GetRarityKey(def.rarity)), Atom.Func(() => m_resources.LoadSprite(def.icon)), requirement, () => { });
                 }
                 default:
                     throw new System.ArgumentException("Unknown award type " + award.type);
