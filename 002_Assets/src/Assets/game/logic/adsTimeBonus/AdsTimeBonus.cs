@@ -42,8 +42,8 @@ namespace Assets.game.logic.adsTimeBonus
 			if (m_lastTime.value == new DateTime())
 				m_lastTime.value = DateTime.Now;
 
-			hasBonus = Atom.Func(apr);
-			timeLeft = Atom.Func(aps);
+			hasBonus = Atom.Func(IsBonusReady);
+			timeLeft = Atom.Func(CalcTimeLeft);
 		}
 
 		private AdsTimeBonusAwardDef GetAward()
@@ -84,17 +84,17 @@ namespace Assets.game.logic.adsTimeBonus
 			return AwardDef.NewGoldAward(amount);
 		}
 
-		private bool apr() => timeLeft.value == TimeSpan.Zero;
-		private TimeSpan aps()
+		private bool IsBonusReady() => timeLeft.value == TimeSpan.Zero;
+		private TimeSpan CalcTimeLeft()
 		{
 			// Reading the one second timer atom ties this value to it, so it is recomputed every
 			// second.
 			m_timer.Get();
-			var time = DateTime.Now - m_lastTime.value;
-			var timer = TimeSpan.FromMinutes(GetAward().intervalMinutes);
-			if (time >= timer)
+			var elapsed = DateTime.Now - m_lastTime.value;
+			var interval = TimeSpan.FromMinutes(GetAward().intervalMinutes);
+			if (elapsed >= interval)
 				return TimeSpan.Zero;
-			return timer - time;
+			return interval - elapsed;
 		}
 	}
 }
