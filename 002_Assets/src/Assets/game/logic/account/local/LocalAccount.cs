@@ -135,19 +135,19 @@ namespace Assets.game.logic.account.local
             // PROTECTION
             Action<AtomProtectedInt> protectionTest = delegate(AtomProtectedInt atom)
             {
-                var prevV = UnityEngine.Random.Range(1, 10);
-                var prevR = atom.RealValue;
+                var testAmount = UnityEngine.Random.Range(1, 10);
+                var valueBefore = atom.RealValue;
 
-                atom.AddAmount(prevV);
+                atom.AddAmount(testAmount);
 
-                var protectedRV = atom.RealValue;
-                atom.AddAmount(-prevV);
+                var valueAdded = atom.RealValue;
+                atom.AddAmount(-testAmount);
 
-                var newR = atom.RealValue;
+                var valueAfter = atom.RealValue;
 
-                if (prevR != newR || protectedRV != prevR + prevV)
+                if (valueBefore != valueAfter || valueAdded != valueBefore + testAmount)
                 {
-                    Debug.LogError(string.Format("{0} hacked:\n{1} {2}", atom.Name, prevR, newR));
+                    Debug.LogError(string.Format("{0} hacked:\n{1} {2}", atom.Name, valueBefore, valueAfter));
                 }
             };
             protectionTest(_rating);
@@ -187,23 +187,23 @@ namespace Assets.game.logic.account.local
             spinTicketsFee = Atom.Func(() => (ObscuredInt)this.m_settings.m_rouletteTicketFee[this.m_spinTicketsFeeIndexClamped.value]);
             Func<int, int[], int, int> calcSpinCount = (_amount, _prices, _priceIndex) =>
                                                                                          {
-                                                                                             int s = 0;
-                                                                                             int c = 99;
+                                                                                             int spins = 0;
+                                                                                             int spinsLeft = 99;
 					                                                                            // The loop stops after at most 99 spins, even when
 					                                                                            // the amount could pay for more. With prices {10,
 					                                                                            // 20, 50}, index 0 and 100 coins: 10 leaves 90, 20
 					                                                                            // leaves 70, 50 leaves 20. A fourth spin at 50 is
 					                                                                            // not affordable, so the result is 3.
-					                                                                            while (_amount >= _prices[_priceIndex] && c-- > 0)
+					                                                                            while (_amount >= _prices[_priceIndex] && spinsLeft-- > 0)
 					                                                                            {
                                                                                                 _amount -= _prices[_priceIndex];
                                                                                                 // Each spin moves the price up one step. Once the
                                                                                                 // index reaches the last price, every further spin
                                                                                                 // costs that last price.
                                                                                                 _priceIndex = Math.Min(_priceIndex + 1, _prices.Length - 1);
-                                                                                                s++;
+                                                                                                spins++;
 					                                                                            }
-                                                                                                return s;
+                                                                                                return spins;
                                                                                             };
 
             // Gold and ticket spins are counted separately, each from its own current fee index,
@@ -221,7 +221,7 @@ namespace Assets.game.logic.account.local
 
         public void AddPvPVisit(int count)
         {
-            pvpLevelsStarted.value =(ObscuredInt) count;
+            pvpLevelsStarted.value = count;
             m_storage.Save();
         }
 
