@@ -89,8 +89,8 @@ namespace Assets.game.logic.energy
             m_def = def;
             m_lastSaveTime = AtomStorage.DateTimeValue(m_storage, "energy.time", new DateTime());
             // The old float key is read only as the default for the newer integer key.
-            float tmp = m_storage.GetFloat("energy.val", 0);
-            m_lastSaveEnergy = AtomStorage.IntValue(m_storage, "energy.val2", (int) tmp);
+            float oldEnergy = m_storage.GetFloat("energy.val", 0);
+            m_lastSaveEnergy = AtomStorage.IntValue(m_storage, "energy.val2", (int) oldEnergy);
         }
 
         public void AddMaxEnergy()
@@ -99,8 +99,8 @@ namespace Assets.game.logic.energy
             // changes apply to the current amount and the partial step progress is lost.
             Save();
             // Never negative, so energy above the maximum is left as it is.
-            int tmp = Math.Max(0, m_def.maxEnergy - energy);
-            m_lastSaveEnergy.value += tmp;
+            int missingEnergy = Math.Max(0, m_def.maxEnergy - energy);
+            m_lastSaveEnergy.value += missingEnergy;
         }
         public void AddEnergy(int amount)
         {
