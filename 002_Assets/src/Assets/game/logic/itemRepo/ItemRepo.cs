@@ -34,8 +34,8 @@ namespace Assets.game.logic.itemRepo {
 			return FindItem(m_def.knives, knife, "Knife");
 		}
 
-		public ItemDef GetCharacter(string chracter) {
-			return FindItem(m_def.characters, chracter, "Character");
+		public ItemDef GetCharacter(string character) {
+			return FindItem(m_def.characters, character, "Character");
 		}
 
 		public ItemDef GetBox(string box) {

@@ -19,10 +19,10 @@ namespace Assets.game.logic.itemsSetsRepo
             return m_def.sets;
         }
 
-        public ItemSetDef GetItemSet(string knifeSet)
+        public ItemSetDef GetItemSet(string key)
         {
             // Returns null when no set has the key.
-            return Array.Find(m_def.sets, s => s.key == knifeSet);
+            return Array.Find(m_def.sets, s => s.key == key);
         }
     }
 }

@@ -33,11 +33,11 @@ namespace Assets.game.logic.levelsRepo {
 			for (var i = 0; i < m_def.chapters.Length; i++) {
 				var chapter = m_def.chapters[i];
 
-				var chapterIndex = Array.IndexOf(chapter.levels, levelDef);
+				var levelIndex = Array.IndexOf(chapter.levels, levelDef);
 
 				// This is the index of the level within the chapter, not the chapter's index. Any
 				// non-negative value means found.
-				if (chapterIndex > -1) return chapter;
+				if (levelIndex > -1) return chapter;
 			}
 
 			return null;

@@ -27,8 +27,8 @@ namespace Assets.game.logic.roulette {
 			return m_categories;
 		}
 
-		public RouletteItem[] GetItems(RouletteCategory winnedCategory) {
-			return winnedCategory.items;
+		public RouletteItem[] GetItems(RouletteCategory category) {
+			return category.items;
 		}
 
 		/// <summary>
@@ -42,7 +42,7 @@ namespace Assets.game.logic.roulette {
 					var item = m_categories[c].items[i];
 					var amount = item.amount as MultipliedRangeAmount;
 					if (amount != null) {
-						if (amount.multiplierName == "gold") {
+						if (amount.multiplierName == RouletteConsts.AMOUNT_GOLD_MULTIPLIED) {
 							amount.SetMultiplier(goldFee);
 						}
 					}
