@@ -29,7 +29,7 @@ namespace Assets.game.logic.roulette {
 
 			switch (def.amountType) {
 				case "range_gold_multiplied":
-					m_amount = new MultipliedRangeAmount(def.amountMin, def.amountMax, "gold");
+					m_amount = new MultipliedRangeAmount(def.amountMin, def.amountMax, RouletteConsts.AMOUNT_GOLD_MULTIPLIED);
 					break;
 				case "range":
 					// Float bounds from the def are truncated to int here, so fractional range
