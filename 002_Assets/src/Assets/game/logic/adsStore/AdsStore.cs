@@ -18,8 +18,8 @@ namespace Assets.game.logic.adsStore {
         Dictionary<string, IMutableAtom<ObscuredInt>> m_values = new Dictionary<string, IMutableAtom<ObscuredInt>>();
 
         public void Add(string key, int valueToAdd) {
-            var a = GetAtom(key);
-            a.value += valueToAdd;
+            var atom = GetAtom(key);
+            atom.value += valueToAdd;
         }
 
         public int Left(string key, int value) {

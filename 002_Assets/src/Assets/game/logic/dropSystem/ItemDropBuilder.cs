@@ -36,7 +36,7 @@ namespace Assets.game.logic.dropSystem
         public override bool HasDrop(IDropBuilderContext context)
         {
             DropBuilderContext goiContext = (DropBuilderContext) context;
-            return m_items.Any(it => IsDropable(goiContext, it.key, it.type));
+            return m_items.Any(it => IsDroppable(goiContext, it.key, it.type));
         }
 
         public override object Build(IDropBuilderContext context)
@@ -45,16 +45,16 @@ namespace Assets.game.logic.dropSystem
                 throw new NoDropException(name);
 
             DropBuilderContext goiContext = (DropBuilderContext) context;
-            var dropable = m_items.Where(it => IsDropable(goiContext, it.key, it.type)).ToList();
+            var droppable = m_items.Where(it => IsDroppable(goiContext, it.key, it.type)).ToList();
 
             // Sequence order always takes the first item not yet owned, so items are handed out in
             // list order.
-            int index = (m_order == Order.Random ? goiContext.NextRandom(0, dropable.Count) : 0);
-            Item item = dropable[index];
+            int index = (m_order == Order.Random ? goiContext.NextRandom(0, droppable.Count) : 0);
+            Item item = droppable[index];
             return AwardDef.NewItemAward(item.key, item.type);
         }
 
-        private bool IsDropable(DropBuilderContext context, string itemName, ItemType itemType)
+        private bool IsDroppable(DropBuilderContext context, string itemName, ItemType itemType)
         { return !context.HasItem(itemName, itemType); }
     }
 }

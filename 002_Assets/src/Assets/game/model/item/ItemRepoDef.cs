@@ -15,7 +15,6 @@ namespace Assets.game.model.item
 
         public ItemRepoDef(RawNode config)
         {
-            var knivesDict = config.dictionary;
             knives = ReadItemDefs(config.GetNode("knives"), ItemType.Knife);
             characters = ReadItemDefs(config.GetNode("characters"), ItemType.Character);
             boxes = ReadItemDefs(config.GetNode("boxes"), ItemType.Box);

@@ -52,7 +52,7 @@ namespace Assets.game.logic.ads.actions {
 		private readonly AdsEngine m_ads;
 		private readonly IComp m_comp;
 		private int m_offset;
-		private int m_clampedValue;
+		private int m_comparedValue;
 		private static readonly ILog m_log = LogManager.GetLogger("Ads");
 
 		public string name {
@@ -84,10 +84,10 @@ namespace Assets.game.logic.ads.actions {
 		public bool IsTrue(string caller) {
 			// Example: 7 sessions now, offset 5 taken at last use, value 2 with greater_or_equal
 			// gives 2 >= 2, which passes.
-			m_clampedValue = GetValue() - m_offset;
-			if (m_comp.IsTrue(m_clampedValue, m_def.value)) return true;
+			m_comparedValue = GetValue() - m_offset;
+			if (m_comp.IsTrue(m_comparedValue, m_def.value)) return true;
 
-			m_log.DebugFormat("{0} locked by {1}: {2}", caller, m_def.name, m_comp.Stringify(m_clampedValue, m_def.value));
+			m_log.DebugFormat("{0} locked by {1}: {2}", caller, m_def.name, m_comp.Stringify(m_comparedValue, m_def.value));
 			return false;
 		}
 

@@ -46,7 +46,7 @@ namespace Assets.game.logic.analytics.Dummy
         {
         }
 
-        protected override void Report(string evt, string p1, string p2, string p4, AnalyticArg arg1)
+        protected override void Report(string evt, string p1, string p2, string p3, AnalyticArg arg1)
         {
         }
     }
