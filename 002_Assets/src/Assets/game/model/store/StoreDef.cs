@@ -18,10 +18,10 @@ namespace Assets.game.model.store
             int n = 0;
             // Items follow the dictionary's enumeration order. n ends at dictionary.Count, so the
             // array is filled exactly.
-            foreach (KeyValuePair<String, System.Object> tuple in dictionary)
+            foreach (KeyValuePair<String, System.Object> entry in dictionary)
             {
                 // The key is looked up with '/' passed as an extra argument to GetNode.
-                items[n++] = new StoreItemDef(tuple.Key, config.GetNode(tuple.Key, '/'));
+                items[n++] = new StoreItemDef(entry.Key, config.GetNode(entry.Key, '/'));
             }
         }
     }

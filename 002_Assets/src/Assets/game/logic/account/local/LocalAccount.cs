@@ -32,7 +32,7 @@ namespace Assets.game.logic.account.local
         private readonly AtomProtectedInt _rating;
 
         private readonly IMutableAtom<string> m_activeKnife;
-        private readonly IMutableAtom<string> m_activeCharacters;
+        private readonly IMutableAtom<string> m_activeCharacter;
         private readonly IMutableAtom<string> m_activeBox;
 
         private readonly IMutableAtom<string[]> m_levels;
@@ -54,7 +54,7 @@ namespace Assets.game.logic.account.local
         public int tickets { get { return _ticket.RealValue; } }
 
         public IAtom<string> activeKnife { get { return m_activeKnife; } }
-        public IAtom<string> activeCharacter { get { return m_activeCharacters; } }
+        public IAtom<string> activeCharacter { get { return m_activeCharacter; } }
         public IAtom<string> activeBox { get { return m_activeBox; } }
 
         public IAtom<string[]> knives { get { return m_knives; } }
@@ -168,7 +168,7 @@ namespace Assets.game.logic.account.local
                                                                         this.m_settings.m_rouletteTicketFee.Length - 1));
 
             m_activeKnife = m_storage.StringValue ("ak", settings.m_initialActiveKnife);
-            m_activeCharacters = m_storage.StringValue("ac", settings.m_initialActiveCharacter);
+            m_activeCharacter = m_storage.StringValue("ac", settings.m_initialActiveCharacter);
             m_activeBox = m_storage.StringValue("ab", settings.m_initialActiveBox);
 
             m_knives = m_storage.StringArrayValue("k", settings.m_initialKnives);
@@ -330,7 +330,7 @@ namespace Assets.game.logic.account.local
         {
             if (!characters.value.Contains(character)) throw new ArgumentException();
             m_log.DebugFormat("ActivateCharacter: {0}", character);
-            m_activeCharacters.value = character;
+            m_activeCharacter.value = character;
         }
 
         public void ActivateBox(string box)
