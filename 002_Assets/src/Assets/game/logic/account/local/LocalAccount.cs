@@ -32,7 +32,7 @@ namespace Assets.game.logic.account.local
         private readonly AtomProtectedInt _rating;
 
         private readonly IMutableAtom<string> m_activeKnife;
-        private readonly IMutableAtom<string> m_activeCharacters;
+        private readonly IMutableAtom<string> m_activeCharacter;
         private readonly IMutableAtom<string> m_activeBox;
 
         private readonly IMutableAtom<string[]> m_levels;
@@ -54,7 +54,7 @@ namespace Assets.game.logic.account.local
         public int tickets { get { return _ticket.RealValue; } }
 
         public IAtom<string> activeKnife { get { return m_activeKnife; } }
-        public IAtom<string> activeCharacter { get { return m_activeCharacters; } }
+        public IAtom<string> activeCharacter { get { return m_activeCharacter; } }
         public IAtom<string> activeBox { get { return m_activeBox; } }
 
         public IAtom<string[]> knives { get { return m_knives; } }
@@ -135,19 +135,19 @@ namespace Assets.game.logic.account.local
             // PROTECTION
             Action<AtomProtectedInt> protectionTest = delegate(AtomProtectedInt atom)
             {
-                var prevV = UnityEngine.Random.Range(1, 10);
-                var prevR = atom.RealValue;
+                var testAmount = UnityEngine.Random.Range(1, 10);
+                var valueBefore = atom.RealValue;
 
-                atom.AddAmount(prevV);
+                atom.AddAmount(testAmount);
 
-                var protectedRV = atom.RealValue;
-                atom.AddAmount(-prevV);
+                var valueAdded = atom.RealValue;
+                atom.AddAmount(-testAmount);
 
-                var newR = atom.RealValue;
+                var valueAfter = atom.RealValue;
 
-                if (prevR != newR || protectedRV != prevR + prevV)
+                if (valueBefore != valueAfter || valueAdded != valueBefore + testAmount)
                 {
-                    Debug.LogError(string.Format("{0} hacked:\n{1} {2}", atom.Name, prevR, newR));
+                    Debug.LogError(string.Format("{0} hacked:\n{1} {2}", atom.Name, valueBefore, valueAfter));
                 }
             };
             protectionTest(_rating);
@@ -168,7 +168,7 @@ namespace Assets.game.logic.account.local
                                                                         this.m_settings.m_rouletteTicketFee.Length - 1));
 
             m_activeKnife = m_storage.StringValue ("ak", settings.m_initialActiveKnife);
-            m_activeCharacters = m_storage.StringValue("ac", settings.m_initialActiveCharacter);
+            m_activeCharacter = m_storage.StringValue("ac", settings.m_initialActiveCharacter);
             m_activeBox = m_storage.StringValue("ab", settings.m_initialActiveBox);
 
             m_knives = m_storage.StringArrayValue("k", settings.m_initialKnives);
@@ -187,23 +187,23 @@ namespace Assets.game.logic.account.local
             spinTicketsFee = Atom.Func(() => (ObscuredInt)this.m_settings.m_rouletteTicketFee[this.m_spinTicketsFeeIndexClamped.value]);
             Func<int, int[], int, int> calcSpinCount = (_amount, _prices, _priceIndex) =>
                                                                                          {
-                                                                                             int s = 0;
-                                                                                             int c = 99;
+                                                                                             int spins = 0;
+                                                                                             int spinsLeft = 99;
 					                                                                            // The loop stops after at most 99 spins, even when
 					                                                                            // the amount could pay for more. With prices {10,
 					                                                                            // 20, 50}, index 0 and 100 coins: 10 leaves 90, 20
 					                                                                            // leaves 70, 50 leaves 20. A fourth spin at 50 is
 					                                                                            // not affordable, so the result is 3.
-					                                                                            while (_amount >= _prices[_priceIndex] && c-- > 0)
+					                                                                            while (_amount >= _prices[_priceIndex] && spinsLeft-- > 0)
 					                                                                            {
                                                                                                 _amount -= _prices[_priceIndex];
                                                                                                 // Each spin moves the price up one step. Once the
                                                                                                 // index reaches the last price, every further spin
                                                                                                 // costs that last price.
                                                                                                 _priceIndex = Math.Min(_priceIndex + 1, _prices.Length - 1);
-                                                                                                s++;
+                                                                                                spins++;
 					                                                                            }
-                                                                                                return s;
+                                                                                                return spins;
                                                                                             };
 
             // Gold and ticket spins are counted separately, each from its own current fee index,
@@ -221,7 +221,7 @@ namespace Assets.game.logic.account.local
 
         public void AddPvPVisit(int count)
         {
-            pvpLevelsStarted.value =(ObscuredInt) count;
+            pvpLevelsStarted.value = count;
             m_storage.Save();
         }
 
@@ -330,7 +330,7 @@ namespace Assets.game.logic.account.local
         {
             if (!characters.value.Contains(character)) throw new ArgumentException();
             m_log.DebugFormat("ActivateCharacter: {0}", character);
-            m_activeCharacters.value = character;
+            m_activeCharacter.value = character;
         }
 
         public void ActivateBox(string box)
