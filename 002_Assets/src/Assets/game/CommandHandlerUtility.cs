@@ -7,9 +7,7 @@ namespace Assets.game {
     public static IEnumerable<Type> ResolveCommandHandlers() {
       // Scans every loaded assembly for types marked with CommandHandlerAttribute; the query is
       // lazy and runs on each enumeration.
-      IEnumerable<Type> res = from asm in AppDomain.CurrentDomain.GetAssemblies() from x in asm.GetTypes() where GetCustomAttributesHack<CommandHandlerAttribute>.GetCustomAttributes(x).Length > 0 select x;
-
-      return res;
+      return from asm in AppDomain.CurrentDomain.GetAssemblies() from x in asm.GetTypes() where GetCustomAttributesHack<CommandHandlerAttribute>.GetCustomAttributes(x).Length > 0 select x;
     }
   }
 }

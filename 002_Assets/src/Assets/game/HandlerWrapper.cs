@@ -13,8 +13,7 @@ namespace Assets.game {
     }
 
     public Future<TResult> Handle(ICommand<TResult> command) {
-      var c = (TCommand)command;
-      return m_handler.Execute(c);
+      return m_handler.Execute((TCommand)command);
     }
   }
 
@@ -29,8 +28,7 @@ namespace Assets.game {
     }
 
     public Future Handle(ICommand command) {
-      var c = (TCommand)command;
-      return m_handler.Execute(c);
+      return m_handler.Execute((TCommand)command);
     }
   }
 }

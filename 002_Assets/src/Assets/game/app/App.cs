@@ -382,15 +382,13 @@ namespace Assets.game.app
 		{
 			// Audio events are loaded and Audio.Init runs inside a future. The MENU_THEME player
 			// is requested only after this future completes.
-			var audioFuture =
+			return
 				DraneTro.Async.Future.Run(() => {
 					var events = Defines.Audio.PATHES
 						.Select(path => Resources.Load<AudioEvent>(path))
 						.ToArray();
 					Audio.Init(events);
 				});
-
-			return audioFuture;
 		}
 
 		DraneTro.Async.Future InitAds()
@@ -902,10 +900,10 @@ namespace Assets.game.app
 				var time = m_energyLogic.timeToMax;
 				// A null time-to-max sends no reminder.
 				if (time != null) {
-					RegisterNotification((int)Defines.Notification.EnergyFull, message, (TimeSpan)time);
+					RegisterNotification(Defines.Notification.EnergyFull, message, (TimeSpan)time);
 				}
 			} else {
-				CancelNotification((int)Defines.Notification.EnergyFull);
+				CancelNotification(Defines.Notification.EnergyFull);
 			}
 		}
 

@@ -28,8 +28,7 @@ namespace Assets.game.app
             
             // Installed after the router and app are built, so any logging they do in their
             // constructors does not use this factory.
-            UnityLoggerFactory loggerFactory = new UnityLoggerFactory();
-            LogManager.factory = loggerFactory;
+            LogManager.factory = new UnityLoggerFactory();
 
             m_router.SetScene<PreloaderScene>(() => {
                 return new PreloaderScene();

@@ -293,15 +293,13 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
 
             var mask = (skinBehaviour.Mask) ? CreateInstance(skinBehaviour.Mask.gameObject, skinDefinition.MaskPivot) : null;
 
-            SkinItem skinItem = new SkinItem()
+            return new SkinItem()
             {
                 mask = mask,
                 gameObject = skinGameObject,
                 name = skinId,
                 meshRenderer = serializedSkinnedMeshRenderer
             };
-
-            return skinItem;
         }
 
         /// <summary>
@@ -310,8 +308,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
         /// </summary>
         private GameObject CreateInstance(GameObject origin, Transform parent)
         {
-            var go = origin;
-            GameObject instance = (go) ? Instantiate(go.gameObject) as GameObject : null;
+            GameObject instance = (origin) ? Instantiate(origin) : null;
             if (instance)
             {
                 instance.gameObject.SetActive(false);

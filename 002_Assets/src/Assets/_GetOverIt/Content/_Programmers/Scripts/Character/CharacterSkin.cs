@@ -140,8 +140,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
         {
             if (ValidateSkinName(item))
             {
-                var skinName = FormatSkinName(item);
-                return skinName;
+                return FormatSkinName(item);
             }
             else
             {
@@ -177,8 +176,7 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
             if (SkinsInfo)
             {
                 var def = SkinsInfo.Skins.FirstOrDefault(x => x.SkinType == this.SkinType);
-                var exist = def != null && def.Skins.Any(x => string.Equals(x, skinName, System.StringComparison.InvariantCultureIgnoreCase));
-                return exist;
+                return def != null && def.Skins.Any(x => string.Equals(x, skinName, System.StringComparison.InvariantCultureIgnoreCase));
             }
             else
                 return true;
