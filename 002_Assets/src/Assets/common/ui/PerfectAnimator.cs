@@ -94,9 +94,9 @@ namespace Assets.common.ui
             gameObject.StartTween(m_tween, TweenStartMode.CANCEL_AND_RESTART);
         }
 
-        private void SetAlpha(float a)
+        private void SetAlpha(float alpha)
         {
-            m_group.alpha = a;
+            m_group.alpha = alpha;
         }
     }
 }

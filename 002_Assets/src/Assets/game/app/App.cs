@@ -667,13 +667,13 @@ namespace Assets.game.app
 								return count == 0 ? string.Empty : count.ToString();
 							}),
 							canSpin = Atom.Func<string>(()=>{
-								var energyAtom = new TimerAtom(60f);
-								energyAtom.Get();
+								var timer = new TimerAtom(60f);
+								timer.Get();
 
 								//+spins
-								var num = (int)m_account.canSpinCount.value + (m_ads.IsRouletteRewardedReady? 1 : 0);
+								var spins = (int)m_account.canSpinCount.value + (m_ads.IsRouletteRewardedReady? 1 : 0);
 
-								return num == 0 ? string.Empty : num.ToString();
+								return spins == 0 ? string.Empty : spins.ToString();
 							}),
 							newBonus = Atom.Func<bool>(()=>m_adsTimeBonus.hasBonus.value)
 						}
@@ -960,7 +960,7 @@ namespace Assets.game.app
 			NotificationManager.Instance.Send (p);
 		}
 
-		void OnProductRestored(ProductInfo product, ProductRestoreSource a) => OnProductRestored("ROOT", product.ProductAlias);
+		void OnProductRestored(ProductInfo product, ProductRestoreSource source) => OnProductRestored("ROOT", product.ProductAlias);
 
 		void OnProductRestored(string parent, string productId)
 		{

@@ -493,7 +493,7 @@ namespace Assets.game.app
         }
 
         /// <summary>
-        /// b starts as Cancel, so a close that never calls the button callback still completes the
+        /// pressed starts as Cancel, so a close that never calls the button callback still completes the
         /// future with Cancel. The completer is resolved from the close callback and not from the
         /// button handler, so callers resume only after the dialog is gone.
         /// </summary>
@@ -508,23 +508,23 @@ namespace Assets.game.app
             var completer = new Completer<AlertButton>();
 
             IAppScene scene = null;
-            AlertButton b = AlertButton.Cancel;
+            AlertButton pressed = AlertButton.Cancel;
 
             PushScene(() => {
                 return scene = new AlertBoxScene(title, message, cancellable, positive, negative, alertMode, (button) =>
                 {
                     switch (button)
                     {
-                        case AlertBoxButton.Positive: b = AlertButton.Positive; break;
-                        case AlertBoxButton.Negative: b = AlertButton.Negative; break;
-                        case AlertBoxButton.Close: b = AlertButton.Cancel; break;
+                        case AlertBoxButton.Positive: pressed = AlertButton.Positive; break;
+                        case AlertBoxButton.Negative: pressed = AlertButton.Negative; break;
+                        case AlertBoxButton.Close: pressed = AlertButton.Cancel; break;
                     }
 
                     RouteBack(scene);
                 });
             }, false, () =>
             {
-                completer.Complete(b);
+                completer.Complete(pressed);
             });
 
             return completer.future;

@@ -75,8 +75,8 @@ namespace Assets._GetOverIt.Content._Programmers.Scripts.Character
                 var active = _activeItems.FirstOrDefault(x => x.SkinType == skinType);
                 if (active != null)
                 {
-                    var item_ = active.Item;
-                    var isEqual = item_ != null && string.Equals(item_.name, skinValue, System.StringComparison.OrdinalIgnoreCase);
+                    var activeItem = active.Item;
+                    var isEqual = activeItem != null && string.Equals(activeItem.name, skinValue, System.StringComparison.OrdinalIgnoreCase);
                     if (isEqual)
                     {
                         continue;
