@@ -382,15 +382,13 @@ namespace Assets.game.app
 		{
 			// Audio events are loaded and Audio.Init runs inside a future. The MENU_THEME player
 			// is requested only after this future completes.
-			var audioFuture =
+			return
 				DraneTro.Async.Future.Run(() => {
 					var events = Defines.Audio.PATHES
 						.Select(path => Resources.Load<AudioEvent>(path))
 						.ToArray();
 					Audio.Init(events);
 				});
-
-			return audioFuture;
 		}
 
 		DraneTro.Async.Future InitAds()
@@ -669,13 +667,13 @@ namespace Assets.game.app
 								return count == 0 ? string.Empty : count.ToString();
 							}),
 							canSpin = Atom.Func<string>(()=>{
-								var energyAtom = new TimerAtom(60f);
-								energyAtom.Get();
+								var timer = new TimerAtom(60f);
+								timer.Get();
 
 								//+spins
-								var num = (int)m_account.canSpinCount.value + (m_ads.IsRouletteRewardedReady? 1 : 0);
+								var spins = (int)m_account.canSpinCount.value + (m_ads.IsRouletteRewardedReady? 1 : 0);
 
-								return num == 0 ? string.Empty : num.ToString();
+								return spins == 0 ? string.Empty : spins.ToString();
 							}),
 							newBonus = Atom.Func<bool>(()=>m_adsTimeBonus.hasBonus.value)
 						}
@@ -902,10 +900,10 @@ namespace Assets.game.app
 				var time = m_energyLogic.timeToMax;
 				// A null time-to-max sends no reminder.
 				if (time != null) {
-					RegisterNotification((int)Defines.Notification.EnergyFull, message, (TimeSpan)time);
+					RegisterNotification(Defines.Notification.EnergyFull, message, (TimeSpan)time);
 				}
 			} else {
-				CancelNotification((int)Defines.Notification.EnergyFull);
+				CancelNotification(Defines.Notification.EnergyFull);
 			}
 		}
 
@@ -962,7 +960,7 @@ namespace Assets.game.app
 			NotificationManager.Instance.Send (p);
 		}
 
-		void OnProductRestored(ProductInfo product, ProductRestoreSource a) => OnProductRestored("ROOT", product.ProductAlias);
+		void OnProductRestored(ProductInfo product, ProductRestoreSource source) => OnProductRestored("ROOT", product.ProductAlias);
 
 		void OnProductRestored(string parent, string productId)
 		{
