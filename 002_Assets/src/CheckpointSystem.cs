@@ -22,14 +22,14 @@ public class CheckpointSystem : MonoSystem
     public Vector3? GetCheckpointPositionByID(int id)
     {
         // Takes the first match. If none is found, it logs an error and returns null.
-        var structure = this.components.Find(o => o.idCheckpoint == id);
+        var checkpoint = this.components.Find(o => o.idCheckpoint == id);
 
-        if (structure == null)
+        if (checkpoint == null)
         {
             Debug.LogErrorFormat("Checkpoint with id={0} not exists", id);
             return null;
         }
 
-        return structure.GetSpawnPosition();
+        return checkpoint.GetSpawnPosition();
     }
 }

@@ -7,14 +7,14 @@ public class HideObject : MonoBehaviour
     public static int objectCount;
     public GameObject[] hideObject = new GameObject[objectCount];
 
-    void OnTriggerEnter(Collider a)
+    void OnTriggerEnter(Collider other)
     {
-        MeshRendererEnabler(a, false);
+        MeshRendererEnabler(other, false);
     }
 
-    void OnTriggerExit(Collider a)
+    void OnTriggerExit(Collider other)
     {
-        MeshRendererEnabler(a, true);
+        MeshRendererEnabler(other, true);
     }
 
     /// <summary>

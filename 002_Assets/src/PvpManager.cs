@@ -31,12 +31,12 @@ public class PvpManager : MonoBehaviourPunCallbacks
             // scene loads. Later accesses return the cached component.
             if (!m_instantiated)
             {
-                var path = Resources.Load("PvpManager");
-                var obj = (GameObject) Instantiate(path);
+                var prefab = Resources.Load("PvpManager");
+                var managerObject = (GameObject) Instantiate(prefab);
 
-                DontDestroyOnLoad(obj);
+                DontDestroyOnLoad(managerObject);
 
-                m_instance = obj.GetComponent<PvpManager>();
+                m_instance = managerObject.GetComponent<PvpManager>();
                 m_instantiated = true;
             }
             return m_instance;

@@ -59,12 +59,12 @@ public class TrapArrow : MonoBehaviour
             active = false;
 
             var direction = target.position - this.transform.position;
-            var q2 = new Vector3(direction.x, direction.y, direction.z + 180);
-            var Arrow = Instantiate(this.arrowMesh, Vector3.zero, Quaternion.identity);
+            var arrowEuler = new Vector3(direction.x, direction.y, direction.z + 180);
+            var arrow = Instantiate(this.arrowMesh, Vector3.zero, Quaternion.identity);
             // The clone starts where the template arrow sits, not at the trap.
-            Arrow.transform.position = this.arrowMesh.transform.position;   // вернуть в позицию для выстрела
-            Arrow.Init(Arrow.transform.position, target.position, q2);
-            Arrow.gameObject.SetActive(true);
+            arrow.transform.position = this.arrowMesh.transform.position;   // вернуть в позицию для выстрела
+            arrow.Init(arrow.transform.position, target.position, arrowEuler);
+            arrow.gameObject.SetActive(true);
         }
     }
 }    

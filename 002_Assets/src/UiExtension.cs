@@ -9,12 +9,12 @@ public static class UiExtension
     /// </summary>
     public static Vector3 WorldToCanvasPoint(this Vector3 position, Canvas canvas, Camera camera = null)
     {
-        var Uiscale = Vector2.one;
-        Uiscale = canvas ? (canvas.transform as RectTransform).sizeDelta : Uiscale;
-        var newPos = new Vector2(Uiscale.x / 2f, Uiscale.y / 2f);
+        var canvasSize = Vector2.one;
+        canvasSize = canvas ? (canvas.transform as RectTransform).sizeDelta : canvasSize;
+        var canvasCenter = new Vector2(canvasSize.x / 2f, canvasSize.y / 2f);
         var MainCamera = camera == null ? Camera.main : camera;
-        var temp = MainCamera.WorldToViewportPoint(position);
-        var worldObjectScreenPosition = new Vector2((temp.x * Uiscale.x), (temp.y * Uiscale.y));
-        return worldObjectScreenPosition - newPos;
+        var viewportPoint = MainCamera.WorldToViewportPoint(position);
+        var worldObjectScreenPosition = new Vector2((viewportPoint.x * canvasSize.x), (viewportPoint.y * canvasSize.y));
+        return worldObjectScreenPosition - canvasCenter;
     }
 }
