@@ -57,9 +57,9 @@ public class LoadSeasonsCABM : MonoBehaviour
 
         for (int i = 0; i < seasons.Count; i++)
         {
-            GameObject obj = Instantiate(prefab, cachedSeasonContainer);
-            obj.transform.localScale = Vector3.one;
-            obj.GetComponent<Text>().text = "Bundle " + seasons[i] + " - " + (CustomABM.CachedBundleExist(seasons[i]) ? "Cached" : "Need download");
+            GameObject entry = Instantiate(prefab, cachedSeasonContainer);
+            entry.transform.localScale = Vector3.one;
+            entry.GetComponent<Text>().text = "Bundle " + seasons[i] + " - " + (CustomABM.CachedBundleExist(seasons[i]) ? "Cached" : "Need download");
         }
     }
 
@@ -68,16 +68,16 @@ public class LoadSeasonsCABM : MonoBehaviour
         Debug.Log(errMsg);
     }
 
-    void DownloadDone(AssetBundle Bundle)
+    void DownloadDone(AssetBundle bundle)
     {
-        seasonsDownloaded.Add(Bundle);
+        seasonsDownloaded.Add(bundle);
 
         // The first retry interval is 5 seconds; after any completed download it becomes 60.
         CustomABM.Instance.SetRetryInterval(60);
 
-        foreach (string url in Bundle.GetAllScenePaths())
+        foreach (string scenePath in bundle.GetAllScenePaths())
         {
-            Debug.Log(url);
+            Debug.Log(scenePath);
         }
 
         GetCachedSeasons();

@@ -60,9 +60,9 @@ public class PhysDamagedPlatform : MonoBehaviour//DLP - разрушение п�
         if (Health <= 0) //Если здоровье = 0
         {            
             // The true argument includes inactive children as well as the root itself.
-            foreach (Transform obj in particleSystemEffects.transform.GetComponentsInChildren<Transform>(true)) //Сделать активными все объекты эффекта разрушения.
+            foreach (Transform effectPart in particleSystemEffects.transform.GetComponentsInChildren<Transform>(true)) //Сделать активными все объекты эффекта разрушения.
             {
-                obj.gameObject.SetActive(true);
+                effectPart.gameObject.SetActive(true);
             }
 
             if (ruins) //Если в ссылке на руины что-то есть... что-то - это объект, префаб... 
