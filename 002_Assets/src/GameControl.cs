@@ -196,7 +196,7 @@ public class GameControl : MonoBehaviourPun
 		Timer.Delayed(0.5f, () => Win(player));
 	}
 
-	public void AddCoin(int count, Vector3 atWorldPosotion)
+	public void AddCoin(int count, Vector3 atWorldPosition)
 	{
 		// The coin count is only forwarded to listeners and nothing is stored here. With no
 		// listener the coins are not reported.
@@ -204,7 +204,7 @@ public class GameControl : MonoBehaviourPun
 		if (handler != null)
 		{
 			// Listeners receive a screen position, not the world position.
-			var screenPoint = _camera.WorldToScreenPoint(atWorldPosotion);
+			var screenPoint = _camera.WorldToScreenPoint(atWorldPosition);
 			handler.Invoke(count, screenPoint);
 		}
 	}
@@ -257,8 +257,8 @@ public class GameControl : MonoBehaviourPun
 		// Input is disabled before listeners react to the death.
 		CharacterControls.enabled = false;
 
-		var d = characterDead;
-		if (null != d) d();
+		var handler = characterDead;
+		if (null != handler) handler();
 	}
 
 	public void OnRevive()
