@@ -59,13 +59,13 @@ public class ScrollingScreenMissionMap : MonoBehaviour
 			lastMousePos = Vector2.zero;
 		}
 
-		Vector3 currentMousPos = cam.ScreenToViewportPoint(Input.mousePosition);
+		Vector3 currentMousePos = cam.ScreenToViewportPoint(Input.mousePosition);
 		float relativeSpeed=0;
 
 		if (isScrolling)
 		{
-			touchDelta = currentMousPos - lastMousePos;
-			lastMousePos = currentMousPos;
+			touchDelta = currentMousePos - lastMousePos;
+			lastMousePos = currentMousePos;
 
 			relativeSpeed = touchDelta.y * factor;
 

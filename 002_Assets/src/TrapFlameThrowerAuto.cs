@@ -11,7 +11,7 @@ public class TrapFlameThrowerAuto : MonoBehaviour
     bool attack = false;
     public AnimationCurve anima;
 
-    Vector3 curPos;
+    Vector3 baseScale;
     float delayS;
     float timerS;
 
@@ -19,7 +19,7 @@ public class TrapFlameThrowerAuto : MonoBehaviour
 
     void Start()
     {
-        curPos = transform.localScale;
+        baseScale = transform.localScale;
         delayS = delay;
         timerS = timer;
 
@@ -27,7 +27,7 @@ public class TrapFlameThrowerAuto : MonoBehaviour
         if (delay > 0)
         {
             PS.Stop();
-            transform.localScale = new Vector3(curPos.x, 0, curPos.z);
+            transform.localScale = new Vector3(baseScale.x, 0, baseScale.z);
         }
     }
 
@@ -51,7 +51,7 @@ public class TrapFlameThrowerAuto : MonoBehaviour
                 timer -= Time.deltaTime;
                 // timer/timerS runs from 1 down to 0, so the curve is read backwards. With timerS
                 // 3 and 1.5 s left it samples 0.5.
-                transform.localScale = new Vector3(curPos.x, anima.Evaluate(timer / timerS), curPos.z);
+                transform.localScale = new Vector3(baseScale.x, anima.Evaluate(timer / timerS), baseScale.z);
 
                 if (timer <= 0)
                 {
