@@ -28,7 +28,6 @@ public class BotAiConfiguration
             motionString += string.Format("{0} : ", value);
         }
 
-        var s = string.Format("Bot Configuration : DELAY {0} RANGE {1} ACTION {2} MOTION[{3}]", BotStartDelay, RadiusRange, ActionDelay, motionString);
-        return s;
+        return string.Format("Bot Configuration : DELAY {0} RANGE {1} ACTION {2} MOTION[{3}]", BotStartDelay, RadiusRange, ActionDelay, motionString);
     }
 }

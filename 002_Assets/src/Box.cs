@@ -47,7 +47,7 @@ public class Box : MonoBehaviour {
                 Vector3 newPosition = new Vector3(boxPosition.x, boxPosition.y + 1, boxPosition.z);
 
                 // создание экземпляра ящика 
-                GameObject tempBox = Instantiate(boxPrefab, newPosition, Quaternion.identity) as GameObject;
+                GameObject tempBox = Instantiate(boxPrefab, newPosition, Quaternion.identity);
 
                 // помещение в массив
                 arrayBox[counterBox - 1] = tempBox;

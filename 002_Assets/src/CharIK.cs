@@ -152,7 +152,6 @@ public class CharIK : MonoBehaviour
         // Integer division, so 8 poses give 45. A count that does not divide 360 would be
         // truncated.
         float step = 360 / positions.Length;
-        float stepNum = (360 / positions.Length);
 
         // Finds the first segment whose upper bound exceeds rot_z. For example, 100 degrees gives
         // i=3 and blends down into down-right at t = (100-90)/45 ≈ 0.22.
@@ -166,8 +165,8 @@ public class CharIK : MonoBehaviour
                     lerpAngle = (int)(rot_z - ((i - 1) * step));
                 }
 
-                transform.localPosition = Vector3.Lerp(positions[i - 1], positions[i], (rot_z - ((i - 1) * step)) / stepNum);
-                transform.rotation = Quaternion.Slerp(rotations[i - 1], rotations[i], (rot_z - ((i - 1) * step)) / stepNum);
+                transform.localPosition = Vector3.Lerp(positions[i - 1], positions[i], (rot_z - ((i - 1) * step)) / step);
+                transform.rotation = Quaternion.Slerp(rotations[i - 1], rotations[i], (rot_z - ((i - 1) * step)) / step);
 
                 return;
             }
@@ -181,7 +180,7 @@ public class CharIK : MonoBehaviour
             lerpAngle = (int)(rot_z - 360 + step);
         }
 
-        transform.localPosition = Vector3.Lerp(positions[positions.Length - 1], positions[0], (rot_z - 360 + step) / stepNum);
-        transform.rotation = Quaternion.Slerp(rotations[rotations.Length - 1], rotations[0], (rot_z - 360 + step) / stepNum);
+        transform.localPosition = Vector3.Lerp(positions[positions.Length - 1], positions[0], (rot_z - 360 + step) / step);
+        transform.rotation = Quaternion.Slerp(rotations[rotations.Length - 1], rotations[0], (rot_z - 360 + step) / step);
     }
 }

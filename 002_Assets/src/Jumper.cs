@@ -30,8 +30,8 @@ public class Jumper : MonoBehaviour {
 
                 Vector3 position = this.transform.position;
                 Vector3 spawnPos = new Vector3(position.x  , position.y-1, position.z ) ;
-                GameObject temp = Instantiate(jumperPrefab, spawnPos, Quaternion.identity) as GameObject;
-                arrayJumper[counterJumper-1] = temp;
+                GameObject jumper = Instantiate(jumperPrefab, spawnPos, Quaternion.identity);
+                arrayJumper[counterJumper-1] = jumper;
                 createJumper = false;
             }
             else counterJumper = 0;

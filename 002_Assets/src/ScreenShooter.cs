@@ -19,7 +19,6 @@ public class ScreenShooter : MonoBehaviour
         {
             // Shown size only; for example, 1920x1080 at multiplier 2 gives 3840x2160.
             screenshotResolution = new Vector2(Camera.main.pixelRect.width * SuperScreenMultiplier, Camera.main.pixelRect.height * SuperScreenMultiplier);
-            var dir = DateTime.Now;
             string screenShotname = "Assets/GetOverIt/Icons_GO/"+names+".png";
             Debug.Log("Screenshot captured! "+ screenShotname);
             ScreenCapture.CaptureScreenshot(screenShotname, SuperScreenMultiplier);
