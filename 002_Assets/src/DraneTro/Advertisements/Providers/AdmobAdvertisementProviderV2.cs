@@ -73,7 +73,7 @@ namespace DraneTro.Advertisements.Providers
 		void InitializeMediators()
 		{
 			_mediators.Add(new Mediators.VungleAdMobMediator());
-			_mediators.Add(new Advertisements.Providers.Mediators.MoPubAdMobMediator());
+			_mediators.Add(new Mediators.MoPubAdMobMediator());
 		}
 
 		readonly List<IAdMobMediator> _mediators = new List<IAdMobMediator>();
@@ -231,9 +231,9 @@ namespace DraneTro.Advertisements.Providers
 			{
 				var adUnitId = GetPlatformDependant(_settings, _settings.RewardedUnitIds[_currentUnitIndex],
 					"ca-app-pub-3940256099942544/5224354917", "ca-app-pub-3940256099942544/1712485313");
-				var b = new AdRequest.Builder();
-				_mediators.ForEach(x => x.RegisterRewardedMediator(b));
-				var request = b.Build();
+				var builder = new AdRequest.Builder();
+				_mediators.ForEach(x => x.RegisterRewardedMediator(builder));
+				var request = builder.Build();
 				_ad.LoadAd(request, adUnitId);
 			}
 			void OnAdFinished(object sender, Reward e) => Timer.Run(() => Trigger(AdTrigger.Finished));
@@ -369,9 +369,9 @@ namespace DraneTro.Advertisements.Providers
 				_ad.OnAdClosed += OnAdClosed;
 				_ad.OnAdLoaded += OnAdLoaded;
 
-				var b = new AdRequest.Builder();
-				_mediators.ForEach(x => x.RegisterInterstitialMediator(b));
-				var request = b.Build();
+				var builder = new AdRequest.Builder();
+				_mediators.ForEach(x => x.RegisterInterstitialMediator(builder));
+				var request = builder.Build();
 				_ad.LoadAd(request);
 			}
 			void DestroyInterstitial()
@@ -424,9 +424,9 @@ namespace DraneTro.Advertisements.Providers
 							"ca-app-pub-3940256099942544/6300978111", "ca-app-pub-3940256099942544/2934735716");
 						_bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
 
-						var b = new AdRequest.Builder();
-						_mediators.ForEach(x => x.RegisterBannerMediator(b));
-						_bannerView.LoadAd(b.Build());
+						var builder = new AdRequest.Builder();
+						_mediators.ForEach(x => x.RegisterBannerMediator(builder));
+						_bannerView.LoadAd(builder.Build());
 					}
 
 					_bannerView.Show();
