@@ -24,9 +24,9 @@ namespace GetOverIt.Character
         /// Event codes must be the same on every client and stay below 200, which PUN reserves for
         /// itself.
         /// </summary>
-        private const byte SkinChangedEvent = 100;
-        private const byte NicknameEvent = 102;
-        private const byte BotModelEvent = 103;
+        private const byte SkinChangedEvent = (byte) game.scenes.pvpGame.PvPEventCodes.CharacterSkinChangedEvent;
+        private const byte NicknameEvent = (byte) game.scenes.pvpGame.PvPEventCodes.CharacterNicknameChanged;
+        private const byte BotModelEvent = (byte) game.scenes.pvpGame.PvPEventCodes.CharacterBotParametersChanaged;
 
         /// <summary>
         /// Keys read from the owner player for each outfit slot, with DefaultItem passed as the
