@@ -64,7 +64,7 @@ namespace GetOverIt.Character
 
             _isActive = true;
             
-            _character.hammer.JumpAngleLimit = _jumpAngle;;
+            _character.hammer.JumpAngleLimit = _jumpAngle;
             
             _logic = StartCoroutine(UpdateAi());
             _update = StartCoroutine(UpdateView());

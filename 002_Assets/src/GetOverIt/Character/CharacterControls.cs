@@ -88,8 +88,8 @@ namespace GetOverIt.Character
             // The joystick vector is scaled by 2.6 around the character. The ray starts one unit
             // back along the camera's forward and points forward, so it crosses the plane near
             // that point.
-            var tmp = position * 2.6f;
-            var clickRay = new Ray((_character.transform.position + tmp - _camera.transform.forward),
+            var offset = position * 2.6f;
+            var clickRay = new Ray((_character.transform.position + offset - _camera.transform.forward),
                 _camera.transform.forward);
             CalculatePhysics(clickRay);
         }
