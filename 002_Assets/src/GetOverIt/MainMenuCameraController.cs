@@ -27,7 +27,7 @@ namespace GetOverIt
             _target = _focus;
         }
 
-        public void SetToPanarama()
+        public void SetToPanorama()
         {
             _target = _panorama;
         }
