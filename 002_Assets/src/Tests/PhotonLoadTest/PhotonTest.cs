@@ -26,7 +26,7 @@ namespace Tests.PhotonLoadTest
             
             // The device identifier names the room, so each device always joins or creates its own
             // room within this lobby.
-            var result = PhotonNetwork.JoinOrCreateRoom(SystemInfo.deviceUniqueIdentifier, roomOptions, lobby);
+            PhotonNetwork.JoinOrCreateRoom(SystemInfo.deviceUniqueIdentifier, roomOptions, lobby);
             // Blocks until the join succeeds; if it fails, the coroutine waits forever.
             yield return new WaitUntil(() => PhotonNetwork.InRoom);
             Debug.LogFormat("CONNECTED to ROOM");
