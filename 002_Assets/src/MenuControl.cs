@@ -27,6 +27,6 @@ public class MenuControl : MonoBehaviour
 
     public void SetMainMenuCameraToPanaram()
     {
-        this._mainMenuCamera.SetToPanorama();
+        this._mainMenuCamera.SetToPanarama();
     }
 }

@@ -27,7 +27,7 @@ namespace GetOverIt
             _target = _focus;
         }
 
-        public void SetToPanorama()
+        public void SetToPanarama()
         {
             _target = _panorama;
         }
